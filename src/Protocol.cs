@@ -235,6 +235,8 @@ namespace Melnevik
                 binaryReader = new BinaryReader(fileStream);
 
                 this.Text = openFileDialog1.FileName;
+                Stim1to4.Text = "Pattern1";
+                ActiveChannel = 0;
 
                 for (int i = 0; i < 4; i++)
                 {
@@ -349,12 +351,9 @@ namespace Melnevik
                         Stim[i].key = true;
                     else
                         Stim[i].key = false;
-                    // This sets the Sync box from the pattern that was active before loading. The
-                    // active pattern is reset to 0 only after this loop.
                     t4N2_lock.Checked = Stim[ActiveChannel].key;
                 }
 
-                ActiveChannel = 0;
                 binaryReader.Close();
 
                 StimDraw();

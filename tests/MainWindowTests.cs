@@ -5,6 +5,8 @@ using System.Windows.Forms;
 using Melnevik;
 using Xunit;
 
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 public class MainWindowTests
 {
     [Fact]
@@ -14,8 +16,10 @@ public class MainWindowTests
         {
             main.Show();
             MenuItem item = main.Menu.MenuItems[0].MenuItems.Cast<MenuItem>().First(m => m.Text == "Protocol");
+            int before = Application.OpenForms.OfType<Protocol>().Count();
             item.PerformClick();
-            Form opened = Application.OpenForms.OfType<Protocol>().Single();
+            Assert.Equal(before + 1, Application.OpenForms.OfType<Protocol>().Count());
+            Form opened = Application.OpenForms.OfType<Protocol>().Last();
             Assert.True(opened.Visible);
             opened.Close();
         }

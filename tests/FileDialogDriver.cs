@@ -1,0 +1,42 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+
+/// <summary>
+/// Answers the next file dialog that a window shows (Mono's managed dialog), and reads private members.
+/// </summary>
+static class FileDialogDriver
+{
+    /// <summary>Types the file name into the next Open/Save dialog and presses its Open/Save button.</summary>
+    public static void Answer(string fileName)
+    {
+        var timer = new Timer { Interval = 100 };
+        timer.Tick += (s, e) =>
+        {
+            Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.GetType().Name == "DialogForm");
+            if (dialog == null) return;
+            timer.Stop();
+            timer.Dispose();
+            All(dialog).OfType<ComboBox>().ElementAt(1).Text = fileName;
+            All(dialog).OfType<Button>().First(b => b.Text == "Open" || b.Text == "Save").PerformClick();
+        };
+        timer.Start();
+    }
+
+    public static T Get<T>(object owner, string name)
+    {
+        FieldInfo field = owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
+        return (T)field.GetValue(owner);
+    }
+
+    static IEnumerable<Control> All(Control parent)
+    {
+        foreach (Control child in parent.Controls)
+        {
+            yield return child;
+            foreach (Control grandChild in All(child)) yield return grandChild;
+        }
+    }
+}
