@@ -20,6 +20,7 @@ namespace Melnevik
         private MenuItem menuItemWindows;
         private MenuItem menuItemProtocol;
         private MenuItem menuItemPSTH;
+        private MenuItem menuItemStatistical;
 
         public Form1()
         {
@@ -27,7 +28,8 @@ namespace Melnevik
             menuItemWindows = new MenuItem("Windows");
             menuItemProtocol = new MenuItem("Protocol", new EventHandler(menuItemProtocol_Click));
             menuItemPSTH = new MenuItem("PSTH Analysis", new EventHandler(menuItemPSTH_Click));
-            menuItemWindows.MenuItems.AddRange(new MenuItem[] { menuItemProtocol, menuItemPSTH });
+            menuItemStatistical = new MenuItem("Statistical Analysis", new EventHandler(menuItemStatistical_Click));
+            menuItemWindows.MenuItems.AddRange(new MenuItem[] { menuItemProtocol, menuItemPSTH, menuItemStatistical });
             mainMenu1.MenuItems.Add(menuItemWindows);
             Menu = mainMenu1;
             Text = "Electrophysiology";
@@ -45,6 +47,12 @@ namespace Melnevik
         {
             MasterWidth = Width;
             new OpenPSTH().Show();
+        }
+
+        private void menuItemStatistical_Click(object sender, EventArgs e)
+        {
+            MasterWidth = Width;
+            new Statitical().Show();
         }
 
         [STAThread]

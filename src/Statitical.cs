@@ -9,7 +9,6 @@ namespace Melnevik
 
     public partial class Statitical : System.Windows.Forms.Form
     {
-        private System.ComponentModel.IContainer components = null;
         Label[,] LblData=new Label[100,100];
         Label[] LblHeaderFile=new Label[5];
         Label[] LblIndex = new Label[100];
