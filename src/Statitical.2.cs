@@ -235,9 +235,9 @@ namespace Melnevik
             // An empty saved index is treated as 0 before it is converted and compared.
             if (ConfigStr[j] == "")
                 ConfigStr[j] = "0";
-            // An index above the current column count falls back to the first entry instead of
-            // being applied.
-            if (System.Convert.ToInt32(ConfigStr[j]) <= ColumnNumbers)
+            // An index at or above the current column count falls back to the first entry instead
+            // of being applied.
+            if (System.Convert.ToInt32(ConfigStr[j]) < ColumnNumbers)
             {
                 ColumnFromCombo.SelectedIndex = System.Convert.ToInt32(ConfigStr[j]);
                 j++;
@@ -249,15 +249,15 @@ namespace Melnevik
             }
             if (ConfigStr[j] == "")
                 ConfigStr[j] = "0";
-            if (System.Convert.ToInt32(ConfigStr[j]) <= ColumnNumbers)
+            if (System.Convert.ToInt32(ConfigStr[j]) < ColumnNumbers)
             {
                 ColumnToCombo.SelectedIndex = System.Convert.ToInt32(ConfigStr[j]);
                 j++;
             }
             else
             {
-                // The fallback "to" column is ColumnNumbers / 2 + 1. With 10 columns this is 6.
-                ColumnToCombo.SelectedIndex = System.Convert.ToInt32((ColumnNumbers / 2 + 1));
+                // The fallback "to" column is ColumnNumbers / 2 + 1, at most the last. With 10 columns this is 6.
+                ColumnToCombo.SelectedIndex = System.Math.Min(ColumnNumbers / 2 + 1, ColumnNumbers - 1);
                 j++;
             }
             HDimColumnTextBox.Text = ConfigStr[j]; j++;
@@ -287,7 +287,7 @@ namespace Melnevik
             }
             if (ConfigStr[j] == "")
                 ConfigStr[j] = "0";
-            if (System.Convert.ToInt32(ConfigStr[j]) <= ColumnNumbers)
+            if (System.Convert.ToInt32(ConfigStr[j]) < ColumnNumbers)
             {
                 Columnlist.SelectedIndex = System.Convert.ToInt32(ConfigStr[j]);
                 j++;
@@ -592,7 +592,7 @@ namespace Melnevik
             ClearAnalysisRow();
             // Statistics are shown only when the row index is within range and a baseline has been
             // chosen, meaning BaseLineID is not -1.
-            if ((ID <= RowNumbers && ID > -1) && (BaseLineID != -1))
+            if ((ID <= RowNumbers && ID > 0) && (BaseLineID != -1))
             {
                 AllAnalysis();
 

@@ -88,7 +88,7 @@ new Font("Microsoft Sans Serif", 10), new SolidBrush(Color.FromArgb(255, 0, 0)),
                         string ss = ""; if (MeanBaseLine == 1)
                             ss = "Mean";
                         else
-                            if (BaseLineID>-1) ss = "Row " + IDi + "(" + HeaderFile[BaseLineID][1] +")";
+                            if (BaseLineID>-1) ss = "Row " + (BaseLineID + 1) + "(" + HeaderFile[BaseLineID + 1][1] +")";
 
                         g.DrawString(Convert.ToString(NameColumn[IDi])+ " to " + ss,
                            new Font("Microsoft Sans Serif", 7), new SolidBrush(Color.FromArgb(0, 0, 255)), 50, 2);
@@ -397,10 +397,7 @@ new Font("Microsoft Sans Serif", 10), new SolidBrush(Color.FromArgb(255, 0, 0)),
                     i = LblY - VStep1;
                     for (counter = 0; (counter < NColumn) && (colorMode == 0); counter++)
                     {
-                        // This compares against LblData[counter, LblY], which indexes labels by
-                        // absolute row. LblIndex_MouseDown indexes by the visible position i
-                        // instead.
-                        if ((grid.Location.Y == LblData[counter, LblY].Location.Y))
+                        if ((grid.Location.Y == LblData[counter, i].Location.Y))
                         {
                             ff = counter;
                             IDj = LblY;
@@ -738,14 +735,14 @@ new Font("Microsoft Sans Serif", 10), new SolidBrush(Color.FromArgb(255, 0, 0)),
             BaseLineID = -1;
             foreach (System.Windows.Forms.Control item in this.Controls)
             {
-                if (item.Location.Y == (LblData[0, IDj].Location.Y))
+                if (item.Location.Y == (LblData[0, IDj - VerticalOffset].Location.Y))
                 {
                     DefultAllLabel();
                     if (IDj > 0)
                     {
                         item.BackColor = System.Drawing.Color.YellowGreen;
                         item.ForeColor = System.Drawing.Color.FromArgb(220, 0, 0);
-                        LblBaseLine.Location = new System.Drawing.Point(10, LblData[0, IDj].Location.Y+10);
+                        LblBaseLine.Location = new System.Drawing.Point(10, LblData[0, IDj - VerticalOffset].Location.Y+10);
                         LblBaseLine.Visible = true;
                         BaseLineID = IDj - 1;
                     }

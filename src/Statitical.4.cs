@@ -235,7 +235,7 @@ namespace Melnevik
                         {
                             // Disabled rows and the baseline row itself are left out of the
                             // output.
-                            if (RowEnabled[m] == 1 && m != BaseLineID)
+                            if (RowEnabled[m + 1] == 1 && m != BaseLineID)
                             {
                                 // HeaderFile is offset by one, so HeaderFile[m + 1] describes data
                                 // row m; three fields are written before the values.
@@ -514,7 +514,7 @@ namespace Melnevik
             foreach(Control c in this.Controls)
             {
 				// Every control aligned with row IDj in the first label column is recoloured.
-				if(c.Location.Y == LblData[0, IDj].Location.Y)
+				if(c.Location.Y == LblData[0, IDj - VerticalOffset].Location.Y)
 				{
 					DefultAllLabel();
 					// Row 0 is never disabled here, though the labels are still reset.
@@ -532,7 +532,7 @@ namespace Melnevik
 		{
             foreach(Control c in this.Controls)
             {
-				if(c.Location.Y == LblData[0, IDj].Location.Y)
+				if(c.Location.Y == LblData[0, IDj - VerticalOffset].Location.Y)
 				{
 					DefultAllLabel();
 					if (IDj > 0)
@@ -568,7 +568,7 @@ namespace Melnevik
 		    // graphed.
 		    if (Form1.PasswordValid[11] == 1 & HoldRowGeraph == 0)
 			{
-				SelRowGeraph = Rowlist.SelectedIndex;
+				SelRowGeraph = Math.Max(Rowlist.SelectedIndex - (Rowlist.Items.Count - RowNumbers), 0);
 			}
 			if (Form1.PasswordValid[11] == 1 & HoldRowGeraph == 1)
 			{

@@ -762,7 +762,7 @@ namespace Melnevik
                 if (PictureBoxSelected == "GeraphColumnPictureBox") DrawColumnGeraph(IDi, ShowRowMode);
                 if (PictureBoxSelected == "GeraphRowPictureBox")
                 {
-                    n = Rowlist.SelectedIndex;
+                    n = SelRowGeraph;
                     DrawRowGeraph(n, ShowRowMode);
                 }
             }

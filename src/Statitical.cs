@@ -211,6 +211,7 @@ namespace Melnevik
 		{
 		// Opening always restarts the numbering, so this file becomes file 1.
 		Filenumber=1;
+		BaseLineID=-1; SelRowGeraph=0; ApplyAnalysis=0;
 		FileProperti[Filenumber].Rownumbers=RowNumbers;
         FileProperti[Filenumber].columnnumbers=ColumnNumbers;
         FileProperti[Filenumber].IndexRow=Filenumber;
@@ -351,6 +352,7 @@ namespace Melnevik
 		if (ModeFile[0]!=MorH[0])
 		{
 		OpenError=1;
+		lineRead=lineRead-LineRead+2;
 		}
 		else
 		{
