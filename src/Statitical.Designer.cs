@@ -274,7 +274,7 @@ namespace Melnevik
             // LblBaseLine, LblAna, SetBaseLinebutton1: placed at runtime
             // 
             this.LblBaseLine.Location = new System.Drawing.Point(1, 1);
-            this.LblBaseLine.Size = new System.Drawing.Size(16, 13);
+            this.LblBaseLine.Size = new System.Drawing.Size(18, 18);
             this.LblBaseLine.Text = "B";
             this.LblBaseLine.Visible = false;
             this.LblAna.Location = new System.Drawing.Point(0, 362);
