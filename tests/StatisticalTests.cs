@@ -129,6 +129,12 @@ public class StatisticalTests : IDisposable
         Assert.Equal(1, Get<int>(f, "AddFileError"));
         Assert.Equal(7, Get<int>(f, "lineRead"));
         Assert.Equal(5, f.RowNumbers);
+        // Closing while the row graph is zoomed redraws the selected row, the last one here.
+        rows.SelectedIndex = 7;
+        Call(f, "GeraphRowPictureBox_MouseDown", null, new MouseEventArgs(MouseButtons.Right, 1, 0, 0, 0));
+        Get<ToolStripMenuItem>(f, "ZoomMenu").PerformClick();
+        f.Close();
+        Assert.True(f.IsDisposed);
     }
 
     [Fact]
