@@ -240,7 +240,7 @@ namespace Melnevik
                 // The factor 10 turns "per sample" into "per ms" at 10 samples per ms, and mV per
                 // ms equals V/s. Example: a 160-count level gap over 8 samples with VScale 0.01
                 // gives 10*160/8*0.01 = 2.0.
-                MaxSlope = (10) * (MaxVolt - MinVolt) / (Y1 - X1);
+                MaxSlope = (10) * (MaxVolt - MinVolt) / (X1 - Y1);
                 MaxSlope = (MaxSlope) * VScale[0];
                 // Truncates toward zero to two decimals rather than rounding. For example, 2.567
                 // becomes 2.56 and -2.567 becomes -2.56.
@@ -287,7 +287,7 @@ namespace Melnevik
                 if (Done == true)
                     Y1 = (a);
             }
-            MaxSlope = (10) * (MaxVolt - MinVolt) / (Y1 - X1);
+            MaxSlope = (10) * (MaxVolt - MinVolt) / (X1 - Y1);
             MaxSlope = (MaxSlope) * VScale[0];
             MaxSlope = (int)(100 * MaxSlope) / 100.0f;
             return MaxSlope;
