@@ -400,6 +400,7 @@ namespace Melnevik
             // rn is both the next free row and the row count, so resetting it discards the
             // previous run's rows.
             rn = 0;
+            if (AnalysisMode >= 0 && AnalysisMode <= 3) AnalysisSetting.mode = AnalysisMode;
 
             SetResult("Recorded parameters:", 0, "", 0, 0, 0);
 
@@ -438,13 +439,14 @@ namespace Melnevik
 
         /// <summary>
         /// Standard mode, with the user placing A and B. C and D are the minimum and maximum on [A,
-        /// B]. This method does not set AnalysisSetting.mode, so SetResult checks PasswordValid
-        /// with whatever mode was stored last.
+        /// B].
         /// </summary>
         public void DoAnalysis_Simple(int[] DataBuf)
         {
             int a;
             double baseline = 0;
+
+            AnalysisSetting.mode = 0;
 
             SamplePoint[PA].Volt = (DataBuf[SamplePoint[PA].n] * VScale[0]);
             SamplePoint[PB].Volt = (DataBuf[SamplePoint[PB].n] * VScale[0]);
@@ -835,6 +837,7 @@ namespace Melnevik
             double y = 0, FmodeBaseVoltage;
             int Ft, Fa;
 
+            AnalysisSetting.mode = 2;
             SamplePoint[PA].Volt = (DataBuf[SamplePoint[PA].n] * VScale[0]);
             SamplePoint[PB].Volt = (DataBuf[SamplePoint[PB].n] * VScale[0]);
             SamplePoint[PE].Volt = (DataBuf[SamplePoint[PE].n] * VScale[0]);
@@ -1068,8 +1071,7 @@ namespace Melnevik
         {
 
             if (Error == 1) ShowMode = 4;
-            // Indexed by AnalysisSetting.mode, which each protocol sets before its rows except
-            // standard mode.
+            // Indexed by AnalysisSetting.mode, which each protocol sets before its rows.
             if (Form1.PasswordValid[AnalysisSetting.mode] == 0)
             {
                 ShowMode = 3;
