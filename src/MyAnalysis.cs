@@ -463,6 +463,7 @@ namespace Melnevik
 
             Min(DataBuf, SamplePoint[PA].n, SamplePoint[PB].n, ref SamplePoint[PC].n, ref SamplePoint[PC].Volt);
             Max(DataBuf, SamplePoint[PA].n, SamplePoint[PB].n, ref SamplePoint[PD].n, ref SamplePoint[PD].Volt);
+            SamplePoint[PC].Error = 0;
 
             analysisPoint[0] = SamplePoint[PC].n;
             analysisPoint[1] = SamplePoint[PD].n;
@@ -877,6 +878,7 @@ namespace Melnevik
 
             Max(DataBuf, SamplePoint[PB].n, SamplePoint[PE].n, ref SamplePoint[PD].n, ref SamplePoint[PD].Volt);
             Min(DataBuf, SamplePoint[PE].n, SamplePoint[PH].n, ref SamplePoint[PF].n, ref SamplePoint[PF].Volt);
+            SamplePoint[PE].Error = SamplePoint[PF].Error = 0;
             Max(DataBuf, SamplePoint[PH].n, SamplePoint[PM].n, ref SamplePoint[PJ].n, ref SamplePoint[PJ].Volt);
 
             SamplePoint[PD].Volt = (DataBuf[SamplePoint[PD].n] * VScale[0]);
@@ -890,11 +892,10 @@ namespace Melnevik
                 if ((DataBuf[a] <= baseline) && (DataBuf[a + 1] > baseline)) Done = 1;
                 if ((DataBuf[a] >= baseline) && (DataBuf[a + 1] < baseline)) Done = 1;
             }
-            // On success K leaves Error as it was, so an Error of 1 from an earlier run stays and
-            // keeps K's row in mode 4.
             if (Done == 1)
             {
                 SamplePoint[PK].n = (a);
+                SamplePoint[PK].Error = (0);
             }
             else
             {
