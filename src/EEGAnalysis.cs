@@ -436,8 +436,7 @@ namespace Melnevik
             SetResult("  \r\n     ", 0, "", 0, 0, 0);
 
             SetResult("  \r\n2- Volt(mv):                   ", 0, "", 0, 0, 0);
-            // Thresholds are stored in raw units and scaled here for display. SpikeAve below stays
-            // in raw units.
+            // Thresholds are stored in raw units and scaled here for display, as is SpikeAve below.
             SetResult("  Volt C: ", 1, "Volt C(mv)", 1, VC * VScale[0], 0);
             SetResult("        Volt D: ", 1, "Volt D(mv)", 1, VD * VScale[0], 0);
             SetResult("  \r\n  ", 0, "", 0, 0, 0);
@@ -445,7 +444,7 @@ namespace Melnevik
             SetResult("  \r\n3- SpikeCount: ", 1, "SpikeCount", 1, SpkikeNumber, 0);
             SetResult("  \r\n     ", 0, "", 4, 0, 0);
 
-            SetResult("  \r\n4- Ave. Spike Amplitude(mv): ", 1, "SpikeAve Amplitude(mv)", 1, SpikeAve, 0);
+            SetResult("  \r\n4- Ave. Spike Amplitude(mv): ", 1, "SpikeAve Amplitude(mv)", 1, SpikeAve * VScale[0], 0);
             SetResult("  \r\n  ", 0, "", 0, 0, 0);
             SetResult("  \r\n5- Energy(mv.mv): ", 1, "Energy(mv.mv)", 1, Energy(DataBuf, TA, TB), 0);
 
