@@ -240,7 +240,7 @@ namespace Melnevik
                 // The factor 10 turns "per sample" into "per ms" at 10 samples per ms, and mV per
                 // ms equals V/s. Example: a 160-count level gap over 8 samples with VScale 0.01
                 // gives 10*160/8*0.01 = 2.0.
-                MaxSlope = (10) * (MaxVolt - MinVolt) / (Y1 - X1);
+                MaxSlope = (10) * (MaxVolt - MinVolt) / (X1 - Y1);
                 MaxSlope = (MaxSlope) * VScale[0];
                 // Truncates toward zero to two decimals rather than rounding. For example, 2.567
                 // becomes 2.56 and -2.567 becomes -2.56.
@@ -287,7 +287,7 @@ namespace Melnevik
                 if (Done == true)
                     Y1 = (a);
             }
-            MaxSlope = (10) * (MaxVolt - MinVolt) / (Y1 - X1);
+            MaxSlope = (10) * (MaxVolt - MinVolt) / (X1 - Y1);
             MaxSlope = (MaxSlope) * VScale[0];
             MaxSlope = (int)(100 * MaxSlope) / 100.0f;
             return MaxSlope;
@@ -400,6 +400,7 @@ namespace Melnevik
             // rn is both the next free row and the row count, so resetting it discards the
             // previous run's rows.
             rn = 0;
+            if (AnalysisMode >= 0 && AnalysisMode <= 3) AnalysisSetting.mode = AnalysisMode;
 
             SetResult("Recorded parameters:", 0, "", 0, 0, 0);
 
@@ -438,13 +439,14 @@ namespace Melnevik
 
         /// <summary>
         /// Standard mode, with the user placing A and B. C and D are the minimum and maximum on [A,
-        /// B]. This method does not set AnalysisSetting.mode, so SetResult checks PasswordValid
-        /// with whatever mode was stored last.
+        /// B].
         /// </summary>
         public void DoAnalysis_Simple(int[] DataBuf)
         {
             int a;
             double baseline = 0;
+
+            AnalysisSetting.mode = 0;
 
             SamplePoint[PA].Volt = (DataBuf[SamplePoint[PA].n] * VScale[0]);
             SamplePoint[PB].Volt = (DataBuf[SamplePoint[PB].n] * VScale[0]);
@@ -461,6 +463,7 @@ namespace Melnevik
 
             Min(DataBuf, SamplePoint[PA].n, SamplePoint[PB].n, ref SamplePoint[PC].n, ref SamplePoint[PC].Volt);
             Max(DataBuf, SamplePoint[PA].n, SamplePoint[PB].n, ref SamplePoint[PD].n, ref SamplePoint[PD].Volt);
+            SamplePoint[PC].Error = 0;
 
             analysisPoint[0] = SamplePoint[PC].n;
             analysisPoint[1] = SamplePoint[PD].n;
@@ -835,6 +838,7 @@ namespace Melnevik
             double y = 0, FmodeBaseVoltage;
             int Ft, Fa;
 
+            AnalysisSetting.mode = 2;
             SamplePoint[PA].Volt = (DataBuf[SamplePoint[PA].n] * VScale[0]);
             SamplePoint[PB].Volt = (DataBuf[SamplePoint[PB].n] * VScale[0]);
             SamplePoint[PE].Volt = (DataBuf[SamplePoint[PE].n] * VScale[0]);
@@ -874,6 +878,7 @@ namespace Melnevik
 
             Max(DataBuf, SamplePoint[PB].n, SamplePoint[PE].n, ref SamplePoint[PD].n, ref SamplePoint[PD].Volt);
             Min(DataBuf, SamplePoint[PE].n, SamplePoint[PH].n, ref SamplePoint[PF].n, ref SamplePoint[PF].Volt);
+            SamplePoint[PE].Error = SamplePoint[PF].Error = 0;
             Max(DataBuf, SamplePoint[PH].n, SamplePoint[PM].n, ref SamplePoint[PJ].n, ref SamplePoint[PJ].Volt);
 
             SamplePoint[PD].Volt = (DataBuf[SamplePoint[PD].n] * VScale[0]);
@@ -887,11 +892,10 @@ namespace Melnevik
                 if ((DataBuf[a] <= baseline) && (DataBuf[a + 1] > baseline)) Done = 1;
                 if ((DataBuf[a] >= baseline) && (DataBuf[a + 1] < baseline)) Done = 1;
             }
-            // On success K leaves Error as it was, so an Error of 1 from an earlier run stays and
-            // keeps K's row in mode 4.
             if (Done == 1)
             {
                 SamplePoint[PK].n = (a);
+                SamplePoint[PK].Error = (0);
             }
             else
             {
@@ -1068,8 +1072,7 @@ namespace Melnevik
         {
 
             if (Error == 1) ShowMode = 4;
-            // Indexed by AnalysisSetting.mode, which each protocol sets before its rows except
-            // standard mode.
+            // Indexed by AnalysisSetting.mode, which each protocol sets before its rows.
             if (Form1.PasswordValid[AnalysisSetting.mode] == 0)
             {
                 ShowMode = 3;
