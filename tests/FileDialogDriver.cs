@@ -12,6 +12,10 @@ static class FileDialogDriver
     /// <summary>Types the file name into the next Open/Save dialog and presses its Open/Save button.</summary>
     public static void Answer(string fileName)
     {
+        // Mono's dialog starts in the last folder it used; a crowded or deleted one stalls it, so start in the file's own.
+        typeof(Form).Assembly.GetType("System.Windows.Forms.MWFConfig")
+            .GetMethod("SetValue", BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)
+            .Invoke(null, new object[] { "FileDialog", "LastFolder", System.IO.Path.GetDirectoryName(fileName) });
         var timer = new Timer { Interval = 100 };
         timer.Tick += (s, e) =>
         {

@@ -27,7 +27,7 @@ public class ProtocolTests
     [Fact]
     public void SavedProtocolOpensWithTheSameValues()
     {
-        string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".pro");
+        string file = Path.Combine(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "protocol-" + Guid.NewGuid())).FullName, "p.pro");
         using (var form = new Protocol())
         {
             form.Show();
@@ -69,13 +69,13 @@ public class ProtocolTests
                 Assert.False(Get<CheckBox>(form, box).Checked, box);
             Assert.Equal(156, new FileInfo(file).Length);
         }
-        File.Delete(file);
+        Directory.Delete(Path.GetDirectoryName(file), true);
     }
 
     [Fact]
     public void OpenWithPattern3SelectedKeepsPattern3()
     {
-        string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".pro");
+        string file = Path.Combine(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "protocol-" + Guid.NewGuid())).FullName, "p.pro");
         using (var writer = new BinaryWriter(File.Create(file)))
         {
             uint[] words = new uint[39];
@@ -96,7 +96,7 @@ public class ProtocolTests
             Assert.Equal(0, form.ActiveChannel);
             Assert.Equal("Pattern1", Get<ComboBox>(form, "Stim1to4").Text);
         }
-        File.Delete(file);
+        Directory.Delete(Path.GetDirectoryName(file), true);
     }
 
     static uint[] Values(Protocol.StimPattern p)
