@@ -87,9 +87,28 @@ namespace Melnevik {
                 this.Cursor = Cursors.WaitCursor;
               PSTHControl1.Timefrom = (int)TimeFreqUpDown1.Value;
               PSTHControl1.TimeTo = (int)TimeFreqUpDown2.Value;
+              PSTHControl1.FreqFrom = (int)FreqUpDown1.Value;
+              PSTHControl1.FreqTo = (int)FreqUpDown2.Value;
               PSTHControl1.FrequencyRefresh(ref  bFreq, ref PSTHControl1.FileBuffer );
               FrequencypictureBox.Image = bFreq;
               this.Cursor = Cursors.Default ;
+            }
+            // Tab 1 is the ISI page, drawn over the ISI From / ISI To range in ms.
+            if (tabControl1.SelectedIndex == 1) {
+              PSTHControl1.ISIFrom = (int)ISIUpDown1.Value;
+              PSTHControl1.ISITo = (int)ISIUpDown2.Value;
+              PSTHControl1.ISIRefresh(ref bISI, ref PSTHControl1.FileBuffer);
+              ISIpictureBox.Image = bISI;
+            }
+            // Tab 3 is the spectrogram, one column a minute from the Time From set on tab 2, over the
+            // frequency range.
+            if (tabControl1.SelectedIndex == 3) {
+              PSTHControl1.Timefrom = (int)TimeFreqUpDown1.Value;
+              PSTHControl1.TimeTo = (int)TimeFreqUpDown2.Value;
+              PSTHControl1.FreqFrom = (int)FreqUpDown1.Value;
+              PSTHControl1.FreqTo = (int)FreqUpDown2.Value;
+              PSTHControl1.SpectrogrammRefresh(ref bSpectro, ref PSTHControl1.FileBuffer);
+              SpectrogrammpictureBox.Image = bSpectro;
             }
             StimMultiEve = 0;
             // The multi-event parameters are counted in bins, as the labels next to the boxes say.
@@ -1333,8 +1352,8 @@ namespace Melnevik {
            
         }
         /// <summary>
-        /// Only the PSTH tab re-runs AnalysisSettingMode. Other tabs just disable the standard
-        /// group.
+        /// Only the PSTH tab re-runs AnalysisSettingMode. The other tabs swap the mode and bin
+        /// settings for their ISI or time and frequency settings, then redraw through analysis.
         /// </summary>
         private void RefreshAnalyis() {
             if (tabControl1.SelectedIndex == 0) {
@@ -1345,7 +1364,16 @@ namespace Melnevik {
                 AnalysisSettingMode();
                 PSTHpictureBox.Image = bPSTH;
             }
-            else { groupStandard.Enabled = false; }
+            else { groupStandard.Enabled = false;
+                PSTHtabControl.Visible = false;
+                Bingroup0.Visible = false;
+                Timegroup.Visible = true;
+                ISIDomainGroup.Visible = tabControl1.SelectedIndex == 1;
+                HZDomainGroup.Visible = tabControl1.SelectedIndex != 1;
+                groupBox2.Visible = tabControl1.SelectedIndex == 2;
+                ReadyAnalys = 0;
+                analysis();
+            }
 
         }
 

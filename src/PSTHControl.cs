@@ -624,12 +624,12 @@ namespace Melnevik
                 for (i = 0; i < 60; i++)
                 {
                     upper = 0;
-                    trialFrom = from + 1000 * i + 100 * 60 * j;
+                    trialFrom = from + 1000 * i + 1000 * 60 * j;
                     trialTo = trialFrom + 1000;
 
                     for (int ii = trialFrom; ii < trialTo; ii++)
                     {
-                        if ((FileBuffer.CurrentChannelNumber & FileBuffer.Data[0][i * specbinSz + ii]) > 0) upper++;
+                        if ((FileBuffer.CurrentChannelNumber & FileBuffer.Data[0][ii]) > 0) upper++;
                      }
                     FileBuffer.SpectoPSTHPower[j][upper]++;
                 }
@@ -949,7 +949,8 @@ namespace Melnevik
 
             for (int j = FileBuffer.TrialFrom; j <= FileBuffer.TrialTo; j++)
             {
-                for (next_sp = from + j * FileBuffer.TrialPeriod; next_sp < rtime; next_sp++)
+                prev_sp = -5000;    //each trial's first spike has no interval (sp >= 5000)
+                for (next_sp = from; next_sp < rtime; next_sp++)
                 {
                     if ((FileBuffer.CurrentChannelNumber & FileBuffer.Data[j][next_sp]) > 0)
                     {
