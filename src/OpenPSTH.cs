@@ -50,10 +50,9 @@ namespace Melnevik {
                     TrialToNumericUpDown.Value = PSTHControl1.FileBuffer.TrialNumbers;
                     TrialFromNumericUpDown.Value = 1;
 
-                    // RecoringTime is in ms and is divided by 1000 here. So BinTo starts at the
-                    // recording length in seconds, not at the last bin. update_inputs clamps it
-                    // later if needed.
-                    BinToNumericUpDown.Value =  (PSTHControl1.FileBuffer.RecoringTime /1000);
+                    // BinTo starts at the last bin, at least 1. update_inputs clamps it later if
+                    // needed.
+                    BinToNumericUpDown.Value =  Math.Max(1, PSTHControl1.FileBuffer.RecoringTime / PSTHControl1.FileBuffer.BinSize);
                     PSTHControl1.OKSave = 1;
                     RefreshAnalyis();
                     // This flag makes SaveFrequency write one extra line break before its first
@@ -1025,9 +1024,9 @@ namespace Melnevik {
                     SpikeChannelCombo.Text = "1";
                     hScrollBar1.Maximum = PSTHControl1.FileBuffer.RecoringTime / PSTHControl1.FileBuffer.BinSize;
                     PSTHControl1.FileBuffer.BinFrom = 0;
-                    // BinTo comes from the file loader here, unlike the menu path, which uses
-                    // seconds.
-                    BinToNumericUpDown.Value = (decimal)PSTHControl1.FileBuffer.BinTo;
+                    // BinTo starts at the last bin, as on the menu path. The loader's BinTo was
+                    // already overwritten from the box when the channel was set above.
+                    BinToNumericUpDown.Value = Math.Max(1, PSTHControl1.FileBuffer.RecoringTime / PSTHControl1.FileBuffer.BinSize);
                     TrialFromNumericUpDown.Value = 1;
                     TrialToNumericUpDown.Value = PSTHControl1.FileBuffer.TrialNumbers;
                     textBox_scale.Text = "5";
