@@ -235,9 +235,7 @@ namespace Melnevik {
         /// </summary>
         private void update_inputs(int ChannelSelectedNumber)
         {
-            // Convert.ToInt32 throws on a decimal scale such as "2.5", even though
-            // textBox_scale_TextChanged accepts that text.
-            PSTHControl1.FileBuffer.BinScale = Convert.ToInt32(textBox_scale.Text);
+            PSTHControl1.FileBuffer.BinScale = Convert.ToDouble(textBox_scale.Text);
             PSTHControl1.FileBuffer.BinFrom = (int)BinFromNumericUpDown.Value;
             PSTHControl1.FileBuffer.BinTo = (int)BinToNumericUpDown.Value;
             // BinTo may not pass the last bin, RecoringTime / BinSize.
@@ -1346,7 +1344,6 @@ namespace Melnevik {
 
         private void PSTHChannelComboBox_SelectedIndexChanged(object sender, EventArgs e) {
             update_inputs(Convert.ToInt32(SpikeChannelCombo.Text));
-            PSTHControl1.OpenPSTHfile(openFileDialog1.FileName, ref PSTHControl1.FileBuffer );
             RefreshAnalyis();
            
         }
