@@ -719,8 +719,6 @@ namespace Melnevik {
                         sw.Write((char)CSV);
                         sw.Write(CommenttextBox.Text);
                         sw.Write((char)CSV);
-                        sw.Write(PSTHControl1.FileBuffer.CurrentChannelNumber);
-                        sw.Write((char)CSV);
 
                         for (int SaveCount = 0; SaveCount < PSTHControl1.PSTHResultNumbers + 1; SaveCount++) {
                             if (PSTHControl1.PSTHResult[SaveCount].Save == 1) {
@@ -728,8 +726,8 @@ namespace Melnevik {
                                 // Only rows with Save = 1 become columns, in table order, so the
                                 // header and the rows stay aligned only while the same rows are
                                 // saveable. Show 3 is written as "!", 1 and -1 as the truncated
-                                // value, 4 as text and 5 as "?". Any other Show value writes no
-                                // cell.
+                                // value, 4 as text and 2 (not found) as "?". Any other Show value
+                                // writes no cell.
                                 if (PSTHControl1.PSTHResult[SaveCount].Show == 3) {
                                     sw.Write("!");
 
@@ -745,7 +743,7 @@ namespace Melnevik {
 
                                     sw.Write((char)CSV);
                                 }
-                                else if (PSTHControl1.PSTHResult[SaveCount].Show == 5) {
+                                else if (PSTHControl1.PSTHResult[SaveCount].Show == 2) {
                                     sw.Write("?");
                                     sw.Write((char)CSV);
                                 }
@@ -955,7 +953,7 @@ namespace Melnevik {
 
                                     sw.Write((char)CSV);
                                 }
-                                else if (PSTHControl1.PSTHResult[SaveCount].Show == 5) {
+                                else if (PSTHControl1.PSTHResult[SaveCount].Show == 2) {
                                     sw.Write("?");
                                     sw.Write((char)CSV);
                                 }
