@@ -1372,6 +1372,7 @@ namespace Melnevik {
         }
 
         private void SavePictureMenu_Click(object sender, EventArgs e) {
+            PicObj = RightClickmnu.SourceControl.Name;
             saveFileDialog1.Filter = "Bitmap files (*.PNG)|*.PNG";
            
             if (saveFileDialog1.ShowDialog() == DialogResult.OK) {
@@ -1380,7 +1381,7 @@ namespace Melnevik {
                 if (PicObj== "PSTHpictureBox") PSTHpictureBox.Image.Save(saveFileDialog1.FileName);
                 if (PicObj == "ISIpictureBox") ISIpictureBox.Image.Save(saveFileDialog1.FileName);
                 if (PicObj == "FrequencypictureBox") FrequencypictureBox.Image.Save(saveFileDialog1.FileName);
-                if (PicObj == "SpectrogrammpictureBox") FrequencypictureBox.Image.Save(saveFileDialog1.FileName);
+                if (PicObj == "SpectrogrammpictureBox") SpectrogrammpictureBox.Image.Save(saveFileDialog1.FileName);
              
                 
             }
