@@ -1395,6 +1395,7 @@ namespace Melnevik
 
             if (Spinal[2] == 0) Spinal[2]= 1;
             int ii = (Spinal[3] - Spinal[0]) / Spinal[2];
+            if (ii < 0) ii = 0;     //start point past the end: no events
 
             Array.Resize(ref FileBuffer.SingleTrialSpikeCounts, ii);
 
