@@ -1150,7 +1150,7 @@ namespace Melnevik
             baseValue = standardDeviation / Math.Pow(span, 0.5);
 
             FileBuffer.SD = standardDeviation;
-            FileBuffer.SpikeBin = SpikeBin_average / FileBuffer.TrialNumbers;
+            FileBuffer.SpikeBin = SpikeBin_average / (FileBuffer.TrialTo - FileBuffer.TrialFrom + 1);
 
             //********** latenc
             int elatency = 0;
@@ -1287,7 +1287,7 @@ namespace Melnevik
                 eiko[0] = ii - Spinal[0];
             else eiko[0] = 0;
             Hsp = 0;
-            j = 0;
+            j = FileBuffer.TrialFrom;
             int lllTrialCount = FileBuffer.SpikeCount[ j ];
 
             for (i = 1; i < 5; i++)
