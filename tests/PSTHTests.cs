@@ -1,0 +1,246 @@
+using System;
+using System.Drawing;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using Melnevik;
+using Xunit;
+
+// Mono's file dialogs share a static table that two windows built on two threads at once corrupt.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public class PSTHTests
+{
+    // Trial 0 and trial 1 of the two-trial file: 200 ms each, 20 bins of 10 ms.
+    static readonly int[][] TwoTrials = {
+        new[] { 5, 25, 45, 100, 102, 104, 106, 110, 115 },
+        new[] { 5, 101, 103, 105, 111, 150 } };
+
+    /// <summary>Writes an SBC v1 file: 32-byte header, Enable flags at 100, spike bytes (channel 1) at 128.</summary>
+    static string MakeFile(int trials, int period, int rt, int[][] spikes)
+    {
+        string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".psth");
+        byte[] b = new byte[128 + trials * rt];
+        Encoding.ASCII.GetBytes("SBC ").CopyTo(b, 0);
+        uint[] head = { 1, 1, 128, (uint)trials, (uint)period, (uint)rt, 1 };
+        for (int i = 0; i < head.Length; i++) BitConverter.GetBytes(head[i]).CopyTo(b, 4 + 4 * i);
+        for (int t = 0; t < trials; t++) {
+            b[100 + t] = 1;
+            foreach (int s in spikes[t]) b[128 + t * rt + s] |= 1;
+        }
+        File.WriteAllBytes(path, b);
+        return path;
+    }
+
+    static int[] Every(int step, int rt) => Enumerable.Range(0, rt / step).Select(i => i * step).ToArray();
+
+    static T F<T>(object o, string name) => (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(o);
+    static void Call(object o, string name, params object[] args) => o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
+    static string Text(OpenPSTH f) => F<TextBox>(f, "textBox1").Text;
+
+    /// <summary>
+    /// Shows the window without its Load dialog, then does, line for line, what OpenPSTH_Load does
+    /// once the dialog returns the file name.
+    /// </summary>
+    static OpenPSTH Open(string path)
+    {
+        Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
+        var f = new OpenPSTH();
+        MethodInfo load = typeof(OpenPSTH).GetMethod("OpenPSTH_Load", BindingFlags.NonPublic | BindingFlags.Instance);
+        f.Load -= (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), f, load);
+        f.Show();
+        PSTHControl c = f.PSTHControl1;
+        c.FileBuffer.CurrentChannelNumber = 1;
+        c.FileBuffer.SimplePSTH = 0;
+        typeof(OpenPSTH).GetField("SaveResultFileName", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(f, "Result.txt");
+        F<OpenFileDialog>(f, "openFileDialog1").FileName = path;
+        Assert.Equal(0, c.OpenPSTHfile(path, ref c.FileBuffer));
+        typeof(OpenPSTH).GetField("opened_filename", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(f, path);
+        c.FileBuffer.Scale = 5;
+        f.Text = path;
+        var combo = F<ComboBox>(f, "SpikeChannelCombo");
+        for (int i = 1; i <= 8; i++) combo.Items.Add(i);
+        combo.Text = "1";
+        F<HScrollBar>(f, "hScrollBar1").Maximum = c.FileBuffer.RecoringTime / c.FileBuffer.BinSize;
+        c.FileBuffer.BinFrom = 0;
+        F<NumericUpDown>(f, "BinToNumericUpDown").Value = Math.Max(1, c.FileBuffer.RecoringTime / c.FileBuffer.BinSize);
+        F<NumericUpDown>(f, "TrialFromNumericUpDown").Value = 1;
+        F<NumericUpDown>(f, "TrialToNumericUpDown").Value = c.FileBuffer.TrialNumbers;
+        F<TextBox>(f, "textBox_scale").Text = "5";
+        c.OKSave = 1;
+        F<NumericUpDown>(f, "Time1NumericUpDown").Maximum = c.FileBuffer.RecoringTime;
+        F<NumericUpDown>(f, "Time2NumericUpDown").Maximum = c.FileBuffer.RecoringTime;
+        c.psth(ref c.FileBuffer);
+        Call(f, "analysis");
+        return f;
+    }
+
+    static void WithLicence(int[] entries, Action a)
+    {
+        foreach (int i in entries) Form1.PasswordValid[i] = 1;
+        try { a(); } finally { foreach (int i in entries) Form1.PasswordValid[i] = 0; }
+    }
+
+    [Fact]
+    public void OpenAnalysesAllBinsAndTrialRange()
+    {
+        WithLicence(new[] { 4 }, () => {
+            using (var f = Open(MakeFile(2, 1000, 200, TwoTrials))) {
+                Assert.Equal(20, F<NumericUpDown>(f, "BinToNumericUpDown").Value);
+                string t = Text(f);
+                Assert.Contains("Trial Numbers: 2", t);
+                Assert.Contains("Standard Dev.: 1.6", t);
+                Assert.Contains("Total Spike: 15", t);
+                Assert.Contains("Avrage Spike/Bin: 0.3", t);
+                Assert.Contains("latency (Bin): 10", t);
+                Assert.Contains("Maximum  Spike/Bin: 7", t);
+                Assert.NotNull(F<PictureBox>(f, "PSTHpictureBox").Image);
+
+                // Trial 2 alone: 6 spikes over 20 bins of one trial.
+                F<NumericUpDown>(f, "TrialFromNumericUpDown").Value = 2;
+                Assert.Contains("Total Spike: 6", Text(f));
+                Assert.Contains("Avrage Spike/Bin: 0.3", Text(f));
+            }
+        });
+    }
+
+    [Fact]
+    public void RawSpikeFileOpensAsOneTrialOfSecondBins()
+    {
+        string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + "-Spike.bin");
+        byte[] b = new byte[3000];
+        foreach (int s in Every(100, 3000)) b[s] = 1;
+        File.WriteAllBytes(path, b);
+        WithLicence(new[] { 4 }, () => {
+            using (var f = Open(path)) {
+                Assert.Equal(3, F<NumericUpDown>(f, "BinToNumericUpDown").Value);
+                Assert.Contains("Recording Time(ms): 3000", Text(f));
+                Assert.Contains("Total Spike: 30", Text(f));
+                Assert.Contains("Avrage Spike/Sec: 10 ", Text(f));
+            }
+        });
+    }
+
+    [Fact]
+    public void ChannelScaleAndBinSizeSettings()
+    {
+        // Channel 1 has a spike at 5 ms, channel 2 at 7 and 9 ms. The channel change keeps the typed bin size.
+        string path = MakeFile(1, 1000, 200, new[] { new[] { 5 } });
+        byte[] b = File.ReadAllBytes(path);
+        b[128 + 7] |= 2;
+        b[128 + 9] |= 2;
+        File.WriteAllBytes(path, b);
+        WithLicence(new[] { 4 }, () => {
+            using (var f = Open(path)) {
+                F<TextBox>(f, "txtBinSize").Text = "20";
+                F<TextBox>(f, "textBox_scale").Text = "2.5";
+                F<ComboBox>(f, "SpikeChannelCombo").Text = "2";
+                Assert.Equal(2, f.PSTHControl1.FileBuffer.CurrentChannelNumber);
+                Assert.Equal(20, f.PSTHControl1.FileBuffer.BinSize);
+                Assert.Equal(2.5, f.PSTHControl1.FileBuffer.BinScale);
+                Assert.Equal(10, F<NumericUpDown>(f, "BinToNumericUpDown").Value);
+                Assert.Contains("Total Spike: 2 ", Text(f));
+                Assert.Contains("Avrage Spike/Sec: 10 ", Text(f));
+            }
+        });
+    }
+
+    [Fact]
+    public void MultiEventCountsAndStartPastEnd()
+    {
+        // One 10 s trial with a spike every 50 ms: 20 spikes a second.
+        WithLicence(new[] { 4, 5 }, () => {
+            using (var f = Open(MakeFile(1, 10000, 10000, new[] { Every(50, 10000) }))) {
+                F<TabControl>(f, "PSTHtabControl").SelectedIndex = 1;
+                Assert.Equal(1000, f.PSTHControl1.FileBuffer.BinSize);
+                Assert.Contains("Spike counts: \r\n200,", Text(f));
+                F<NumericUpDown>(f, "Time1NumericUpDown").Value = 2;
+                F<NumericUpDown>(f, "Time2NumericUpDown").Value = 3;
+                Assert.Contains("Spike counts: \r\n40,40,40,", Text(f));
+                F<NumericUpDown>(f, "Time0NumericUpDown").Value = 25;
+                Assert.EndsWith("Spike counts: \r\n", Text(f));
+            }
+        });
+    }
+
+    [Fact]
+    public void SpinalCountsPerFibreAndTrialRange()
+    {
+        WithLicence(new[] { 6 }, () => {
+            using (var f = Open(MakeFile(2, 1000, 200, TwoTrials))) {
+                F<TabControl>(f, "PSTHtabControl").SelectedIndex = 2;
+                string t = Text(f);
+                Assert.Contains("Total spike count(0ms - 800ms): 15", t);
+                Assert.Contains("A.Beta spike count(0ms - 20ms): 2", t);
+                Assert.Contains("C Fiber spike count(90ms - 300ms): 11", t);
+                Assert.Contains("Input spike count: 6", t);
+                Assert.Contains("Each trial spike count: \r\n6,5,", t);
+
+                // Trial 2 alone: its own 5 C-fibre spikes are the input, so no wind up.
+                F<NumericUpDown>(f, "TrialFromNumericUpDown").Value = 2;
+                Assert.Contains("Input spike count: 5", Text(f));
+                Assert.Contains("Wind Up: 0", Text(f));
+            }
+        });
+    }
+
+    [Fact]
+    public void SavedRowLinesUpWithHeaderAndKeepsLatencyNotFound()
+    {
+        // Two spikes in every bin: no bin passes the threshold, so latency is "?". Unlicensed values are "!".
+        string result = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".txt");
+        using (var f = Open(MakeFile(2, 1000, 200, new[] { Every(10, 200), Every(10, 200) }))) {
+            Assert.Contains("latency (Bin): ?", Text(f));
+            Assert.Contains("Total Spike: !", Text(f));
+            F<TextBox>(f, "ResultFileNametextBox").Text = result;
+            Call(f, "SaveResultbutton_Click", null, EventArgs.Empty);
+        }
+        string[] lines = File.ReadAllLines(result);
+        Assert.Equal("Standard PSTH Analysis Mode, Don't Remove This line.\t", lines[0]);
+        string[] head = lines[1].Split('\t'), row = lines[2].Split('\t');
+        Assert.Equal(head.Length, row.Length);
+        Assert.Equal("?", row[Array.IndexOf(head, "latency")]);
+        Assert.Equal("!", row[Array.IndexOf(head, "Total Spike")]);
+    }
+
+    [Fact]
+    public void IsiTabDrawsIntervalsWithinEachTrial()
+    {
+        using (var f = Open(MakeFile(2, 1000, 200, TwoTrials))) {
+            F<TabControl>(f, "tabControl1").SelectedIndex = 1;
+            F<NumericUpDown>(f, "ISIUpDown2").Value = 100;
+            int[] isi = f.PSTHControl1.FileBuffer.ISI;
+            // 2 ms: 3 in trial 0, 2 in trial 1. 5 ms only once (110-115), not from 0 to the first spike.
+            Assert.Equal(5, isi[2]);
+            Assert.Equal(1, isi[5]);
+            Assert.Equal(1, isi[96]);
+            Assert.Equal(13, isi.Sum());
+            var bmp = (Bitmap)F<PictureBox>(f, "ISIpictureBox").Image;
+            Assert.Contains(Enumerable.Range(0, bmp.Width), x => bmp.GetPixel(x, 300).ToArgb() == Color.Red.ToArgb());
+        }
+    }
+
+    [Fact]
+    public void FrequencyAndSpectrogramTabsDraw()
+    {
+        // One 2 min trial: a spike every 100 ms in the first minute, every 50 ms in the second.
+        int[] spikes = Every(100, 60000).Concat(Every(50, 60000).Select(s => s + 60000)).ToArray();
+        using (var f = Open(MakeFile(1, 120000, 120000, new[] { spikes }))) {
+            F<TabControl>(f, "tabControl1").SelectedIndex = 2;
+            var freq = (Bitmap)F<PictureBox>(f, "FrequencypictureBox").Image;
+            Assert.NotNull(freq);
+            Assert.Contains(Enumerable.Range(0, freq.Height), y => freq.GetPixel(31 + 9 * 850 / 100, y).ToArgb() == Color.Red.ToArgb());
+
+            F<TabControl>(f, "tabControl1").SelectedIndex = 3;
+            var spec = (Bitmap)F<PictureBox>(f, "SpectrogrammpictureBox").Image;
+            // One 5 px column a minute; frequencies 1..100 stack up 10 px each from y = 385.
+            Assert.Equal(Color.FromArgb(128, 0, 0).ToArgb(), spec.GetPixel(31, 385 - 95).ToArgb());
+            Assert.Equal(Color.FromArgb(0, 0, 155).ToArgb(), spec.GetPixel(36, 385 - 95).ToArgb());
+            Assert.Equal(Color.FromArgb(128, 0, 0).ToArgb(), spec.GetPixel(36, 385 - 195).ToArgb());
+        }
+    }
+}
