@@ -53,6 +53,8 @@ namespace Melnevik {
                     // BinTo starts at the last bin, at least 1. update_inputs clamps it later if
                     // needed.
                     BinToNumericUpDown.Value =  Math.Max(1, PSTHControl1.FileBuffer.RecoringTime / PSTHControl1.FileBuffer.BinSize);
+                    // The box shows the loader's bin size; a mode that uses another sets it below.
+                    txtBinSize.Text = Convert.ToString(PSTHControl1.FileBuffer.BinSize);
                     PSTHControl1.OKSave = 1;
                     RefreshAnalyis();
                     // This flag makes SaveFrequency write one extra line break before its first
@@ -1023,6 +1025,8 @@ namespace Melnevik {
                     // BinTo starts at the last bin, as on the menu path. The loader's BinTo was
                     // already overwritten from the box when the channel was set above.
                     BinToNumericUpDown.Value = Math.Max(1, PSTHControl1.FileBuffer.RecoringTime / PSTHControl1.FileBuffer.BinSize);
+                    // The box shows the loader's bin size (1000 ms for a -Spike.bin file).
+                    txtBinSize.Text = Convert.ToString(PSTHControl1.FileBuffer.BinSize);
                     TrialFromNumericUpDown.Value = 1;
                     TrialToNumericUpDown.Value = PSTHControl1.FileBuffer.TrialNumbers;
                     textBox_scale.Text = "5";

@@ -68,6 +68,7 @@ public class PSTHTests
         F<HScrollBar>(f, "hScrollBar1").Maximum = c.FileBuffer.RecoringTime / c.FileBuffer.BinSize;
         c.FileBuffer.BinFrom = 0;
         F<NumericUpDown>(f, "BinToNumericUpDown").Value = Math.Max(1, c.FileBuffer.RecoringTime / c.FileBuffer.BinSize);
+        F<TextBox>(f, "txtBinSize").Text = Convert.ToString(c.FileBuffer.BinSize);
         F<NumericUpDown>(f, "TrialFromNumericUpDown").Value = 1;
         F<NumericUpDown>(f, "TrialToNumericUpDown").Value = c.FileBuffer.TrialNumbers;
         F<TextBox>(f, "textBox_scale").Text = "5";
@@ -118,6 +119,7 @@ public class PSTHTests
         WithLicence(new[] { 4 }, () => {
             using (var f = Open(path)) {
                 Assert.Equal(3, F<NumericUpDown>(f, "BinToNumericUpDown").Value);
+                Assert.Equal("1000", F<TextBox>(f, "txtBinSize").Text);
                 Assert.Contains("Recording Time(ms): 3000", Text(f));
                 Assert.Contains("Total Spike: 30", Text(f));
                 Assert.Contains("Avrage Spike/Sec: 10 ", Text(f));
