@@ -1294,14 +1294,14 @@ namespace Melnevik {
 
         /// <summary>
         /// The time limits are in seconds. A start past the end or after Time To resets to 0, and
-        /// Time To is capped at the recording length.
+        /// Time To is capped at the recording length, but not below the box's minimum of 1 s.
         /// </summary>
         private void CheckTimeValu() {
             if (PSTHControl1.Timefrom > PSTHControl1.FileBuffer.RecoringTime / 1000) TimeFreqUpDown1.Value = 0;
             if (PSTHControl1.Timefrom > PSTHControl1.TimeTo) TimeFreqUpDown1.Value = 0;
             if (PSTHControl1.TimeTo > PSTHControl1.FileBuffer.RecoringTime / 1000) {
-                TimeFreqUpDown2.Value = PSTHControl1.FileBuffer.RecoringTime / 1000;
-                PSTHControl1.TimeTo = PSTHControl1.FileBuffer.RecoringTime / 1000;
+                TimeFreqUpDown2.Value = Math.Max(1, PSTHControl1.FileBuffer.RecoringTime / 1000);
+                PSTHControl1.TimeTo = Math.Max(1, PSTHControl1.FileBuffer.RecoringTime / 1000);
             }
         }
 

@@ -223,6 +223,11 @@ public class PSTHTests
             Assert.Equal(13, isi.Sum());
             var bmp = (Bitmap)F<PictureBox>(f, "ISIpictureBox").Image;
             Assert.Contains(Enumerable.Range(0, bmp.Width), x => bmp.GetPixel(x, 300).ToArgb() == Color.Red.ToArgb());
+
+            // The power frequency's Time To (s) stops at 1 s, the box minimum, for this 200 ms file.
+            F<TabControl>(f, "tabControl1").SelectedIndex = 2;
+            F<NumericUpDown>(f, "TimeFreqUpDown2").Value = 2;
+            Assert.Equal(1, F<NumericUpDown>(f, "TimeFreqUpDown2").Value);
         }
     }
 
@@ -236,6 +241,9 @@ public class PSTHTests
             var freq = (Bitmap)F<PictureBox>(f, "FrequencypictureBox").Image;
             Assert.NotNull(freq);
             Assert.Contains(Enumerable.Range(0, freq.Height), y => freq.GetPixel(31 + 9 * 850 / 100, y).ToArgb() == Color.Red.ToArgb());
+
+            F<NumericUpDown>(f, "TimeFreqUpDown2").Value = 200;
+            Assert.Equal(120, F<NumericUpDown>(f, "TimeFreqUpDown2").Value);
 
             F<TabControl>(f, "tabControl1").SelectedIndex = 3;
             var spec = (Bitmap)F<PictureBox>(f, "SpectrogrammpictureBox").Image;
