@@ -200,13 +200,19 @@ public class PSTHTests
             Assert.Contains("Total Spike: !", Text(f));
             F<TextBox>(f, "ResultFileNametextBox").Text = result;
             Call(f, "SaveResultbutton_Click", null, EventArgs.Empty);
+            // The Power Frequency tab saves the same rows through its own code.
+            F<TabControl>(f, "tabControl1").SelectedIndex = 2;
+            F<TextBox>(f, "ResultFileNametextBox").Text = result + "2";
+            Call(f, "SaveResultbutton_Click", null, EventArgs.Empty);
         }
-        string[] lines = File.ReadAllLines(result);
-        Assert.Equal("Standard PSTH Analysis Mode, Don't Remove This line.\t", lines[0]);
-        string[] head = lines[1].Split('\t'), row = lines[2].Split('\t');
-        Assert.Equal(head.Length, row.Length);
-        Assert.Equal("?", row[Array.IndexOf(head, "latency")]);
-        Assert.Equal("!", row[Array.IndexOf(head, "Total Spike")]);
+        foreach (string file in new[] { result, result + "2" }) {
+            string[] lines = File.ReadAllLines(file);
+            Assert.Equal("Standard PSTH Analysis Mode, Don't Remove This line.\t", lines[0]);
+            string[] head = lines[1].Split('\t'), row = lines[2].Split('\t');
+            Assert.Equal(head.Length, row.Length);
+            Assert.Equal("?", row[Array.IndexOf(head, "latency")]);
+            Assert.Equal("!", row[Array.IndexOf(head, "Total Spike")]);
+        }
     }
 
     [Fact]
@@ -223,6 +229,15 @@ public class PSTHTests
             Assert.Equal(13, isi.Sum());
             var bmp = (Bitmap)F<PictureBox>(f, "ISIpictureBox").Image;
             Assert.Contains(Enumerable.Range(0, bmp.Width), x => bmp.GetPixel(x, 300).ToArgb() == Color.Red.ToArgb());
+
+            // Save Result on this tab writes the 0..1000 ms counts after file, comment and channel.
+            string result = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".txt");
+            F<TextBox>(f, "ResultFileNametextBox").Text = result;
+            Call(f, "SaveResultbutton_Click", null, EventArgs.Empty);
+            string[] lines = File.ReadAllLines(result);
+            Assert.Equal(3 + 1001 + 1, lines[1].Split('\t').Length);
+            Assert.Equal(lines[1].Split('\t').Length, lines[2].Split('\t').Length);
+            Assert.Equal("5", lines[2].Split('\t')[3 + 2]);
 
             // The power frequency's Time To (s) stops at 1 s, the box minimum, for this 200 ms file.
             F<TabControl>(f, "tabControl1").SelectedIndex = 2;
