@@ -128,7 +128,7 @@ public class PSTHTests
     }
 
     [Fact]
-    public void ChannelScaleAndBinSizeSettings()
+    public void ChannelScaleBinSizeAndSimpleSettings()
     {
         // Channel 1 has a spike at 5 ms, channel 2 at 7 and 9 ms. The channel change keeps the typed bin size.
         string path = MakeFile(1, 1000, 200, new[] { new[] { 5 } });
@@ -147,6 +147,8 @@ public class PSTHTests
                 Assert.Equal(10, F<NumericUpDown>(f, "BinToNumericUpDown").Value);
                 Assert.Contains("Total Spike: 2 ", Text(f));
                 Assert.Contains("Avrage Spike/Sec: 10 ", Text(f));
+                F<CheckBox>(f, "checkBox_simple").Checked = true;
+                Assert.Equal(Color.White.ToArgb(), ((Bitmap)F<PictureBox>(f, "PSTHpictureBox").Image).GetPixel(900, 50).ToArgb());
             }
         });
     }
