@@ -50,10 +50,11 @@ namespace Melnevik {
                     TrialToNumericUpDown.Value = PSTHControl1.FileBuffer.TrialNumbers;
                     TrialFromNumericUpDown.Value = 1;
 
-                    // RecoringTime is in ms and is divided by 1000 here. So BinTo starts at the
-                    // recording length in seconds, not at the last bin. update_inputs clamps it
-                    // later if needed.
-                    BinToNumericUpDown.Value =  (PSTHControl1.FileBuffer.RecoringTime /1000);
+                    // BinTo starts at the last bin, at least 1. update_inputs clamps it later if
+                    // needed.
+                    BinToNumericUpDown.Value =  Math.Max(1, PSTHControl1.FileBuffer.RecoringTime / PSTHControl1.FileBuffer.BinSize);
+                    // The box shows the loader's bin size; a mode that uses another sets it below.
+                    txtBinSize.Text = Convert.ToString(PSTHControl1.FileBuffer.BinSize);
                     PSTHControl1.OKSave = 1;
                     RefreshAnalyis();
                     // This flag makes SaveFrequency write one extra line break before its first
@@ -87,9 +88,28 @@ namespace Melnevik {
                 this.Cursor = Cursors.WaitCursor;
               PSTHControl1.Timefrom = (int)TimeFreqUpDown1.Value;
               PSTHControl1.TimeTo = (int)TimeFreqUpDown2.Value;
+              PSTHControl1.FreqFrom = (int)FreqUpDown1.Value;
+              PSTHControl1.FreqTo = (int)FreqUpDown2.Value;
               PSTHControl1.FrequencyRefresh(ref  bFreq, ref PSTHControl1.FileBuffer );
               FrequencypictureBox.Image = bFreq;
               this.Cursor = Cursors.Default ;
+            }
+            // Tab 1 is the ISI page, drawn over the ISI From / ISI To range in ms.
+            if (tabControl1.SelectedIndex == 1) {
+              PSTHControl1.ISIFrom = (int)ISIUpDown1.Value;
+              PSTHControl1.ISITo = (int)ISIUpDown2.Value;
+              PSTHControl1.ISIRefresh(ref bISI, ref PSTHControl1.FileBuffer);
+              ISIpictureBox.Image = bISI;
+            }
+            // Tab 3 is the spectrogram, one column a minute from the Time From set on tab 2, over the
+            // frequency range.
+            if (tabControl1.SelectedIndex == 3) {
+              PSTHControl1.Timefrom = (int)TimeFreqUpDown1.Value;
+              PSTHControl1.TimeTo = (int)TimeFreqUpDown2.Value;
+              PSTHControl1.FreqFrom = (int)FreqUpDown1.Value;
+              PSTHControl1.FreqTo = (int)FreqUpDown2.Value;
+              PSTHControl1.SpectrogrammRefresh(ref bSpectro, ref PSTHControl1.FileBuffer);
+              SpectrogrammpictureBox.Image = bSpectro;
             }
             StimMultiEve = 0;
             // The multi-event parameters are counted in bins, as the labels next to the boxes say.
@@ -217,9 +237,7 @@ namespace Melnevik {
         /// </summary>
         private void update_inputs(int ChannelSelectedNumber)
         {
-            // Convert.ToInt32 throws on a decimal scale such as "2.5", even though
-            // textBox_scale_TextChanged accepts that text.
-            PSTHControl1.FileBuffer.BinScale = Convert.ToInt32(textBox_scale.Text);
+            PSTHControl1.FileBuffer.BinScale = Convert.ToDouble(textBox_scale.Text);
             PSTHControl1.FileBuffer.BinFrom = (int)BinFromNumericUpDown.Value;
             PSTHControl1.FileBuffer.BinTo = (int)BinToNumericUpDown.Value;
             // BinTo may not pass the last bin, RecoringTime / BinSize.
@@ -703,8 +721,6 @@ namespace Melnevik {
                         sw.Write((char)CSV);
                         sw.Write(CommenttextBox.Text);
                         sw.Write((char)CSV);
-                        sw.Write(PSTHControl1.FileBuffer.CurrentChannelNumber);
-                        sw.Write((char)CSV);
 
                         for (int SaveCount = 0; SaveCount < PSTHControl1.PSTHResultNumbers + 1; SaveCount++) {
                             if (PSTHControl1.PSTHResult[SaveCount].Save == 1) {
@@ -712,8 +728,8 @@ namespace Melnevik {
                                 // Only rows with Save = 1 become columns, in table order, so the
                                 // header and the rows stay aligned only while the same rows are
                                 // saveable. Show 3 is written as "!", 1 and -1 as the truncated
-                                // value, 4 as text and 5 as "?". Any other Show value writes no
-                                // cell.
+                                // value, 4 as text and 2 (not found) as "?". Any other Show value
+                                // writes no cell.
                                 if (PSTHControl1.PSTHResult[SaveCount].Show == 3) {
                                     sw.Write("!");
 
@@ -729,7 +745,7 @@ namespace Melnevik {
 
                                     sw.Write((char)CSV);
                                 }
-                                else if (PSTHControl1.PSTHResult[SaveCount].Show == 5) {
+                                else if (PSTHControl1.PSTHResult[SaveCount].Show == 2) {
                                     sw.Write("?");
                                     sw.Write((char)CSV);
                                 }
@@ -939,7 +955,7 @@ namespace Melnevik {
 
                                     sw.Write((char)CSV);
                                 }
-                                else if (PSTHControl1.PSTHResult[SaveCount].Show == 5) {
+                                else if (PSTHControl1.PSTHResult[SaveCount].Show == 2) {
                                     sw.Write("?");
                                     sw.Write((char)CSV);
                                 }
@@ -1006,9 +1022,11 @@ namespace Melnevik {
                     SpikeChannelCombo.Text = "1";
                     hScrollBar1.Maximum = PSTHControl1.FileBuffer.RecoringTime / PSTHControl1.FileBuffer.BinSize;
                     PSTHControl1.FileBuffer.BinFrom = 0;
-                    // BinTo comes from the file loader here, unlike the menu path, which uses
-                    // seconds.
-                    BinToNumericUpDown.Value = (decimal)PSTHControl1.FileBuffer.BinTo;
+                    // BinTo starts at the last bin, as on the menu path. The loader's BinTo was
+                    // already overwritten from the box when the channel was set above.
+                    BinToNumericUpDown.Value = Math.Max(1, PSTHControl1.FileBuffer.RecoringTime / PSTHControl1.FileBuffer.BinSize);
+                    // The box shows the loader's bin size (1000 ms for a -Spike.bin file).
+                    txtBinSize.Text = Convert.ToString(PSTHControl1.FileBuffer.BinSize);
                     TrialFromNumericUpDown.Value = 1;
                     TrialToNumericUpDown.Value = PSTHControl1.FileBuffer.TrialNumbers;
                     textBox_scale.Text = "5";
@@ -1276,14 +1294,14 @@ namespace Melnevik {
 
         /// <summary>
         /// The time limits are in seconds. A start past the end or after Time To resets to 0, and
-        /// Time To is capped at the recording length.
+        /// Time To is capped at the recording length, but not below the box's minimum of 1 s.
         /// </summary>
         private void CheckTimeValu() {
             if (PSTHControl1.Timefrom > PSTHControl1.FileBuffer.RecoringTime / 1000) TimeFreqUpDown1.Value = 0;
             if (PSTHControl1.Timefrom > PSTHControl1.TimeTo) TimeFreqUpDown1.Value = 0;
             if (PSTHControl1.TimeTo > PSTHControl1.FileBuffer.RecoringTime / 1000) {
-                TimeFreqUpDown2.Value = PSTHControl1.FileBuffer.RecoringTime / 1000;
-                PSTHControl1.TimeTo = PSTHControl1.FileBuffer.RecoringTime / 1000;
+                TimeFreqUpDown2.Value = Math.Max(1, PSTHControl1.FileBuffer.RecoringTime / 1000);
+                PSTHControl1.TimeTo = Math.Max(1, PSTHControl1.FileBuffer.RecoringTime / 1000);
             }
         }
 
@@ -1328,13 +1346,12 @@ namespace Melnevik {
 
         private void PSTHChannelComboBox_SelectedIndexChanged(object sender, EventArgs e) {
             update_inputs(Convert.ToInt32(SpikeChannelCombo.Text));
-            PSTHControl1.OpenPSTHfile(openFileDialog1.FileName, ref PSTHControl1.FileBuffer );
             RefreshAnalyis();
            
         }
         /// <summary>
-        /// Only the PSTH tab re-runs AnalysisSettingMode. Other tabs just disable the standard
-        /// group.
+        /// Only the PSTH tab re-runs AnalysisSettingMode. The other tabs swap the mode and bin
+        /// settings for their ISI or time and frequency settings, then redraw through analysis.
         /// </summary>
         private void RefreshAnalyis() {
             if (tabControl1.SelectedIndex == 0) {
@@ -1345,11 +1362,21 @@ namespace Melnevik {
                 AnalysisSettingMode();
                 PSTHpictureBox.Image = bPSTH;
             }
-            else { groupStandard.Enabled = false; }
+            else { groupStandard.Enabled = false;
+                PSTHtabControl.Visible = false;
+                Bingroup0.Visible = false;
+                Timegroup.Visible = true;
+                ISIDomainGroup.Visible = tabControl1.SelectedIndex == 1;
+                HZDomainGroup.Visible = tabControl1.SelectedIndex != 1;
+                groupBox2.Visible = tabControl1.SelectedIndex == 2;
+                ReadyAnalys = 0;
+                analysis();
+            }
 
         }
 
         private void SavePictureMenu_Click(object sender, EventArgs e) {
+            PicObj = RightClickmnu.SourceControl.Name;
             saveFileDialog1.Filter = "Bitmap files (*.PNG)|*.PNG";
            
             if (saveFileDialog1.ShowDialog() == DialogResult.OK) {
@@ -1358,7 +1385,7 @@ namespace Melnevik {
                 if (PicObj== "PSTHpictureBox") PSTHpictureBox.Image.Save(saveFileDialog1.FileName);
                 if (PicObj == "ISIpictureBox") ISIpictureBox.Image.Save(saveFileDialog1.FileName);
                 if (PicObj == "FrequencypictureBox") FrequencypictureBox.Image.Save(saveFileDialog1.FileName);
-                if (PicObj == "SpectrogrammpictureBox") FrequencypictureBox.Image.Save(saveFileDialog1.FileName);
+                if (PicObj == "SpectrogrammpictureBox") SpectrogrammpictureBox.Image.Save(saveFileDialog1.FileName);
              
                 
             }

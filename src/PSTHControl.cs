@@ -624,12 +624,12 @@ namespace Melnevik
                 for (i = 0; i < 60; i++)
                 {
                     upper = 0;
-                    trialFrom = from + 1000 * i + 100 * 60 * j;
+                    trialFrom = from + 1000 * i + 1000 * 60 * j;
                     trialTo = trialFrom + 1000;
 
                     for (int ii = trialFrom; ii < trialTo; ii++)
                     {
-                        if ((FileBuffer.CurrentChannelNumber & FileBuffer.Data[0][i * specbinSz + ii]) > 0) upper++;
+                        if ((FileBuffer.CurrentChannelNumber & FileBuffer.Data[0][ii]) > 0) upper++;
                      }
                     FileBuffer.SpectoPSTHPower[j][upper]++;
                 }
@@ -949,7 +949,8 @@ namespace Melnevik
 
             for (int j = FileBuffer.TrialFrom; j <= FileBuffer.TrialTo; j++)
             {
-                for (next_sp = from + j * FileBuffer.TrialPeriod; next_sp < rtime; next_sp++)
+                prev_sp = -5000;    //each trial's first spike has no interval (sp >= 5000)
+                for (next_sp = from; next_sp < rtime; next_sp++)
                 {
                     if ((FileBuffer.CurrentChannelNumber & FileBuffer.Data[j][next_sp]) > 0)
                     {
@@ -1149,7 +1150,7 @@ namespace Melnevik
             baseValue = standardDeviation / Math.Pow(span, 0.5);
 
             FileBuffer.SD = standardDeviation;
-            FileBuffer.SpikeBin = SpikeBin_average / FileBuffer.TrialNumbers;
+            FileBuffer.SpikeBin = SpikeBin_average / (FileBuffer.TrialTo - FileBuffer.TrialFrom + 1);
 
             //********** latenc
             int elatency = 0;
@@ -1286,7 +1287,7 @@ namespace Melnevik
                 eiko[0] = ii - Spinal[0];
             else eiko[0] = 0;
             Hsp = 0;
-            j = 0;
+            j = FileBuffer.TrialFrom;
             int lllTrialCount = FileBuffer.SpikeCount[ j ];
 
             for (i = 1; i < 5; i++)
@@ -1394,6 +1395,7 @@ namespace Melnevik
 
             if (Spinal[2] == 0) Spinal[2]= 1;
             int ii = (Spinal[3] - Spinal[0]) / Spinal[2];
+            if (ii < 0) ii = 0;     //start point past the end: no events
 
             Array.Resize(ref FileBuffer.SingleTrialSpikeCounts, ii);
 
