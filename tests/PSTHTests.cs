@@ -10,9 +10,6 @@ using System.Windows.Forms;
 using Melnevik;
 using Xunit;
 
-// Mono's file dialogs share a static table that two windows built on two threads at once corrupt.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 public class PSTHTests
 {
     // Trial 0 and trial 1 of the two-trial file: 200 ms each, 20 bins of 10 ms.
@@ -23,7 +20,7 @@ public class PSTHTests
     /// <summary>Writes an SBC v1 file: 32-byte header, Enable flags at 100, spike bytes (channel 1) at 128.</summary>
     static string MakeFile(int trials, int period, int rt, int[][] spikes)
     {
-        string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".psth");
+        string path = Path.Combine(Dir, Guid.NewGuid().ToString("N") + ".psth");
         byte[] b = new byte[128 + trials * rt];
         Encoding.ASCII.GetBytes("SBC ").CopyTo(b, 0);
         uint[] head = { 1, 1, 128, (uint)trials, (uint)period, (uint)rt, 1 };
@@ -42,41 +39,15 @@ public class PSTHTests
     static void Call(object o, string name, params object[] args) => o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
     static string Text(OpenPSTH f) => F<TextBox>(f, "textBox1").Text;
 
-    /// <summary>
-    /// Shows the window without its Load dialog, then does, line for line, what OpenPSTH_Load does
-    /// once the dialog returns the file name.
-    /// </summary>
+    static readonly string Dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "psth-" + Guid.NewGuid().ToString("N"))).FullName;
+
+    /// <summary>Shows the window; its Load asks for the file with the open dialog.</summary>
     static OpenPSTH Open(string path)
     {
         Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
         var f = new OpenPSTH();
-        MethodInfo load = typeof(OpenPSTH).GetMethod("OpenPSTH_Load", BindingFlags.NonPublic | BindingFlags.Instance);
-        f.Load -= (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), f, load);
+        FileDialogDriver.Answer(path);
         f.Show();
-        PSTHControl c = f.PSTHControl1;
-        c.FileBuffer.CurrentChannelNumber = 1;
-        c.FileBuffer.SimplePSTH = 0;
-        typeof(OpenPSTH).GetField("SaveResultFileName", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(f, "Result.txt");
-        F<OpenFileDialog>(f, "openFileDialog1").FileName = path;
-        Assert.Equal(0, c.OpenPSTHfile(path, ref c.FileBuffer));
-        typeof(OpenPSTH).GetField("opened_filename", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(f, path);
-        c.FileBuffer.Scale = 5;
-        f.Text = path;
-        var combo = F<ComboBox>(f, "SpikeChannelCombo");
-        for (int i = 1; i <= 8; i++) combo.Items.Add(i);
-        combo.Text = "1";
-        F<HScrollBar>(f, "hScrollBar1").Maximum = c.FileBuffer.RecoringTime / c.FileBuffer.BinSize;
-        c.FileBuffer.BinFrom = 0;
-        F<NumericUpDown>(f, "BinToNumericUpDown").Value = Math.Max(1, c.FileBuffer.RecoringTime / c.FileBuffer.BinSize);
-        F<TextBox>(f, "txtBinSize").Text = Convert.ToString(c.FileBuffer.BinSize);
-        F<NumericUpDown>(f, "TrialFromNumericUpDown").Value = 1;
-        F<NumericUpDown>(f, "TrialToNumericUpDown").Value = c.FileBuffer.TrialNumbers;
-        F<TextBox>(f, "textBox_scale").Text = "5";
-        c.OKSave = 1;
-        F<NumericUpDown>(f, "Time1NumericUpDown").Maximum = c.FileBuffer.RecoringTime;
-        F<NumericUpDown>(f, "Time2NumericUpDown").Maximum = c.FileBuffer.RecoringTime;
-        c.psth(ref c.FileBuffer);
-        Call(f, "analysis");
         return f;
     }
 
@@ -112,7 +83,7 @@ public class PSTHTests
     [Fact]
     public void RawSpikeFileOpensAsOneTrialOfSecondBins()
     {
-        string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + "-Spike.bin");
+        string path = Path.Combine(Dir, Guid.NewGuid().ToString("N") + "-Spike.bin");
         byte[] b = new byte[3000];
         foreach (int s in Every(100, 3000)) b[s] = 1;
         File.WriteAllBytes(path, b);
@@ -196,7 +167,7 @@ public class PSTHTests
     public void SavedRowLinesUpWithHeaderAndKeepsLatencyNotFound()
     {
         // Two spikes in every bin: no bin passes the threshold, so latency is "?". Unlicensed values are "!".
-        string result = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".txt");
+        string result = Path.Combine(Dir, Guid.NewGuid().ToString("N") + ".txt");
         using (var f = Open(MakeFile(2, 1000, 200, new[] { Every(10, 200), Every(10, 200) }))) {
             Assert.Contains("latency (Bin): ?", Text(f));
             Assert.Contains("Total Spike: !", Text(f));
@@ -233,7 +204,7 @@ public class PSTHTests
             Assert.Contains(Enumerable.Range(0, bmp.Width), x => bmp.GetPixel(x, 300).ToArgb() == Color.Red.ToArgb());
 
             // Save Result on this tab writes the 0..1000 ms counts after file, comment and channel.
-            string result = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".txt");
+            string result = Path.Combine(Dir, Guid.NewGuid().ToString("N") + ".txt");
             F<TextBox>(f, "ResultFileNametextBox").Text = result;
             Call(f, "SaveResultbutton_Click", null, EventArgs.Empty);
             string[] lines = File.ReadAllLines(result);
