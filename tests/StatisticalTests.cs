@@ -50,16 +50,20 @@ public class StatisticalTests : IDisposable
         return path;
     }
 
-    /// <summary>Shows the window and runs what its Load handler runs once the open dialog has returned the file.</summary>
+    /// <summary>Shows the window; its Load asks for the file with the open dialog.</summary>
     static Statitical Open(string path)
     {
         var f = new Statitical();
-        typeof(Form).GetEvent("Load").RemoveEventHandler(f, Delegate.CreateDelegate(typeof(EventHandler), f, typeof(Statitical).GetMethod("Statitical_Load", BF)));
+        FileDialogDriver.Answer(path);
         f.Show();
-        Get<OpenFileDialog>(f, "openFileDialog1").FileName = path;
-        Call(f, "file_open");
-        Call(f, "LoadConfig");
         return f;
+    }
+
+    /// <summary>Clicks a File menu item and answers its open dialog with the file.</summary>
+    static void Menu(Statitical f, string item, string path)
+    {
+        FileDialogDriver.Answer(path);
+        Get<MenuItem>(f, item).PerformClick();
     }
 
     /// <summary>Runs an action that shows a message box, closing the box; returns its title.</summary>
@@ -110,8 +114,7 @@ public class StatisticalTests : IDisposable
     {
         Form1.PasswordValid[11] = 1;
         Statitical f = Open(Table("t.txt", "Demo Mode", "10 20 30;12 18 33;14 22 27"));
-        Get<OpenFileDialog>(f, "openFileDialog1").FileName = Table("u.txt", "Demo Mode", "20 40 60;22 42 62");
-        Call(f, "file_Add");
+        Menu(f, "Addmenu", Table("u.txt", "Demo Mode", "20 40 60;22 42 62"));
         Assert.Equal(0, Get<int>(f, "AddFileError"));
         Assert.Equal(5, f.RowNumbers);
         Assert.Equal(new[] { "Mean", "Mean1", "Mean2", "Row1", "Row2", "Row3", "Row4", "Row5" }, Items(f, "Rowlist"));
@@ -124,8 +127,8 @@ public class StatisticalTests : IDisposable
         rows.SelectedIndex = 3;
         Assert.Equal(0, Get<int>(f, "SelRowGeraph"));
 
-        Get<OpenFileDialog>(f, "openFileDialog1").FileName = Table("v.txt", "Other Mode", "1 2 3");
-        Assert.Equal("Statitical Analysis", WithMessage(() => Call(f, "file_Add")));
+        string other = Table("v.txt", "Other Mode", "1 2 3");
+        Assert.Equal("Statitical Analysis", WithMessage(() => Menu(f, "Addmenu", other)));
         Assert.Equal(1, Get<int>(f, "AddFileError"));
         Assert.Equal(7, Get<int>(f, "lineRead"));
         Assert.Equal(5, f.RowNumbers);
@@ -309,8 +312,7 @@ public class StatisticalTests : IDisposable
         Left(f, "LblIndex_MouseDown", Index(f, 7));
         Get<ToolStripMenuItem>(f, "SetBaseLineMenu").PerformClick();
         Assert.Equal(6, Get<int>(f, "BaseLineID"));
-        Get<OpenFileDialog>(f, "openFileDialog1").FileName = Table("u.txt", "Demo Mode", "1 2 3;3 4 5");
-        Call(f, "file_open");
+        Menu(f, "menuItem2", Table("u.txt", "Demo Mode", "1 2 3;3 4 5"));
         Assert.Equal(-1, Get<int>(f, "BaseLineID"));
         Assert.Equal(new[] { "Mean: 2", "SD: 1", "SEM: 0.7" }, Items(f, "StatisCombo"));
     }
