@@ -20,6 +20,7 @@ namespace Melnevik
         private MenuItem menuItemWindows;
         private MenuItem menuItemProtocol;
         private MenuItem menuItemPSTH;
+        private MenuItem menuItemNewExperiment;
 
         public Form1()
         {
@@ -27,7 +28,8 @@ namespace Melnevik
             menuItemWindows = new MenuItem("Windows");
             menuItemProtocol = new MenuItem("Protocol", new EventHandler(menuItemProtocol_Click));
             menuItemPSTH = new MenuItem("PSTH Analysis", new EventHandler(menuItemPSTH_Click));
-            menuItemWindows.MenuItems.AddRange(new MenuItem[] { menuItemProtocol, menuItemPSTH });
+            menuItemNewExperiment = new MenuItem("New Experiment", new EventHandler(menuItemNewExperiment_Click));
+            menuItemWindows.MenuItems.AddRange(new MenuItem[] { menuItemProtocol, menuItemPSTH, menuItemNewExperiment });
             mainMenu1.MenuItems.Add(menuItemWindows);
             Menu = mainMenu1;
             Text = "Electrophysiology";
@@ -45,6 +47,13 @@ namespace Melnevik
         {
             MasterWidth = Width;
             new OpenPSTH().Show();
+        }
+
+        private void menuItemNewExperiment_Click(object sender, EventArgs e)
+        {
+            if (NewExperimentIsOpened != 0) return;
+            MasterWidth = Width;
+            new NewExperiment().Show();
         }
 
         [STAThread]
