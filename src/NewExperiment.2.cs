@@ -47,7 +47,7 @@ namespace Melnevik
 			{ 
 				initialClustering();
 				for(int i=0;i<14;i++)
-					g9.DrawLine(new Pen(Color.White),0,i,530,i);
+					g9.DrawLine(new Pen(Color.White),0,i,430,i);
 				pictureBoxElapsedTime.Image=b9;
 			}
 			Max=60;
@@ -275,7 +275,7 @@ namespace Melnevik
 							// frequencyPower is a histogram indexed by per-block spike count, so
 							// it is grown to count+1 before that bin is incremented; a block with
 							// 0 spikes uses bin 0.
-							Array.Resize(ref DataAq.Clusterinfo[ch].frequencyPower,ssSetting[ch].SpikeFrequency+1);
+							if (DataAq.Clusterinfo[ch].frequencyPower.Length <= ssSetting[ch].SpikeFrequency) Array.Resize(ref DataAq.Clusterinfo[ch].frequencyPower,ssSetting[ch].SpikeFrequency+1);
 							DataAq.Clusterinfo[ch].frequencyPower[ssSetting[ch].SpikeFrequency]++;	
 						}
 						ssSetting[ch].SpikeFrequency=0;
@@ -317,13 +317,13 @@ namespace Melnevik
 					TimeElapsedtlabel.Text=	Convert.ToString(DataAq.TimeElapsed/50000+1)+" / "+
 						Convert.ToString(DataAq.TotalTime/50000)+" S";
 					
-					// Progress bar width is TimeElapsed*530/TotalTime with +1 terms keeping it
-					// nonzero, e.g. 250000 of 500000 fills about 265 of 530 pixels.
+					// Progress bar width is TimeElapsed*430/TotalTime with +1 terms keeping it
+					// nonzero, e.g. 250000 of 500000 fills about 215 of 430 pixels.
 					if (DataAq.TotalTime >0)
 					{
 						for (int i=0;i<14;i++)
 							g9.DrawLine(new Pen(Color.Blue),0,i,
-								(int)((DataAq.TimeElapsed  * 530 +1 )/(DataAq.TotalTime+1)),i);	
+								(int)((DataAq.TimeElapsed  * 430 +1 )/(DataAq.TotalTime+1)),i);	
 					}
 					
 					pictureBoxElapsedTime.Image=b9;

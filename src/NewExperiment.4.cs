@@ -347,9 +347,7 @@ namespace Melnevik
                 Y = (int)DataAq.FeaturesToClustering[1][iii];
                 if ((X <= DataAq.Clusterinfo[CNumber].MaxX) && (X >= DataAq.Clusterinfo[CNumber].MinX)
                     && (Y <= DataAq.Clusterinfo[CNumber].MaxY) && (Y >= DataAq.Clusterinfo[CNumber].MinY)) {
-                    // NameCluster is resized to CNumber + 10, not to the sample count. A sample
-                    // index at or above that size therefore falls outside the array.
-                    Array.Resize(ref DataAq.NameCluster, CNumber + 10);
+                    Array.Resize(ref DataAq.NameCluster, Math.Max(DataAq.NameCluster.Length, DataAq.SampleNumbers));
                     DataAq.NameCluster[iii] = CNumber;
                     DataAq.Clusterinfo[CNumber].members += 1;
                     gCluster.DrawLine(new Pen(DataAq.ArrayClusterColor[CNumber]), (int)DataAq.FeaturesToClustering[0][iii], (int)DataAq.FeaturesToClustering[1][iii],

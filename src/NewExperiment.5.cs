@@ -208,7 +208,8 @@ namespace Melnevik
 			System.IO.BinaryReader myBinaryReader = new System.IO.BinaryReader(myFileStream);
 			
 			// File layout: cluster count, then sample count, then a points/members pair for each
-			// cluster, then the X,Y pairs of every cluster in the same order.
+			// cluster, then the X,Y pairs of every cluster in the same order, then an int16
+			// cluster name for each sample.
 			myBinaryWriter.Write(DataAq.ClusterNumbers);
 			myBinaryWriter.Write(DataAq.SampleNumbers);
 			
@@ -227,6 +228,7 @@ namespace Melnevik
 					myBinaryWriter.Write(DataAq.Clusterinfo[j].Ycureve[i]);
 				}
 			}
+			for (i=0; i<DataAq.SampleNumbers; i++) myBinaryWriter.Write((short)DataAq.NameCluster[i]);
 			myFileStream.Close();
 		}
 		

@@ -327,9 +327,9 @@ namespace Melnevik
                 PSTH1dc[tmp].DrawLine(new Pen(Color.Red), 29 + 100 * i, Vpos - 15, 29 + 100 * i, Vpos - 10);
                 // Only the first tick carries the "S" unit suffix; the rest show the bare number.
                 if (i == 0) PSTH1dc[tmp].DrawString(WSI.ConverToString(DataAq.Protocol[ProtocolNumber].TimeFrom / 1000.0 + DataAq.Protocol[0].BinSize * i / 10.0, 3) + "S",
-                    new Font("Microsoft Sans Serif", 8), new SolidBrush(System.Drawing.Color.Red), 28 + i * 100, height - 11);
+                    new Font("Microsoft Sans Serif", 8), new SolidBrush(System.Drawing.Color.Red), 28 + i * 100, Vpos - 11);
                 else PSTH1dc[tmp].DrawString(WSI.ConverToString(DataAq.Protocol[ProtocolNumber].TimeFrom / 1000.0 + DataAq.Protocol[0].BinSize * i / 10.0, 3),
-                    new Font("Microsoft Sans Serif", 8), new SolidBrush(System.Drawing.Color.Red), 28 + i * 100, height - 11);
+                    new Font("Microsoft Sans Serif", 8), new SolidBrush(System.Drawing.Color.Red), 28 + i * 100, Vpos - 11);
             }
 
             
