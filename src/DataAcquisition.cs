@@ -243,9 +243,7 @@ namespace Melnevik
                 {
                     StartDemo = 0;
                     i_Pause = 0;
-                    Control[] stop = form.Controls.Find("Stopbutton", true);
-                    if (stop.Length > 0)
-                        form.BeginInvoke(new MethodInvoker(((Button)stop[0]).PerformClick));
+                    form.BeginInvoke(Delegate.CreateDelegate(typeof(EventHandler), form, "Stopbutton_Click"), form, EventArgs.Empty);
                 }
             }
         }
