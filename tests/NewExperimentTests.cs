@@ -1,0 +1,287 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Melnevik;
+using Xunit;
+
+/// <summary>
+/// The New Experiment window's own jobs, driven through its handlers (its modal dialogs are
+/// never opened). Each test keeps the settings file in a folder of its own.
+/// </summary>
+[CollectionDefinition("NewExperiment", DisableParallelization = true)]
+public class NewExperimentCollection { }
+
+[Collection("NewExperiment")]
+public class NewExperimentTests : IDisposable
+{
+    const BindingFlags All = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
+    readonly string dir = Path.Combine(Path.GetTempPath(), "ne" + Guid.NewGuid().ToString("N"));
+    readonly string oldPath = Form1.working_path;
+
+    public NewExperimentTests()
+    {
+        Directory.CreateDirectory(dir);
+        Form1.working_path = dir;
+    }
+
+    public void Dispose()
+    {
+        foreach (NewExperiment f in Application.OpenForms.OfType<NewExperiment>().ToList()) f.Close();
+        Form1.working_path = oldPath;
+        Directory.Delete(dir, true);
+        File.Delete(dir + "\\MelnevikSetting.cfg");
+    }
+
+    static NewExperiment Open()
+    {
+        NewExperiment f = new NewExperiment();
+        f.Show();
+        Application.DoEvents();
+        return f;
+    }
+
+    static T Get<T>(object o, string name)
+    {
+        return (T)o.GetType().GetField(name, All).GetValue(o);
+    }
+
+    static object Call(object o, string name, params object[] args)
+    {
+        return o.GetType().GetMethod(name, All).Invoke(o, args);
+    }
+
+    static void Mouse(NewExperiment f, string handler, int x, int y)
+    {
+        Call(f, handler, null, new MouseEventArgs(MouseButtons.Left, 1, x, y, 0));
+    }
+
+    /// <summary>Puts spikes on the feature plot: n inside the box 100..150, then m outside it.</summary>
+    static void Spikes(NewExperiment f, int n, int m)
+    {
+        DataAcquisition aq = f.DataAq;
+        aq.SampleNumbers = n + m;
+        aq.FeaturesToClustering[0] = new double[n + m];
+        aq.FeaturesToClustering[1] = new double[n + m];
+        for (int i = 0; i < n + m; i++)
+        {
+            aq.FeaturesToClustering[0][i] = i < n ? 105 + i % 40 : 300;
+            aq.FeaturesToClustering[1][i] = i < n ? 145 - i % 40 : 30;
+        }
+    }
+
+    /// <summary>Add Cluster from the plot's menu, then a square outline dragged round (90,90)-(160,160).</summary>
+    static void DrawOutline(NewExperiment f)
+    {
+        Call(f, "addClusterMenu_Click", null, EventArgs.Empty);
+        Mouse(f, "ClusteringPicBox_MouseDown", 90, 90);
+        Mouse(f, "ClusteringPicBox_MouseMove", 160, 90);
+        Mouse(f, "ClusteringPicBox_MouseMove", 160, 160);
+        Mouse(f, "ClusteringPicBox_MouseMove", 90, 160);
+        Mouse(f, "ClusteringPicBox_MouseUp", 90, 160);
+        Mouse(f, "ClusteringPicBox_MouseMove", 95, 160);
+    }
+
+    [Fact]
+    public void MainMenuOpensNewExperimentOnlyOnce()
+    {
+        using (Form1 main = new Form1())
+        {
+            main.Show();
+            MenuItem item = main.Menu.MenuItems[0].MenuItems.Cast<MenuItem>().First(m => m.Text == "New Experiment");
+            item.PerformClick();
+            Application.DoEvents();
+            item.PerformClick();
+            Application.DoEvents();
+            NewExperiment opened = Application.OpenForms.OfType<NewExperiment>().Single();
+            Assert.Equal(1, Form1.NewExperimentIsOpened);
+            opened.Close();
+            Assert.Equal(0, Form1.NewExperimentIsOpened);
+        }
+    }
+
+    [Fact]
+    public void SettingsWrittenOnCloseAreReadOnNextOpen()
+    {
+        NewExperiment f = Open();
+        Get<TextBox>(f, "RFNBox").Text = "rec.bin";
+        Get<NumericUpDown>(f, "Stim1NumericUpDown").Value = 12;
+        Get<NumericUpDown>(f, "ProtocolnumericUpDown").Value = 2;
+        Get<TextBox>(f, "SFNBox").Text = "stim2.txt";
+        Get<TextBox>(f, "textBox_BS").Text = "25";
+        Get<CheckBox>(f, "WincheckBox").Checked = true;
+        Get<CheckBox>(f, "HoldcheckBox").Checked = true;
+        Get<CheckBox>(f, "SavePSTHcheck").Checked = true;
+        DataAcquisition.Window[1].Level2 = 345;
+        f.Close();
+        DataAcquisition.Window[1].Level2 = 0;
+
+        f = Open();
+        Assert.Equal("rec.bin", Get<TextBox>(f, "RFNBox").Text);
+        Assert.Equal(12, Get<NumericUpDown>(f, "Stim1NumericUpDown").Value);
+        Assert.Equal("stim2.txt", f.DataAq.Protocol[1].StimulationFile);
+        Assert.Equal(25, f.DataAq.Protocol[1].BinSize);
+        Assert.Equal(345, DataAcquisition.Window[1].Level2);
+        Assert.True(Get<CheckBox>(f, "WincheckBox").Checked);
+        Assert.Equal(1, f.DataAq.WinCluster);
+        Assert.Equal(1, f.DataAq.HoldCluste);
+        Assert.Equal(1, f.DataAq.SelectSavePSTH);
+    }
+
+    [Fact]
+    public void PlayStaysBehindItsLicence()
+    {
+        NewExperiment f = Open();
+        Assert.Equal("PSTH Demo is not registered!", Get<Label>(f, "LblRegister2").Text);
+        Assert.False(Get<Label>(f, "LblRegister").Visible);
+        Call(f, "Demobutton_Click", null, EventArgs.Empty);
+        Assert.True(Get<Label>(f, "LblRegister").Visible);
+        Assert.Equal(0, f.DataAq.StartDemo);
+        Assert.Equal(0L, f.DemoFileLenght);
+        Assert.True(Get<Button>(f, "Demobutton").Visible);
+        Assert.False(Get<Button>(f, "Stopbutton").Enabled);
+    }
+
+    [Fact]
+    public void ProtocolSettingsGoToTheChosenProtocol()
+    {
+        NewExperiment f = Open();
+        f.DataAq.Protocol[2].TimeFrom = 40;
+        Get<NumericUpDown>(f, "ProtocolnumericUpDown").Value = 3;
+        Assert.Equal("40", Get<TextBox>(f, "ShowFromtextBox").Text);
+        Get<CheckBox>(f, "ProtocolcheckBox").Checked = true;
+        Get<TextBox>(f, "ShowFromtextBox").Text = "100";
+        Get<TextBox>(f, "textBox_BS").Text = "5";
+        Get<TextBox>(f, "textBox_scale").Text = "2.5";
+        Get<TextBox>(f, "SFNBox").Text = "stim3.txt";
+        DataAcquisition.ProtocolInfo p = f.DataAq.Protocol[2];
+        Assert.Equal(1, p.Enable);
+        Assert.Equal(100, p.TimeFrom);
+        Assert.Equal(5, p.BinSize);
+        Assert.Equal(2.5, p.Scale);
+        Assert.Equal("stim3.txt", p.StimulationFile);
+        Assert.Equal(1, f.DataAq.Protocol[0].BinSize);
+        Get<NumericUpDown>(f, "ProtocolnumericUpDown").Value = 1;
+        Assert.Equal("Enabled Protocols:2", Get<Label>(f, "EnabledProtocolslabel").Text);
+    }
+
+    [Fact]
+    public void DrawnOutlineMakesAClusterOfTheSpikesInside()
+    {
+        NewExperiment f = Open();
+        Spikes(f, 30, 20);
+        DrawOutline(f);
+        DataAcquisition aq = f.DataAq;
+        Assert.Equal(3, aq.ClusterNumbers);
+        Assert.Equal(30, aq.Clusterinfo[3].members);
+        Assert.True(aq.NameCluster.Length >= 50);
+        Assert.All(Enumerable.Range(0, 30), i => Assert.Equal(3, aq.NameCluster[i]));
+        Assert.All(Enumerable.Range(30, 20), i => Assert.Equal(0, aq.NameCluster[i]));
+        Assert.Equal("N3:30", Get<Label[]>(f, "lblInfoC")[3].Text);
+    }
+
+    [Fact]
+    public void RemoveClusterGivesItsSpikesBackToUnclustered()
+    {
+        NewExperiment f = Open();
+        Spikes(f, 30, 20);
+        DrawOutline(f);
+        CheckBox row = Get<CheckBox[]>(f, "removeCheck")[3];
+        Call(f, "removeCheck_CheckedChanged", row, EventArgs.Empty);
+        Call(f, "RemovClusterbutton_Click", null, EventArgs.Empty);
+        DataAcquisition aq = f.DataAq;
+        Assert.Equal(2, aq.ClusterNumbers);
+        Assert.Equal(0, aq.Clusterinfo[3].members);
+        Assert.Equal(30, aq.Clusterinfo[0].members);
+        Assert.All(Enumerable.Range(1, 29), i => Assert.Equal(0, aq.NameCluster[i]));
+        Call(f, "addClusterMenu_Click", null, EventArgs.Empty);
+        Assert.Equal(3, aq.PenNumColor);
+    }
+
+    [Fact]
+    public void ExportWritesTheSpikeNamesThatLoadClusterReads()
+    {
+        NewExperiment f = Open();
+        Spikes(f, 30, 20);
+        DrawOutline(f);
+        string cwd = Environment.CurrentDirectory;
+        try
+        {
+            Environment.CurrentDirectory = dir;
+            Call(f, "ExportClusterbutton_Click", null, EventArgs.Empty);
+        }
+        finally { Environment.CurrentDirectory = cwd; }
+        f.DataAq.LoadClusterName = new short[100];
+        Get<TextBox>(f, "LoadClustertxtBox").Text = Path.Combine(dir, ".Sort");
+        Call(f, "LoadCluster");
+        Assert.All(Enumerable.Range(0, 50), i => Assert.Equal(i < 30 ? 3 : 0, f.DataAq.LoadClusterName[i]));
+        Assert.True(f.LoadSortingInfo[3].PointCeurveNumbers > 0);
+    }
+
+    [Fact]
+    public void FeatureAxesAreChosenAndSwapped()
+    {
+        NewExperiment f = Open();
+        ListBox list = Get<ListBox>(f, "FeatureslistBox");
+        list.SelectedItem = "Energy";
+        Call(f, "PC1button_Click", null, EventArgs.Empty);
+        Assert.Equal(4, f.DataAq.PC1);
+        Assert.Equal("Energy", Get<Label>(f, "LblPC1").Text);
+        Assert.DoesNotContain("Energy", list.Items.Cast<string>());
+        list.SelectedItem = "Mean";
+        Call(f, "PC2button_Click", null, EventArgs.Empty);
+        Assert.Equal(6, f.DataAq.PC2);
+        Call(f, "inversbutton_Click", null, EventArgs.Empty);
+        Assert.Equal(6, f.DataAq.PC1);
+        Assert.Equal(4, f.DataAq.PC2);
+        Assert.Equal("Mean", Get<Label>(f, "LblPC1").Text);
+        Assert.Equal("Energy", Get<Label>(f, "LblPC2").Text);
+    }
+
+    [Fact]
+    public void SortingModeSwitchesBetweenPlotAndWindows()
+    {
+        NewExperiment f = Open();
+        Get<RadioButton>(f, "Showradio2").Checked = true;
+        Assert.Equal(2, f.DataAq.Sortingtype);
+        Assert.False(Get<GroupBox>(f, "Clusteringgroup").Enabled);
+        Assert.False(Get<RadioButton>(f, "Showradio1").Checked);
+        Get<RadioButton>(f, "Showradio1").Checked = true;
+        Assert.Equal(1, f.DataAq.Sortingtype);
+        Assert.True(Get<GroupBox>(f, "Clusteringgroup").Enabled);
+    }
+
+    [Fact]
+    public void ClusterChoicesPickTheShownHistograms()
+    {
+        NewExperiment f = Open();
+        Get<ComboBox>(f, "PSTHClustercombo").SelectedItem = "Cluster 5";
+        Get<ComboBox>(f, "ISIClustercombo").SelectedItem = "WinCluster 2";
+        Get<ComboBox>(f, "FreaClustercombo").SelectedItem = "Cluster 8";
+        Assert.Equal(5, f.DataAq.ShowPSTH);
+        Assert.Equal(2, f.DataAq.ShowISI);
+        Assert.Equal(8, f.DataAq.ShowFrequencyPower);
+        Assert.Same(Get<Bitmap[]>(f, "bPSTH1dc")[5], Get<PictureBox>(f, "PSTHpictureBox").Image);
+        Get<ComboBox>(f, "PSTHClustercombo").SelectedItem = "UnClusterd";
+        Assert.Equal(0, f.DataAq.ShowPSTH);
+    }
+
+    [Fact]
+    public void PSTHTimeLabelsAreDrawnInsideThePicture()
+    {
+        NewExperiment f = Open();
+        f.PSTHRefresh(0);
+        Bitmap b = Get<Bitmap[]>(f, "bPSTH1dc")[0];
+        int bottom = Get<PictureBox>(f, "PSTHpictureBox").Height;
+        bool label = false;
+        for (int y = bottom - 9; y < bottom; y++)
+            for (int x = 31; x < 60; x++)
+            {
+                Color c = b.GetPixel(x, y);
+                if (c.A > 0 && c.R > 128 && c.G < 128) label = true;
+            }
+        Assert.True(label);
+    }
+}
