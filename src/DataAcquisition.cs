@@ -193,6 +193,7 @@ namespace Melnevik
                 worker.Join();
                 EndAll = end;
             }
+            Release();
             StartDemo = 0;
             paced = realTime;
             if (fresh)
@@ -232,6 +233,7 @@ namespace Melnevik
             }
             finally
             {
+                if (form.GraphsOff == 0) Scope[0].DrawSweep(DecodeFIFO.AnalogChannel[0], next, next - Math.Max(0, written - DecodeFIFO.Size));
                 if (SelectSavePSTH == 1 && played > 0)
                 {
                     using (FileStream f = new FileStream(Protocol[ActiveProtocol].RecordingFile + "-Spike.bin", FileMode.Create))
@@ -256,8 +258,7 @@ namespace Melnevik
             written = Math.Max(0, next - 1024);
             NewExperiment.DemoFileReader.BaseStream.Position = written * BytesPerSample;
             lastSpike = -Post;
-            lastSlot = -1;
-            markedLast = false;
+            Release();
             paceBase = next;
             clock.Restart();
             lastDraw = 0;
@@ -280,6 +281,16 @@ namespace Melnevik
             return n > 0;
         }
 
+        /// <summary>Counts the spike handed out last, once, and clears its marks.</summary>
+        void Release()
+        {
+            if (lastSlot < 0) return;
+            if (markedLast) SampleNumbers++;
+            Unmark(lastSlot);
+            lastSlot = -1;
+            markedLast = false;
+        }
+
         void Unmark(int slot)
         {
             FIFO f = DecodeFIFO;
@@ -296,13 +307,7 @@ namespace Melnevik
         public int DecoderReadNext(int n)
         {
             FIFO f = DecodeFIFO;
-            if (lastSlot >= 0)
-            {
-                if (markedLast) SampleNumbers++;
-                Unmark(lastSlot);
-                lastSlot = -1;
-                markedLast = false;
-            }
+            Release();
             if (EndAll != 0) return 0;
             if (form.DemoFilePositionChanged == 1)
             {
