@@ -44,6 +44,7 @@ namespace Melnevik
         string[] captions, barText;
         string[][] labels;
         double[][] values;
+        Point[] sweep = new Point[0];   // the main scope's signal, kept across clears
         string info1 = "", info2 = "";
         Color infoColor;
         int ix1, iy1, ix2, iy2, infoSize = 8;
@@ -172,6 +173,8 @@ namespace Melnevik
                     Level(DataAcquisition.Window[1].Level2, LevelColor[1]);
                     Level(DataAcquisition.Window[2].Level1, LevelColor[2]);
                     Level(DataAcquisition.Window[2].Level2, LevelColor[3]);
+                    if (sweep.Length > 1)
+                        using (Pen p = new Pen(Setting.SignalColor)) g.DrawLines(p, sweep);
                 }
                 DrawInfo();
                 DrawBars();
@@ -205,7 +208,6 @@ namespace Melnevik
         {
             lock (this)
             {
-                DrawDigitalScope(1, Color.White, Color.White, 0);
                 double spp = SamplesPerPixel;
                 long count = Math.Min((long)(spp * Width), Math.Min(available, ring.Length));
                 long first = end - count;
@@ -224,14 +226,13 @@ namespace Melnevik
                     points.Add(new Point(col, Y(max)));
                     if (min != max) points.Add(new Point(col, Y(min)));
                 }
-                if (points.Count > 1)
-                    using (Pen p = new Pen(Setting.SignalColor)) g.DrawLines(p, points.ToArray());
-                DrawBars();
+                sweep = points.ToArray();
+                DrawDigitalScope(1, Color.White, Color.White, 0);
             }
             Refresh();
         }
 
-        /// <summary>Writes two labels; they are drawn again after every clear.</summary>
+        /// <summary>Writes two labels and shows them; they are drawn again after every clear.</summary>
         public void WriteInfoString(string t1, string t2, Color color, int x1, int y1, int x2, int y2, int size)
         {
             lock (this)
@@ -240,6 +241,7 @@ namespace Melnevik
                 ix1 = x1; iy1 = y1; ix2 = x2; iy2 = y2; infoSize = size;
                 DrawInfo();
             }
+            Refresh();
         }
 
         void DrawInfo()
