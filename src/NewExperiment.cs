@@ -651,7 +651,7 @@ namespace Melnevik
         {
             Array.Resize<double>(ref DataAq.FeaturesToClustering[0], 10);
             Array.Resize<double>(ref DataAq.FeaturesToClustering[1], 10);
-            DataAq.ClusterNumbers = 2;
+            if (DataAq.HoldCluste == 0) DataAq.ClusterNumbers = 2;
             PC1button.Enabled = false;
             PC2button.Enabled = false;
             DataAq.numxlarg = 0;
@@ -681,7 +681,7 @@ namespace Melnevik
                 // (int)Math.Pow(2,32) overflows when cast to int, so Min does not start at a true
                 // maximum.
                 DataAq.SortingFeatur[ii].Min = (int)Math.Pow(2, 32) - 1;
-                DataAq.Clusterinfo[ii].Enable = 0;
+                if (DataAq.HoldCluste == 0) DataAq.Clusterinfo[ii].Enable = 0;
                 DataAq.Clusterinfo[ii].members=0;
             } 
             for (int cuad = 0; cuad < 9; cuad++)

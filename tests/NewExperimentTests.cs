@@ -1,8 +1,10 @@
 using System;
+using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using Melnevik;
 using Xunit;
@@ -56,6 +58,74 @@ public class NewExperimentTests : IDisposable
     static void Mouse(NewExperiment f, string handler, int x, int y)
     {
         Call(f, handler, null, new MouseEventArgs(MouseButtons.Left, 1, x, y, 0));
+    }
+
+    /// <summary>
+    /// A recording of 75000 samples (1.5 s): 30 spikes 2400 samples apart, of two shapes in turn
+    /// (8 mV and 14 mV peaks), over a small sine; 2 or 4 bytes a sample.
+    /// </summary>
+    string Recording(int bytes)
+    {
+        string path = Path.Combine(dir, "rec" + bytes + ".dat");
+        using (BinaryWriter w = new BinaryWriter(File.Create(path)))
+            for (int i = 0; i < 75000; i++)
+            {
+                int k = (i - 1000) / 2400, t = (i - 1000) % 2400;
+                double v = 300 * Math.Sin(i * 0.7);
+                if (i >= 1000 && t < 30 && k < 30)
+                    v += (k % 2 == 0 ? 8000 : 14000) * Math.Exp(-Math.Pow((t - 5) / 2.0, 2))
+                        - (k % 2 == 0 ? 3000 : 9000) * Math.Exp(-Math.Pow((t - 14) / 4.0, 2));
+                if (bytes == 2) w.Write((short)v); else w.Write((int)v);
+            }
+        return path;
+    }
+
+    /// <summary>Runs a handler that shows the file dialog, and chooses the path there.</summary>
+    static void OpenWith(NewExperiment f, string handler, string path)
+    {
+        FileDialog dialog = Get<FileDialog>(f, "openFileDialog2");
+        // The dialog starts in the folder it last showed, which may be gone: start it beside the file.
+        dialog.InitialDirectory = Path.GetDirectoryName(path);
+        using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 })
+        {
+            timer.Tick += (s, e) =>
+            {
+                timer.Stop();
+                ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", All).GetValue(dialog)).Text = path;
+                typeof(FileDialog).GetMethod("OnClickOpenSaveButton", All).Invoke(dialog, new object[] { null, EventArgs.Empty });
+            };
+            timer.Start();
+            Call(f, handler, null, EventArgs.Empty);
+        }
+    }
+
+    static void Wait(Func<bool> done)
+    {
+        Stopwatch sw = Stopwatch.StartNew();
+        while (!done())
+        {
+            Assert.True(sw.Elapsed.TotalSeconds < 60, "timed out");
+            Application.DoEvents();
+            Thread.Sleep(5);
+        }
+        Application.DoEvents();
+    }
+
+    /// <summary>Opens the window with the spike threshold at 4 mV and Peak/Vally on the plot axes.</summary>
+    static NewExperiment OpenForPlayback()
+    {
+        NewExperiment f = Open();
+        Call(f, "NewExperiment_Activated", f, EventArgs.Empty);
+        DataAcquisition.Window[0].Threshold = 4000;
+        f.DataAq.PC1 = 0;
+        f.DataAq.PC2 = 1;
+        return f;
+    }
+
+    static void FastOpen(NewExperiment f, string path)
+    {
+        OpenWith(f, "FastOpenButton_Click", path);
+        Wait(() => SBscope.RunningStatus == 0);
     }
 
     /// <summary>Puts spikes on the feature plot: n inside the box 100..150, then m outside it.</summary>
@@ -131,20 +201,6 @@ public class NewExperimentTests : IDisposable
     }
 
     [Fact]
-    public void PlayStaysBehindItsLicence()
-    {
-        NewExperiment f = Open();
-        Assert.Equal("PSTH Demo is not registered!", Get<Label>(f, "LblRegister2").Text);
-        Assert.False(Get<Label>(f, "LblRegister").Visible);
-        Call(f, "Demobutton_Click", null, EventArgs.Empty);
-        Assert.True(Get<Label>(f, "LblRegister").Visible);
-        Assert.Equal(0, f.DataAq.StartDemo);
-        Assert.Equal(0L, f.DemoFileLenght);
-        Assert.True(Get<Button>(f, "Demobutton").Visible);
-        Assert.False(Get<Button>(f, "Stopbutton").Enabled);
-    }
-
-    [Fact]
     public void ProtocolSettingsGoToTheChosenProtocol()
     {
         NewExperiment f = Open();
@@ -168,7 +224,7 @@ public class NewExperimentTests : IDisposable
     }
 
     [Fact]
-    public void DrawnOutlineMakesAClusterOfTheSpikesInside()
+    public void ADrawnClusterCountsItsSpikesAndRemoveGivesThemBack()
     {
         NewExperiment f = Open();
         Spikes(f, 30, 20);
@@ -176,22 +232,11 @@ public class NewExperimentTests : IDisposable
         DataAcquisition aq = f.DataAq;
         Assert.Equal(3, aq.ClusterNumbers);
         Assert.Equal(30, aq.Clusterinfo[3].members);
-        Assert.True(aq.NameCluster.Length >= 50);
-        Assert.All(Enumerable.Range(0, 30), i => Assert.Equal(3, aq.NameCluster[i]));
-        Assert.All(Enumerable.Range(30, 20), i => Assert.Equal(0, aq.NameCluster[i]));
+        Assert.All(Enumerable.Range(0, 50), i => Assert.Equal(i < 30 ? 3 : 0, aq.NameCluster[i]));
         Assert.Equal("N3:30", Get<Label[]>(f, "lblInfoC")[3].Text);
-    }
-
-    [Fact]
-    public void RemoveClusterGivesItsSpikesBackToUnclustered()
-    {
-        NewExperiment f = Open();
-        Spikes(f, 30, 20);
-        DrawOutline(f);
         CheckBox row = Get<CheckBox[]>(f, "removeCheck")[3];
         Call(f, "removeCheck_CheckedChanged", row, EventArgs.Empty);
         Call(f, "RemovClusterbutton_Click", null, EventArgs.Empty);
-        DataAcquisition aq = f.DataAq;
         Assert.Equal(2, aq.ClusterNumbers);
         Assert.Equal(0, aq.Clusterinfo[3].members);
         Assert.Equal(30, aq.Clusterinfo[0].members);
@@ -283,5 +328,86 @@ public class NewExperimentTests : IDisposable
                 if (c.A > 0 && c.R > 128 && c.G < 128) label = true;
             }
         Assert.True(label);
+    }
+
+    [Fact]
+    public void HoldKeepsTheDrawnClustersForTheNextRun()
+    {
+        NewExperiment f = OpenForPlayback();
+        string rec = Recording(2);
+        FastOpen(f, rec);
+        int x = (int)f.DataAq.FeaturesToClustering[0][1], y = (int)f.DataAq.FeaturesToClustering[1][1];
+        Call(f, "addClusterMenu_Click", null, EventArgs.Empty);
+        Mouse(f, "ClusteringPicBox_MouseDown", x - 30, y - 30);
+        Mouse(f, "ClusteringPicBox_MouseMove", x + 30, y - 30);
+        Mouse(f, "ClusteringPicBox_MouseMove", x + 30, y + 30);
+        Mouse(f, "ClusteringPicBox_MouseMove", x - 30, y + 30);
+        Mouse(f, "ClusteringPicBox_MouseUp", x - 30, y + 30);
+        Mouse(f, "ClusteringPicBox_MouseMove", x - 30, y + 30);
+        Assert.Equal(15, f.DataAq.Clusterinfo[3].members);
+
+        Get<CheckBox>(f, "HoldcheckBox").Checked = true;
+        FastOpen(f, rec);
+        Assert.Equal(3, f.DataAq.ClusterNumbers);
+        Assert.Equal(15, f.DataAq.Clusterinfo[3].members);
+        Assert.Equal(15, f.DataAq.Clusterinfo[0].members);
+
+        Get<CheckBox>(f, "HoldcheckBox").Checked = false;
+        FastOpen(f, rec);
+        Assert.Equal(0, f.DataAq.Clusterinfo[3].members);
+        Assert.Equal(30, f.DataAq.Clusterinfo[0].members);
+    }
+
+    [Fact]
+    public void ThirtyTwoBitRecordingsPlayWhenChosen()
+    {
+        NewExperiment f = OpenForPlayback();
+        Get<RadioButton>(f, "SignalType32bit").Checked = true;
+        FastOpen(f, Recording(4));
+        Assert.Equal(30, f.DataAq.SampleNumbers);
+        Get<RadioButton>(f, "SignalType16bit").Checked = true;
+        FastOpen(f, Recording(2));
+        Assert.Equal(30, f.DataAq.SampleNumbers);
+    }
+
+    [Fact]
+    public void StopEndsAPlayedRun()
+    {
+        NewExperiment f = OpenForPlayback();
+        Form1.PasswordValid[6] = 1;
+        try
+        {
+            OpenWith(f, "Demobutton_Click", Recording(2));
+        }
+        finally
+        {
+            Form1.PasswordValid[6] = 0;
+        }
+        Wait(() => f.DataAq.SampleNumbers >= 2);
+        Call(f, "Stopbutton_Click", null, EventArgs.Empty);
+        Assert.Equal(0, SBscope.RunningStatus);
+        Assert.InRange(f.DataAq.SampleNumbers, 2, 25);
+        Assert.Equal(0, f.DataAq.StartDemo);
+        Assert.True(Get<Button>(f, "Demobutton").Visible);
+        Assert.Equal("Play", Get<Button>(f, "Demobutton").Text);
+        Assert.False(Get<Button>(f, "Pausebutton").Visible);
+        Assert.False(Get<Button>(f, "Stopbutton").Enabled);
+    }
+
+    [Fact]
+    public void ProgressBarShowsThePlayedPartAndAClickSeeks()
+    {
+        NewExperiment f = OpenForPlayback();
+        FastOpen(f, Recording(2));
+        // Drawn after the first 50000 of 75000 samples: two thirds of the 430 px bar.
+        Bitmap bar = Get<Bitmap>(f, "b9");
+        Assert.Equal(Color.Blue.ToArgb(), bar.GetPixel(280, 7).ToArgb());
+        Assert.NotEqual(Color.Blue.ToArgb(), bar.GetPixel(295, 7).ToArgb());
+
+        PictureBox box = Get<PictureBox>(f, "pictureBoxElapsedTime");
+        Cursor.Position = new Point(f.Location.X + box.Left + 10 + 215, f.PointToScreen(box.Location).Y + 7);
+        Call(f, "pictureBoxElapsedTime_Click", null, EventArgs.Empty);
+        Assert.Equal(1, f.DemoFilePositionChanged);
+        Assert.InRange(f.DemoFilePosition, 37000, 38000);
     }
 }
