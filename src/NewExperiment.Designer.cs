@@ -365,7 +365,7 @@ namespace Melnevik
             this.groupBox9.Text = "Tools";
             this.groupBox9.Location = new Point(727, 206);
             this.groupBox9.Size = new Size(125, 110);
-            this.WincheckBox.Text = "Window clusters";
+            this.WincheckBox.Text = "Win clusters";
             this.WincheckBox.Location = new Point(8, 20);
             this.WincheckBox.Size = new Size(112, 20);
             this.HoldcheckBox.Text = "Hold clusters";
