@@ -80,7 +80,7 @@ public class NewExperimentTests : IDisposable
         return path;
     }
 
-    /// <summary>Runs a handler that shows the file dialog, and chooses the path there.</summary>
+    /// <summary>Runs a handler, or clicks a button, that shows the file dialog, and chooses the path there.</summary>
     static void OpenWith(NewExperiment f, string handler, string path)
     {
         FileDialog dialog = Get<FileDialog>(f, "openFileDialog2");
@@ -95,7 +95,8 @@ public class NewExperimentTests : IDisposable
                 typeof(FileDialog).GetMethod("OnClickOpenSaveButton", All).Invoke(dialog, new object[] { null, EventArgs.Empty });
             };
             timer.Start();
-            Call(f, handler, null, EventArgs.Empty);
+            if (handler.EndsWith("_Click")) Call(f, handler, null, EventArgs.Empty);
+            else Get<Button>(f, handler).PerformClick();
         }
     }
 
@@ -224,6 +225,22 @@ public class NewExperimentTests : IDisposable
     }
 
     [Fact]
+    public void BrowseButtonsFillTheStimulationAndClusterFileBoxes()
+    {
+        NewExperiment f = Open();
+        string stim = Path.Combine(dir, "stim.txt"), sort = Path.Combine(dir, "a.Sort");
+        File.WriteAllText(stim, "");
+        File.WriteAllText(sort, "");
+        Get<NumericUpDown>(f, "ProtocolnumericUpDown").Value = 2;
+        OpenWith(f, "BrowseProtocolbutton", stim);
+        Assert.Equal(stim, Get<TextBox>(f, "SFNBox").Text);
+        Assert.Equal(stim, f.DataAq.Protocol[1].StimulationFile);
+        Get<TabControl>(f, "tabControl1").SelectedIndex = 1;
+        OpenWith(f, "LoadClusterBrowsebutton", sort);
+        Assert.Equal(sort, Get<TextBox>(f, "LoadClustertxtBox").Text);
+    }
+
+    [Fact]
     public void ADrawnClusterCountsItsSpikesAndRemoveGivesThemBack()
     {
         NewExperiment f = Open();
@@ -236,7 +253,7 @@ public class NewExperimentTests : IDisposable
         Assert.Equal("N3:30", Get<Label[]>(f, "lblInfoC")[3].Text);
         CheckBox row = Get<CheckBox[]>(f, "removeCheck")[3];
         Call(f, "removeCheck_CheckedChanged", row, EventArgs.Empty);
-        Call(f, "RemovClusterbutton_Click", null, EventArgs.Empty);
+        Get<ToolStripMenuItem>(f, "RemoveClusterMenu").PerformClick();
         Assert.Equal(2, aq.ClusterNumbers);
         Assert.Equal(0, aq.Clusterinfo[3].members);
         Assert.Equal(30, aq.Clusterinfo[0].members);
@@ -384,7 +401,7 @@ public class NewExperimentTests : IDisposable
             Form1.PasswordValid[6] = 0;
         }
         Wait(() => f.DataAq.SampleNumbers >= 2);
-        Call(f, "Stopbutton_Click", null, EventArgs.Empty);
+        Get<Button>(f, "Stopbutton").PerformClick();
         Assert.Equal(0, SBscope.RunningStatus);
         Assert.InRange(f.DataAq.SampleNumbers, 2, 25);
         Assert.Equal(0, f.DataAq.StartDemo);
