@@ -10,8 +10,8 @@ using Melnevik;
 using Xunit;
 
 /// <summary>
-/// The New Experiment window's own jobs, driven through its handlers (its modal dialogs are
-/// never opened). Each test keeps the settings file in a folder of its own.
+/// The New Experiment window's own jobs, driven through its handlers and controls; the file
+/// dialog is answered from a timer. Each test keeps the settings file in a folder of its own.
 /// </summary>
 [CollectionDefinition("NewExperiment", DisableParallelization = true)]
 public class NewExperimentCollection { }
