@@ -21,6 +21,7 @@ namespace Melnevik
         private MenuItem menuItemProtocol;
         private MenuItem menuItemPSTH;
         private MenuItem menuItemStatistical;
+        private MenuItem menuItemNewExperiment;
 
         public Form1()
         {
@@ -29,7 +30,8 @@ namespace Melnevik
             menuItemProtocol = new MenuItem("Protocol", new EventHandler(menuItemProtocol_Click));
             menuItemPSTH = new MenuItem("PSTH Analysis", new EventHandler(menuItemPSTH_Click));
             menuItemStatistical = new MenuItem("Statistical Analysis", new EventHandler(menuItemStatistical_Click));
-            menuItemWindows.MenuItems.AddRange(new MenuItem[] { menuItemProtocol, menuItemPSTH, menuItemStatistical });
+            menuItemNewExperiment = new MenuItem("New Experiment", new EventHandler(menuItemNewExperiment_Click));
+            menuItemWindows.MenuItems.AddRange(new MenuItem[] { menuItemProtocol, menuItemPSTH, menuItemStatistical, menuItemNewExperiment });
             mainMenu1.MenuItems.Add(menuItemWindows);
             Menu = mainMenu1;
             Text = "Electrophysiology";
@@ -53,6 +55,13 @@ namespace Melnevik
         {
             MasterWidth = Width;
             new Statitical().Show();
+        }
+
+        private void menuItemNewExperiment_Click(object sender, EventArgs e)
+        {
+            if (NewExperimentIsOpened != 0) return;
+            MasterWidth = Width;
+            new NewExperiment().Show();
         }
 
         [STAThread]

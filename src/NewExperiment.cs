@@ -327,9 +327,9 @@ namespace Melnevik
                 PSTH1dc[tmp].DrawLine(new Pen(Color.Red), 29 + 100 * i, Vpos - 15, 29 + 100 * i, Vpos - 10);
                 // Only the first tick carries the "S" unit suffix; the rest show the bare number.
                 if (i == 0) PSTH1dc[tmp].DrawString(WSI.ConverToString(DataAq.Protocol[ProtocolNumber].TimeFrom / 1000.0 + DataAq.Protocol[0].BinSize * i / 10.0, 3) + "S",
-                    new Font("Microsoft Sans Serif", 8), new SolidBrush(System.Drawing.Color.Red), 28 + i * 100, height - 11);
+                    new Font("Microsoft Sans Serif", 8), new SolidBrush(System.Drawing.Color.Red), 28 + i * 100, Vpos - 11);
                 else PSTH1dc[tmp].DrawString(WSI.ConverToString(DataAq.Protocol[ProtocolNumber].TimeFrom / 1000.0 + DataAq.Protocol[0].BinSize * i / 10.0, 3),
-                    new Font("Microsoft Sans Serif", 8), new SolidBrush(System.Drawing.Color.Red), 28 + i * 100, height - 11);
+                    new Font("Microsoft Sans Serif", 8), new SolidBrush(System.Drawing.Color.Red), 28 + i * 100, Vpos - 11);
             }
 
             
@@ -651,7 +651,7 @@ namespace Melnevik
         {
             Array.Resize<double>(ref DataAq.FeaturesToClustering[0], 10);
             Array.Resize<double>(ref DataAq.FeaturesToClustering[1], 10);
-            DataAq.ClusterNumbers = 2;
+            if (DataAq.HoldCluste == 0) DataAq.ClusterNumbers = 2;
             PC1button.Enabled = false;
             PC2button.Enabled = false;
             DataAq.numxlarg = 0;
@@ -681,7 +681,7 @@ namespace Melnevik
                 // (int)Math.Pow(2,32) overflows when cast to int, so Min does not start at a true
                 // maximum.
                 DataAq.SortingFeatur[ii].Min = (int)Math.Pow(2, 32) - 1;
-                DataAq.Clusterinfo[ii].Enable = 0;
+                if (DataAq.HoldCluste == 0) DataAq.Clusterinfo[ii].Enable = 0;
                 DataAq.Clusterinfo[ii].members=0;
             } 
             for (int cuad = 0; cuad < 9; cuad++)
