@@ -65,19 +65,7 @@ public class DataAcquisitionTests : IDisposable
     /// <summary>Runs a handler and, if it shows the file dialog, chooses the path there.</summary>
     void OpenWith(string handler, string path)
     {
-        FileDialog dialog = (FileDialog)Get("openFileDialog2");
-        dialog.InitialDirectory = dir;
-        using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 })
-        {
-            timer.Tick += (s, e) =>
-            {
-                timer.Stop();
-                ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", F).GetValue(dialog)).Text = path;
-                typeof(FileDialog).GetMethod("OnClickOpenSaveButton", F).Invoke(dialog, new object[] { null, EventArgs.Empty });
-            };
-            timer.Start();
-            Click(handler);
-        }
+        FileDialogDriver.Answer(path, () => Click(handler));
     }
 
     void Wait(Func<bool> done, double seconds)

@@ -9,24 +9,26 @@ using System.Windows.Forms;
 /// </summary>
 static class FileDialogDriver
 {
-    /// <summary>Types the file name into the next Open/Save dialog and presses its Open/Save button.</summary>
-    public static void Answer(string fileName)
+    /// <summary>Runs an action; an Open/Save dialog that it shows gets the file name typed in and its Open/Save button pressed.</summary>
+    public static void Answer(string fileName, Action action)
     {
         // Mono's dialog starts in the last folder it used; a crowded or deleted one stalls it, so start in the file's own.
         typeof(Form).Assembly.GetType("System.Windows.Forms.MWFConfig")
             .GetMethod("SetValue", BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)
             .Invoke(null, new object[] { "FileDialog", "LastFolder", System.IO.Path.GetDirectoryName(fileName) });
-        var timer = new Timer { Interval = 100 };
-        timer.Tick += (s, e) =>
+        using (var timer = new Timer { Interval = 100 })
         {
-            Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.GetType().Name == "DialogForm");
-            if (dialog == null) return;
-            timer.Stop();
-            timer.Dispose();
-            All(dialog).OfType<ComboBox>().ElementAt(1).Text = fileName;
-            All(dialog).OfType<Button>().First(b => b.Text == "Open" || b.Text == "Save").PerformClick();
-        };
-        timer.Start();
+            timer.Tick += (s, e) =>
+            {
+                Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.GetType().Name == "DialogForm");
+                if (dialog == null) return;
+                timer.Stop();
+                All(dialog).OfType<ComboBox>().ElementAt(1).Text = fileName;
+                All(dialog).OfType<Button>().First(b => b.Text == "Open" || b.Text == "Save").PerformClick();
+            };
+            timer.Start();
+            action();
+        }
     }
 
     public static T Get<T>(object owner, string name)

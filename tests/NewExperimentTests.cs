@@ -83,21 +83,11 @@ public class NewExperimentTests : IDisposable
     /// <summary>Runs a handler, or clicks a button, that shows the file dialog, and chooses the path there.</summary>
     static void OpenWith(NewExperiment f, string handler, string path)
     {
-        FileDialog dialog = Get<FileDialog>(f, "openFileDialog2");
-        // The dialog starts in the folder it last showed, which may be gone: start it beside the file.
-        dialog.InitialDirectory = Path.GetDirectoryName(path);
-        using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 })
+        FileDialogDriver.Answer(path, () =>
         {
-            timer.Tick += (s, e) =>
-            {
-                timer.Stop();
-                ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", All).GetValue(dialog)).Text = path;
-                typeof(FileDialog).GetMethod("OnClickOpenSaveButton", All).Invoke(dialog, new object[] { null, EventArgs.Empty });
-            };
-            timer.Start();
             if (handler.EndsWith("_Click")) Call(f, handler, null, EventArgs.Empty);
             else Get<Button>(f, handler).PerformClick();
-        }
+        });
     }
 
     static void Wait(Func<bool> done)

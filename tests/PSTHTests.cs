@@ -46,8 +46,7 @@ public class PSTHTests
     {
         Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
         var f = new OpenPSTH();
-        FileDialogDriver.Answer(path);
-        f.Show();
+        FileDialogDriver.Answer(path, f.Show);
         return f;
     }
 

@@ -44,15 +44,13 @@ public class ProtocolTests
             Get<CheckBox>(form, "ddi41").Checked = true;
             Get<CheckBox>(form, "FC1").Checked = true;
             Get<NumericUpDown>(form, "Current1").Value = 123;
-            Answer(file);
-            Click(form, "menuItem3");
+            Answer(file, () => Click(form, "menuItem3"));
 
             Click(form, "menuItem4");
             Assert.Equal(0u, form.Stim[1].T1);
             Assert.False(Get<CheckBox>(form, "is11").Checked);
 
-            Answer(file);
-            Click(form, "menuItem2");
+            Answer(file, () => Click(form, "menuItem2"));
 
             Assert.Equal(new uint[] { 100, 50, 500, 7000, 10, 3 }, Values(form.Stim[0]));
             Assert.Equal(new uint[] { 200, 20, 100, 2000000, 5, 4 }, Values(form.Stim[1]));
@@ -88,8 +86,7 @@ public class ProtocolTests
         {
             form.Show();
             Get<ComboBox>(form, "Stim1to4").SelectedItem = "Pattern3";
-            Answer(file);
-            Click(form, "menuItem2");
+            Answer(file, () => Click(form, "menuItem2"));
 
             Assert.Equal(new uint[] { 31, 32, 33, 34, 35, 36 }, Values(form.Stim[2]));
             Assert.Equal(new uint[] { 1, 2, 3, 4, 5, 6 }, Values(form.Stim[0]));

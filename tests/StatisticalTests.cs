@@ -54,16 +54,14 @@ public class StatisticalTests : IDisposable
     static Statitical Open(string path)
     {
         var f = new Statitical();
-        FileDialogDriver.Answer(path);
-        f.Show();
+        FileDialogDriver.Answer(path, f.Show);
         return f;
     }
 
     /// <summary>Clicks a File menu item and answers its open dialog with the file.</summary>
     static void Menu(Statitical f, string item, string path)
     {
-        FileDialogDriver.Answer(path);
-        Get<MenuItem>(f, item).PerformClick();
+        FileDialogDriver.Answer(path, Get<MenuItem>(f, item).PerformClick);
     }
 
     /// <summary>Runs an action that shows a message box, closing the box; returns its title.</summary>
