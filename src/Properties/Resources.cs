@@ -6,7 +6,7 @@ namespace Melnevik.Properties
     using System.Windows.Forms;
 
     /// <summary>
-    /// The program's images: blank placeholders of the sizes the windows use.
+    /// The program's images, made in code: a blank lock mark and a plain pen cursor.
     /// </summary>
     internal static class Resources
     {
