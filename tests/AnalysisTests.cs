@@ -3,7 +3,6 @@ using System.Linq;
 using Melnevik;
 using Xunit;
 
-[Collection("PasswordValid")]
 public class AnalysisTests : IDisposable
 {
     public void Dispose() { Array.Clear(Form1.PasswordValid, 0, Form1.PasswordValid.Length); }

@@ -13,7 +13,6 @@ using Xunit;
 /// The NewExperiment engine on a 2 s recording with 66 spikes, 1500 samples apart: small ones
 /// (8 mV peak) and large ones (14 mV) in turn.
 /// </summary>
-[Collection("NewExperiment")]
 public class DataAcquisitionTests : IDisposable
 {
     const int Spikes = 66;

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using Melnevik;
 using Xunit;
 
+// Tests run one at a time: Mono's WinForms cannot build windows on two threads at once, and tests share Form1's statics.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 public class MainWindowTests

@@ -13,10 +13,6 @@ using Xunit;
 /// The New Experiment window's own jobs, driven through its handlers and controls; the file
 /// dialog is answered from a timer. Each test keeps the settings file in a folder of its own.
 /// </summary>
-[CollectionDefinition("NewExperiment", DisableParallelization = true)]
-public class NewExperimentCollection { }
-
-[Collection("NewExperiment")]
 public class NewExperimentTests : IDisposable
 {
     const BindingFlags All = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
