@@ -549,28 +549,28 @@ namespace Melnevik
             double PHT, PI2D2, PI = 0;
             double RMS;
             PI2D2 = 0.0006283185307179586;
-            // This clears the single-FFT arrays, not the Specto arrays this method fills.
+            // This clears the single-FFT arrays; each Specto cell is cleared before its window.
             for (ii = 0; ii <= 50; ii++)
             { FFTReal[ii] = 0; FFTarg[ii] = 0; FFTImg[ii] = 0; FFTPower[ii] = 0; }
 
             PI = 573.2957951308232 / 5;
 
             Start = TA; //Start
-            // The window count comes from TimeResulatin, but each window starts 20 samples after
-            // the previous one. With TA=0, TB=10000 and TimeResulatin=2000, Steps=5, giving
-            // windows j=0..5 that start at 0, 20, …, 100 and each span 2000 samples. DataBuf must
-            // hold Start + TimeResulatin samples for the last window.
+            // Each window spans TimeResulatin samples and starts where the previous one ended.
+            // With TA=0, TB=10000 and TimeResulatin=2000, Steps=5, giving windows j=0..4 that
+            // start at 0, 2000, …, 8000, all within TA..TB.
             Steps = (TB - TA) / TimeResulatin;
             j = 0; //array Start Range
 
-            for (j = 0; j <= Steps; j++)
+            for (j = 0; j < Steps; j++)
             {
                 for (F1 = SpectrogrammF1; F1 <= SpectrogrammF2; F1 += 1)
                 {
+                    SpectoFFTReal[j, F1] = 0;
+                    SpectoFFTImg[j, F1] = 0;
                     for (i = Start; i < Start + TimeResulatin; i += 1)
                     {
-                        // Spectrogram cells are added to, not cleared here, so sums from any
-                        // previous call stay in them. j must stay below 10000 and F1 below 100.
+                        // j must stay below 10000 and F1 below 100.
                         SpectoFFTReal[j, F1] += Math.Cos(PI2D2 * F1 * i) * DataBuf[i];
                         SpectoFFTImg[j, F1] += Math.Sin(PI2D2 * F1 * i) * DataBuf[i];
                     }
@@ -586,8 +586,7 @@ namespace Melnevik
                     SpectoFFTPower[j, F1] = Math.Round(SpectoFFTPower[j, F1], 0);
                     SpectoFFTPower[j, F1] = Math.Abs(SpectoFFTPower[j, F1]);
                 }
-                // The 20-sample step is fixed, independent of TimeResulatin.
-                Start = Start + 20;//20 ms labelling points
+                Start = Start + TimeResulatin;
             }
         }
 

@@ -337,13 +337,9 @@ namespace Melnevik
                 {
                     Stimulator[i] = binaryReader.ReadUInt32();
                 }
-                RecordingTimeNumericUpDown.Value = Stimulator[0];
-                TrialPeriodNumericUpDown.Value = Stimulator[1];
-                TrialNumbersNumericUpDown.Value = Stimulator[2];
-                Current1.Value = Stimulator[3];
-                Current2.Value = Stimulator[4];
 
-                // Any key word other than 1 reads back as false.
+                // Any key word other than 1 reads back as false. The keys are read before the
+                // Trial Period and Trial Numbers boxes are set, whose handlers apply the Sync lock.
                 for (int i = 0; i < 4; i++)
                 {
                     temp = binaryReader.ReadUInt32();
@@ -353,6 +349,11 @@ namespace Melnevik
                         Stim[i].key = false;
                     t4N2_lock.Checked = Stim[ActiveChannel].key;
                 }
+                RecordingTimeNumericUpDown.Value = Stimulator[0];
+                TrialPeriodNumericUpDown.Value = Stimulator[1];
+                TrialNumbersNumericUpDown.Value = Stimulator[2];
+                Current1.Value = Stimulator[3];
+                Current2.Value = Stimulator[4];
 
                 binaryReader.Close();
 
@@ -576,10 +577,11 @@ namespace Melnevik
             NumericUpDown_T4.Value = Stim[ActiveChannel].T4;
             ActiveChannelChanged = 1;
             NumericUpDown_N2.Value = Stim[ActiveChannel].N2;
-            // The flag is left at 1 so that a CheckedChanged raised by the Sync box also skips the
-            // copy in Onchange.
+            // The flag is set so that a CheckedChanged raised by the Sync box also skips the copy in
+            // Onchange. It is cleared afterwards, so the user's next edit is copied.
             ActiveChannelChanged = 1;
             t4N2_lock.Checked = Stim[ActiveChannel].key;
+            ActiveChannelChanged = 0;
         }
 
         /// <summary>

@@ -181,11 +181,22 @@ public class AnalysisTests : IDisposable
     }
 
     [Fact]
-    public void SpectrogramGivesThePowerOfEachWindow()
+    public void SpectrogramWindowsFollowTheSignalAndARepeatGivesTheSame()
     {
-        var e = new EEGAnalysis { TA = 0, TB = 2000, SpectrogrammF1 = 10, SpectrogrammF2 = 10 };
-        var sine = Enumerable.Range(0, 1100).Select(i => (int)Math.Round(100 * Math.Sin(2 * Math.PI * 10 * i / 10000.0))).ToArray();
-        e.Spectogramm(sine, 1000);
-        Assert.Equal(new double[] { 100, 100, 100 }, new[] { 0, 1, 2 }.Select(j => e.SpectoFFTPower[j, 10]));
+        // 20 Hz up to sample 5000, then 30 Hz (10 kS/s); four windows of 2500 samples.
+        var signal = Enumerable.Range(0, 10000).Select(i => (int)Math.Round(10000 * Math.Sin(2 * Math.PI * (i < 5000 ? 20 : 30) * i / 10000.0))).ToArray();
+        var e = new EEGAnalysis { TA = 0, TB = 10000, SpectrogrammF1 = 10, SpectrogrammF2 = 40 };
+        Func<double[][]> run = () =>
+        {
+            e.Spectogramm(signal, 2500);
+            return Enumerable.Range(0, 4).Select(j => Enumerable.Range(0, 41).Select(f => e.SpectoFFTPower[j, f]).ToArray()).ToArray();
+        };
+        var first = run();
+        for (int j = 0; j < 4; j++)
+        {
+            Assert.Equal(10000, first[j].Max());
+            Assert.Equal(j < 2 ? 20 : 30, Array.IndexOf(first[j], 10000.0));
+        }
+        Assert.Equal(first, run());
     }
 }

@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Melnevik;
 using Xunit;
@@ -92,6 +94,63 @@ public class ProtocolTests
             Assert.Equal(new uint[] { 1, 2, 3, 4, 5, 6 }, Values(form.Stim[0]));
             Assert.Equal(0, form.ActiveChannel);
             Assert.Equal("Pattern1", Get<ComboBox>(form, "Stim1to4").Text);
+        }
+        Directory.Delete(Path.GetDirectoryName(file), true);
+    }
+
+    // Types into the box's text field and presses Enter (the key-press handler Enter reaches).
+    static void TypeAndEnter(Protocol form, string box, string text)
+    {
+        var updown = Get<NumericUpDown>(form, box);
+        var field = updown.Controls.OfType<TextBox>().Single();
+        field.Text = text;
+        typeof(UpDownBase).GetMethod("OnTextBoxKeyPress", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(updown, new object[] { field, new KeyPressEventArgs('\r') });
+    }
+
+    [Fact]
+    public void ValueEndedWithEnterIsSavedAfterOpeningOrChoosingAPattern()
+    {
+        string file = Path.Combine(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "protocol-" + Guid.NewGuid())).FullName, "p.pro");
+        using (var form = new Protocol())
+        {
+            form.Show();
+            TypeAndEnter(form, "NumericUpDown_T1", "250");
+            Get<ComboBox>(form, "Stim1to4").SelectedItem = "Pattern2";
+            TypeAndEnter(form, "NumericUpDown_T3", "40");
+            Answer(file, () => Click(form, "menuItem3"));
+        }
+        byte[] bytes = File.ReadAllBytes(file);
+        Assert.Equal(156, bytes.Length);
+        Assert.Equal(250u, BitConverter.ToUInt32(bytes, 0));
+        Assert.Equal(40u, BitConverter.ToUInt32(bytes, 24 + 8));
+        Directory.Delete(Path.GetDirectoryName(file), true);
+    }
+
+    [Fact]
+    public void OpenAfterASyncedPattern1KeepsTheFilesTrialPeriodAndNumbers()
+    {
+        string file = Path.Combine(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "protocol-" + Guid.NewGuid())).FullName, "p.pro");
+        using (var writer = new BinaryWriter(File.Create(file)))
+        {
+            uint[] words = new uint[39];
+            new uint[] { 100, 50, 500, 7000, 10, 33 }.CopyTo(words, 0);
+            new uint[] { 1000, 2000, 14 }.CopyTo(words, 30);
+            foreach (uint word in words) writer.Write(word);
+        }
+        using (var form = new Protocol())
+        {
+            form.Show();
+            Get<NumericUpDown>(form, "TrialPeriodNumericUpDown").Value = 500;
+            Get<NumericUpDown>(form, "TrialNumbersNumericUpDown").Value = 3;
+            Get<CheckBox>(form, "t4N2_lock").Checked = true;
+            Assert.Equal(500000m, Get<NumericUpDown>(form, "NumericUpDown_T4").Value);
+            Answer(file, () => Click(form, "menuItem2"));
+
+            Assert.Equal(7000m, Get<NumericUpDown>(form, "NumericUpDown_T4").Value);
+            Assert.Equal(33m, Get<NumericUpDown>(form, "NumericUpDown_N2").Value);
+            Assert.True(Get<NumericUpDown>(form, "NumericUpDown_T4").Enabled);
+            Assert.False(Get<CheckBox>(form, "t4N2_lock").Checked);
+            Assert.Equal(new uint[] { 100, 50, 500, 7000, 10, 33 }, Values(form.Stim[0]));
         }
         Directory.Delete(Path.GetDirectoryName(file), true);
     }
