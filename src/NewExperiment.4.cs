@@ -212,8 +212,8 @@ namespace Melnevik
             }
 
             // A box is matched to its slot by its Y position, not by reference. Only slots 1 to
-            // ClusterNumbers are searched, so the row for slot 0 is never matched.
-            for (int un = 1; un <= DataAq.ClusterNumbers && sn == 0; un++) {
+            // the last one in use are searched, so the row for slot 0 is never matched.
+            for (int un = 1; un <= DataAq.ClusterNumbers + numremoveC && sn == 0; un++) {
                 if (temp.Location.Y == removeCheck[un].Location.Y) {
                     sn = 1;
                     if (temp.Checked)
@@ -240,7 +240,7 @@ namespace Melnevik
 
             if (irefresh == 0) {
                 irefresh = 1;
-                for (n = 1; n <= DataAq.ClusterNumbers && j == 0; n++) {
+                for (n = 1; n <= DataAq.ClusterNumbers + numremoveC && j == 0; n++) {
 
                     if (ClusterSelect[n] == 1) {
                         // The outline is painted over pixel by pixel in pink. The first and last
@@ -257,6 +257,8 @@ namespace Melnevik
 
                         numremoveC += 1;
                         DataAq.Clusterinfo[n].Remove = 1;
+                        // Disabled, so a run neither sorts into it nor redraws its outline.
+                        DataAq.Clusterinfo[n].Enable = 0;
                         // Members of the removed cluster are moved into the unclustered count, so
                         // the total number of members does not change.
                         DataAq.Clusterinfo[0].members = DataAq.Clusterinfo[0].members + DataAq.Clusterinfo[n].members;
@@ -268,9 +270,7 @@ namespace Melnevik
                         // ClusterSelect flags.
                         SelectedClusterNumber -= 1;
 
-                        // Samples start at index 1, so sample 0 is never reassigned here even if
-                        // it belongs to this cluster.
-                        for (int k = 1; k < DataAq.SampleNumbers; k++) {
+                        for (int k = 0; k < DataAq.SampleNumbers; k++) {
                             if (DataAq.NameCluster[k] == n) {
                                 x = (int)DataAq.FeaturesToClustering[0][k];
                                 y = (int)DataAq.FeaturesToClustering[1][k];
@@ -285,6 +285,7 @@ namespace Melnevik
                         LblCluster[n].Visible = false;
                         lblInfoC[n].Visible = false;
                         removeCheck[n].Visible = false;
+                        removeCheck[n].Checked = false;
                         // The count is lowered while the slot stays marked Remove. addCluster then
                         // scans up to ClusterNumbers + numremoveC to reach these freed slots.
                         DataAq.ClusterNumbers = DataAq.ClusterNumbers - 1;
@@ -368,6 +369,7 @@ namespace Melnevik
             picBoxC[CNumber].BackColor = DataAq.ArrayClusterColor[CNumber];
             LblCluster[CNumber].BackColor = DataAq.ArrayClusterColor[CNumber]; ;
             lblInfoC[CNumber].Visible = true;
+            picBoxC[CNumber].Visible = LblCluster[CNumber].Visible = removeCheck[CNumber].Visible = true;
             lblInfoC[CNumber].Text = "N" + CNumber + ":" + DataAq.Clusterinfo[CNumber].members;
         }
         #endregion "ClusterData"
@@ -438,10 +440,9 @@ namespace Melnevik
             if (SelectedClusterNumber == 0)
                 System.Windows.Forms.MessageBox.Show("Please Select one Cluster that want to remove!");
             else {
-                for (int n = 1; n <= DataAq.ClusterNumbers && aa == 0; n++) {
+                for (int n = 1; n <= DataAq.ClusterNumbers + numremoveC && aa == 0; n++) {
                     if (ClusterSelect[n] == 1) {
                         RemoveCluster();
-                        irefresh = 1;
                         aa = 1;
                     }
                 }
@@ -637,6 +638,26 @@ namespace Melnevik
             catch {
                 j = 1;
             }
+
+            // The outlines of slots 3 to 8 are entered as drawn ones are, so that a run sorts,
+            // counts, colours and redraws them. An empty slot below the last is free for Add.
+            numremoveC = 0;
+            for (n = 3; n <= 8; n++) {
+                int p = n <= NumbersOfClusters ? LoadSortingInfo[n].PointCeurveNumbers : 0;
+                DataAq.Clusterinfo[n].Enable = 0;
+                DataAq.Clusterinfo[n].Remove = p == 0 && n <= NumbersOfClusters ? 1 : 0;
+                numremoveC += DataAq.Clusterinfo[n].Remove;
+                if (p > 0) {
+                    DataAq.Clusterinfo[n].Xcureve = DataAq.Clusterinfo[n].X0cureve = (int[])LoadSortingInfo[n].X.Clone();
+                    DataAq.Clusterinfo[n].Ycureve = DataAq.Clusterinfo[n].Y0cureve = (int[])LoadSortingInfo[n].Y.Clone();
+                    DataAq.Clusterinfo[n].PointCurveNumber = DataAq.Clusterinfo[n].PointCurveNumber0 = p;
+                    ClusterData(n);
+                } else {
+                    picBoxC[n].BackColor = LblCluster[n].BackColor = Color.Gray;
+                    lblInfoC[n].Visible = false;
+                }
+            }
+            DataAq.ClusterNumbers = Math.Max(2, NumbersOfClusters) - numremoveC;
 
             for (n = 1; n <= NumbersOfClusters; n++) {
                 // Consecutive points are joined with lines, so a single-point outline draws

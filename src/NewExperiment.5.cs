@@ -60,6 +60,10 @@ namespace Melnevik
 							// 1 and the eighth is named 8.
 							DataAq.ClusterNumbers++;
 							var pc = DataAq.PenNumColor;
+							// A freed slot taken again is in use once more.
+							if (DataAq.Clusterinfo[pc].Remove == 1) numremoveC--;
+							DataAq.Clusterinfo[pc].Remove = 0;
+							RemoveToAdd = 0;
 							DataAq.Clusterinfo[pc].MaxX = DataAq.MaxXPen;
 							DataAq.Clusterinfo[pc].MaxY = DataAq.MaxYPen;
 							DataAq.Clusterinfo[pc].MinX = DataAq.MinXPen;
@@ -210,17 +214,18 @@ namespace Melnevik
 			// File layout: cluster count, then sample count, then a points/members pair for each
 			// cluster, then the X,Y pairs of every cluster in the same order, then an int16
 			// cluster name for each sample.
-			myBinaryWriter.Write(DataAq.ClusterNumbers);
+			// Freed slots are written empty, so every slot up to the last in use is written.
+			myBinaryWriter.Write(DataAq.ClusterNumbers + numremoveC);
 			myBinaryWriter.Write(DataAq.SampleNumbers);
 			
 			// Index 0 holds the unclustered signals, so cluster entries start at 1.
-			for (j=1; j<=DataAq.ClusterNumbers; j++) // cluster 0 isn't clusterd
+			for (j=1; j<=DataAq.ClusterNumbers + numremoveC; j++) // cluster 0 isn't clusterd
 			{
 				myBinaryWriter.Write(DataAq.Clusterinfo[j].PointCurveNumber);
 				myBinaryWriter.Write(DataAq.Clusterinfo[j].members);
 			}
 
-			for (j=1; j<=DataAq.ClusterNumbers; j++)
+			for (j=1; j<=DataAq.ClusterNumbers + numremoveC; j++)
 			{
 				for (i=0; i<DataAq.Clusterinfo[j].PointCurveNumber; i++)
 				{
@@ -293,6 +298,8 @@ namespace Melnevik
 								DataAq.ShowPSTH = i;
 							}
 						}
+			// The chosen cluster's histogram is drawn now, not at the next refresh of a run.
+			DataAq.PSTHchange();
 		}
 		
 		void textBox_scale_TextChanged(object sender, System.EventArgs e)
@@ -403,6 +410,8 @@ namespace Melnevik
 								DataAq.ShowISI = i;
 							}
 						}
+			// A run redraws the chosen cluster every second; otherwise it is drawn now.
+			if (SBscope.RunningStatus == 0) ISIRefresh(-1);
 		}
 		
 		void tabControl1_SelectedIndexChanged(object sender, System.EventArgs e)
@@ -438,6 +447,7 @@ namespace Melnevik
 								DataAq.ShowFrequencyPower = i;
 							}
 						}
+			if (SBscope.RunningStatus == 0) FrequencyRefresh(-1);
 		}
 		
 		void SavePictureMenu_Click(object sender, System.EventArgs e)

@@ -340,8 +340,9 @@ namespace Melnevik
             {
                 k[tmp, t] = 0;
             }
+            // Bin 0 starts at the "Show from" time TimeFrom, which the axis labels also start at.
             t = DataAq.Protocol[ProtocolNumber].TimeFrom;
-            for (i = 0; i < DataAq.Protocol[ProtocolNumber].TrialPeriod; i++)
+            for (i = 0; t < DataAq.Protocol[ProtocolNumber].TrialPeriod; i++)
             {
                
                 // A zero bin size would divide by zero on the next line, so it is forced to 1
@@ -357,7 +358,7 @@ namespace Melnevik
                 // when that size matches this protocol's.
                 if (i % DataAq.Protocol[0].BinSize == 0) k[tmp, hpos] = 0;
                
-                k[tmp, hpos] = k[tmp, hpos] + DataAq.Protocol[ProtocolNumber].PSTH[tmp][i];
+                k[tmp, hpos] = k[tmp, hpos] + DataAq.Protocol[ProtocolNumber].PSTH[tmp][t];
                 t++;
             }
 
@@ -422,11 +423,11 @@ namespace Melnevik
             yvalue = 0;
             ISIScale = DataAq.ISIScale;
 
-            // Scans the even entries for the peak, halved, keeping its value in ypos and its index
+            // Scans the entries, one a ms, for the peak, keeping its value in ypos and its index
             // in yvalue; the peak is shown in lblMaxISI.
-            for (j = 0; j < 1000; j+=2)
+            for (j = 0; j < 1000; j++)
             {
-                y_value = DataAq.Protocol[ProtocolNumber].ISI[tmp][j] / 2;
+                y_value = DataAq.Protocol[ProtocolNumber].ISI[tmp][j];
                 if (y_value > ypos)
                 {
                     ypos = y_value;
@@ -461,12 +462,12 @@ namespace Melnevik
                 ISIdc[tmp].DrawLine(new Pen(Color.Red), 29, ypos, 25, ypos);
             }
 
-            // The first point is taken unscaled from entry 0; each later point is the odd entry
-            // a+1 divided by the scale.
+            // The first point is taken unscaled from entry 0; each later point is entry a+1
+            // divided by the scale, drawn at x = 29 + (a+1), one px a ms.
             y_oldValue = DataAq.Protocol[ProtocolNumber].ISI[tmp][0];
             // a+1 reaches at most 999, so the ISI array must hold at least 1000 entries for each
             // window.
-            for (a = 0; a < 1000; a+=2)
+            for (a = 0; a < 999; a++)
             {
                 y_value = (int)(DataAq.Protocol[ProtocolNumber].ISI[tmp][a + 1] / DataAq.ISIScale);
 
@@ -651,7 +652,7 @@ namespace Melnevik
         {
             Array.Resize<double>(ref DataAq.FeaturesToClustering[0], 10);
             Array.Resize<double>(ref DataAq.FeaturesToClustering[1], 10);
-            if (DataAq.HoldCluste == 0) DataAq.ClusterNumbers = 2;
+            if (DataAq.HoldCluste == 0 && DataAq.ClusterMode == 0) DataAq.ClusterNumbers = 2;
             PC1button.Enabled = false;
             PC2button.Enabled = false;
             DataAq.numxlarg = 0;
@@ -681,7 +682,7 @@ namespace Melnevik
                 // (int)Math.Pow(2,32) overflows when cast to int, so Min does not start at a true
                 // maximum.
                 DataAq.SortingFeatur[ii].Min = (int)Math.Pow(2, 32) - 1;
-                if (DataAq.HoldCluste == 0) DataAq.Clusterinfo[ii].Enable = 0;
+                if (DataAq.HoldCluste == 0 && DataAq.ClusterMode == 0) DataAq.Clusterinfo[ii].Enable = DataAq.Clusterinfo[ii].Remove = 0;
                 DataAq.Clusterinfo[ii].members=0;
             } 
             for (int cuad = 0; cuad < 9; cuad++)
@@ -698,14 +699,16 @@ namespace Melnevik
                 ClusteringScope[cuad].Refresh();
             }
             // Without hold, the plot is cleared and only cluster 0 is enabled, with the others
-            // greyed. With hold, the existing cluster curves are redrawn onto a clear plot.
-            if (DataAq.HoldCluste == 0)
+            // greyed. With hold, or with clusters loaded from a file, the existing cluster curves
+            // are redrawn onto a clear plot.
+            if (DataAq.HoldCluste == 0 && DataAq.ClusterMode == 0)
             {
                 gCluster.Clear(System.Drawing.Color.White);
                 ClusteringPicBox.Image = bCluster;
 
                 DataAq.StartCluster = 1;
                 DataAq.ClusterNumbers = 2;
+                numremoveC = 0;
 
                 for (int l = 0; l < 8; l++)
                 {

@@ -41,17 +41,17 @@ public class NewExperimentTests : IDisposable
         return f;
     }
 
-    static T Get<T>(object o, string name)
+    internal static T Get<T>(object o, string name)
     {
         return (T)o.GetType().GetField(name, All).GetValue(o);
     }
 
-    static object Call(object o, string name, params object[] args)
+    internal static object Call(object o, string name, params object[] args)
     {
         return o.GetType().GetMethod(name, All).Invoke(o, args);
     }
 
-    static void Mouse(NewExperiment f, string handler, int x, int y)
+    internal static void Mouse(NewExperiment f, string handler, int x, int y)
     {
         Call(f, handler, null, new MouseEventArgs(MouseButtons.Left, 1, x, y, 0));
     }
@@ -99,7 +99,7 @@ public class NewExperimentTests : IDisposable
     }
 
     /// <summary>Opens the window with the spike threshold at 4 mV and Peak/Vally on the plot axes.</summary>
-    static NewExperiment OpenForPlayback()
+    internal static NewExperiment OpenForPlayback()
     {
         NewExperiment f = Open();
         Call(f, "NewExperiment_Activated", f, EventArgs.Empty);
@@ -109,7 +109,7 @@ public class NewExperimentTests : IDisposable
         return f;
     }
 
-    static void FastOpen(NewExperiment f, string path)
+    internal static void FastOpen(NewExperiment f, string path)
     {
         OpenWith(f, "FastOpenButton_Click", path);
         Wait(() => SBscope.RunningStatus == 0);
