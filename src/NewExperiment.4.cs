@@ -642,6 +642,7 @@ namespace Melnevik
             // The outlines of slots 3 to 8 are entered as drawn ones are, so that a run sorts,
             // counts, colours and redraws them. An empty slot below the last is free for Add.
             numremoveC = 0;
+            lblInfoC[0].Visible = true;
             for (n = 3; n <= 8; n++) {
                 int p = n <= NumbersOfClusters ? LoadSortingInfo[n].PointCeurveNumbers : 0;
                 DataAq.Clusterinfo[n].Enable = 0;

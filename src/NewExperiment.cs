@@ -409,13 +409,12 @@ namespace Melnevik
             ISIdc[tmp].DrawLine(new Pen(Color.Red), 29, Vpos - 17, 1000, Vpos - 17);
             ISIdc[tmp].DrawLine(new Pen(Color.Red), 29, 1, 29, Vpos - 14);
 
-            // Tick marks are 10 px apart, but labels advance 60 px per step, so only the first few
-            // labels land inside the box.
+            // Tick marks are 10 px (10 ms) apart, and every tenth carries its label in ms.
             for (i = 0; i < 100; i++)
             {
                 ISIdc[tmp].DrawLine(new Pen(Color.Red), 29 + 10 * i, Vpos - 17, 29 + 10 * i, Vpos - 12);
                 ISIdc[tmp].DrawString(WSI.ConverToString(i * 100, 0),
-                    new Font("Microsoft Sans Serif", 8), new SolidBrush(System.Drawing.Color.Red), 28 + i * 60, Vpos - 11);
+                    new Font("Microsoft Sans Serif", 8), new SolidBrush(System.Drawing.Color.Red), 28 + i * 100, Vpos - 11);
             }
 
 

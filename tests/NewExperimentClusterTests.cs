@@ -117,7 +117,7 @@ public class NewExperimentClusterTests : IDisposable
         Label[] counts = Get<Label[]>(f, "lblInfoC");
         Assert.Equal("N3:10", counts[3].Text);
         Assert.Equal("N4:8", counts[4].Text);
-        Assert.True(counts[3].Visible);
+        Assert.True(counts[0].Visible && counts[3].Visible);
         Assert.Equal(f.DataAq.ArrayClusterColor[4], Get<Label[]>(f, "LblCluster")[4].BackColor);
         Assert.Equal(f.DataAq.ArrayClusterColor[3].ToArgb(), OnOutline(f, 0));
         Assert.Equal(f.DataAq.ArrayClusterColor[4].ToArgb(), OnOutline(f, 10));
@@ -167,6 +167,8 @@ public class NewExperimentClusterTests : IDisposable
         // Nine intervals of 196 ms reach 9 px above the axis at x = 29 + 196.
         Assert.True(Ink(isi.GetPixel(225, axis - 9)));
         Assert.Equal(White, isi.GetPixel(225, axis - 12).ToArgb());
+        // The axis label "100" stands under its tick at x = 29 + 100.
+        Assert.True(Enumerable.Range(129, 12).Any(x => Enumerable.Range(axis + 6, 10).Any(y => isi.GetPixel(x, y).R > 200)));
     }
 
     [Fact]
