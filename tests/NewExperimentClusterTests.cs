@@ -168,7 +168,7 @@ public class NewExperimentClusterTests : IDisposable
         Assert.True(Ink(isi.GetPixel(225, axis - 9)));
         Assert.Equal(White, isi.GetPixel(225, axis - 12).ToArgb());
         // The axis label "100" stands under its tick at x = 29 + 100.
-        Assert.True(Enumerable.Range(129, 12).Any(x => Enumerable.Range(axis + 6, 10).Any(y => isi.GetPixel(x, y).R > 200)));
+        Assert.True(Enumerable.Range(130, 9).Any(x => Enumerable.Range(axis + 8, 8).Any(y => isi.GetPixel(x, y).G < 100)));
     }
 
     [Fact]
