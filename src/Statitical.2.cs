@@ -103,10 +103,14 @@ namespace Melnevik
                 this.Cursor = System.Windows.Forms.Cursors.Default;
             }
             else
-                Close();
-            // A failed open also closes the window.
+                FileOpenError = 1;
+            // A failed or cancelled open closes the window once Load has returned; the settings
+            // are left as they were.
             if (FileOpenError == 1)
-                Close();
+            {
+                BeginInvoke(new System.Windows.Forms.MethodInvoker(Close));
+                return;
+            }
 
             GeraphColumnPictureBox.ContextMenuStrip = GeraphicMenu;
 
@@ -299,8 +303,8 @@ namespace Melnevik
             }
             if (ConfigStr[j] == "")
                 ConfigStr[j] = "0";
-            // The statistic selection is applied without a range check.
-            StatisCombo.SelectedIndex = System.Convert.ToInt32(ConfigStr[j]);
+            // A statistic index past the current list (a per-file one) falls back to the first entry.
+            StatisCombo.SelectedIndex = System.Convert.ToInt32(ConfigStr[j]) < StatisCombo.Items.Count ? System.Convert.ToInt32(ConfigStr[j]) : 0;
         }
 
         #endregion
@@ -580,19 +584,18 @@ namespace Melnevik
 
         private void ClearAnalysisRow()
         {
-            // Analysis labels are addressed relative to the first visible column, matching the
-            // data cells.
-            for (int i = Step1; i < Step2; i++)
-                Lblanalyis[i - Step1, 0].Text = "";
+            // Every cell of the row is cleared, also those past the column count of a newly opened file.
+            for (int i = 0; i < NColumn; i++)
+                Lblanalyis[i, 0].Text = "";
         }
 
         private void DoAnalysis(int ID, int R)
         {
             int i, o;
             ClearAnalysisRow();
-            // Statistics are shown only when the row index is within range and a baseline has been
-            // chosen, meaning BaseLineID is not -1.
-            if ((ID <= RowNumbers && ID > 0) && (BaseLineID != -1))
+            // Statistics are shown only when the row index is within range and a baseline row or
+            // the mean baseline has been chosen.
+            if ((ID <= RowNumbers && ID > 0) && (BaseLineID != -1 || MeanBaseLine == 1))
             {
                 AllAnalysis();
 
@@ -600,7 +603,7 @@ namespace Melnevik
                 {
                     o = i - Step1;
                     if (i < ColumnNumbers)
-                        Lblanalyis[o, 0].Text = System.Convert.ToString(AnalysisData[ID - 1][i]);
+                        Lblanalyis[o, 0].Text = System.Convert.ToString(MeanBaseLine == 1 ? AnalysisMeanData[ID - 1][i] : AnalysisData[ID - 1][i]);
                     else
                         Lblanalyis[o, 0].Text = "";
                 }

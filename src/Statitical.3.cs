@@ -166,14 +166,13 @@ new Font("Microsoft Sans Serif", 10), new SolidBrush(Color.FromArgb(255, 0, 0)),
                         else
                             step = lineH - (d2 - Math.Abs(minScale[IDi])) * lineV;
 
-                        // Here x is not added in the overlay branch or in the single-line branch,
-                        // so deviation lines start StepH to the left of the column-data lines.
+                        // Row w sits on its tick N(w+1), as in the column-data branch below.
                         if (HoldColumnGeraph == 0)
-                            g.DrawLine(new Pen(Color.Red), StepH * (w + 1), (int)scale, StepH * (w + 2), (int)step);
+                            g.DrawLine(new Pen(Color.Red), x + StepH * (w + 1), (int)scale, x + StepH * (w + 2), (int)step);
                         else
                         {
                             g.DrawLine(new Pen(LineColor[colorIndex]),
-                   x + StepH * (w), (int)scale, x + StepH * (w + 1), (int)step);
+                   x + StepH * (w + 1), (int)scale, x + StepH * (w + 2), (int)step);
 
                         }
                     }
@@ -276,6 +275,7 @@ new Font("Microsoft Sans Serif", 10), new SolidBrush(Color.FromArgb(255, 0, 0)),
                 for (w = 0; w <= RowNumbers; w++)
                 {
                     lineH = l - (w * scale) - 20;
+                    step = minValue + w * vScale;
                     // Labels are rounded to the precision the step size needs. Steps below 0.001
                     // are left unrounded.
                     if (vScale > 10)
@@ -297,9 +297,6 @@ new Font("Microsoft Sans Serif", 10), new SolidBrush(Color.FromArgb(255, 0, 0)),
                     else
                         g.DrawLine(new Pen(Color.FromArgb(0, 0, 0)), x, (int)lineH, x + 3, (int)lineH);
 
-                    // step accumulates the already-rounded value, so rounding errors carry forward
-                    // to every later label.
-                    step = step + vScale;
                 }
             }
 
@@ -628,6 +625,9 @@ new Font("Microsoft Sans Serif", 10), new SolidBrush(Color.FromArgb(255, 0, 0)),
                             }
                         }
                     }
+                    // A disabled row stays grey.
+                    if (ai > 0 && RowEnabled[LblY] == 0)
+                        LblData[x, ai].BackColor = System.Drawing.Color.Gray;
                     // Grid row 0 is always forced back to header colours, even if a baseline or
                     // group colour was applied above.
                     if (ai == 0)
@@ -727,27 +727,11 @@ new Font("Microsoft Sans Serif", 10), new SolidBrush(Color.FromArgb(255, 0, 0)),
         }
 
         /// <summary>
-        /// Sets the baseline from IDj with no enabled-row or zero-value check, and without running
-        /// the analysis again.
+        /// Sets the selected row IDj as the baseline, as the row menu's Set as Baseline does.
         /// </summary>
         private void SetBaseLinebutton1_Click(object sender, System.EventArgs e)
         {
-            BaseLineID = -1;
-            foreach (System.Windows.Forms.Control item in this.Controls)
-            {
-                if (item.Location.Y == (LblData[0, IDj - VerticalOffset].Location.Y))
-                {
-                    DefultAllLabel();
-                    if (IDj > 0)
-                    {
-                        item.BackColor = System.Drawing.Color.YellowGreen;
-                        item.ForeColor = System.Drawing.Color.FromArgb(220, 0, 0);
-                        LblBaseLine.Location = new System.Drawing.Point(10, LblData[0, IDj - VerticalOffset].Location.Y+10);
-                        LblBaseLine.Visible = true;
-                        BaseLineID = IDj - 1;
-                    }
-                }
-            }
+            SetBaseLineMenu_Click(sender, e);
         }
 
         public int ColumnData
@@ -780,6 +764,7 @@ new Font("Microsoft Sans Serif", 10), new SolidBrush(Color.FromArgb(255, 0, 0)),
                     // After a successful load, the baseline, the applied analysis and the
                     // group-letter column are reset.
                     Savebutton.Enabled = true; BaseLineID = -1; DefultAllLabel();
+                    LblBaseLine.Visible = false; if (MeanBaseLine == 0) lblBase.Text = "Baseline: Not Selected";
                     ApplyAnalysis = 0;
                     for (int i = 0; i < NRow; i++)
                         LblIDFile[i].Visible = false;

@@ -247,7 +247,7 @@ namespace Melnevik
                                 tw.Write ((char) dataOrder);
                                 for (int n = 0; n < ColumnNumbers; n++)
                                 {
-                                    tw.Write (Convert.ToString (AnalysisData[m][n]));
+                                    tw.Write (Convert.ToString (MeanBaseLine == 1 ? AnalysisMeanData[m][n] : AnalysisData[m][n]));
                                     tw.Write ((char) dataOrder);
                                 }
                                 tw.WriteLine ();
@@ -511,12 +511,12 @@ namespace Melnevik
 		
 		private void DisableRowMenu_Click(object sender, System.EventArgs e)
 		{
+			DefultAllLabel();
             foreach(Control c in this.Controls)
             {
 				// Every control aligned with row IDj in the first label column is recoloured.
 				if(c.Location.Y == LblData[0, IDj - VerticalOffset].Location.Y)
 				{
-					DefultAllLabel();
 					// Row 0 is never disabled here, though the labels are still reset.
 					if (IDj > 0)
 					{
@@ -530,11 +530,11 @@ namespace Melnevik
 			
 		private void enableRowToolStripMenuItem_Click(object sender, System.EventArgs e)
 		{
+			DefultAllLabel();
             foreach(Control c in this.Controls)
             {
 				if(c.Location.Y == LblData[0, IDj - VerticalOffset].Location.Y)
 				{
-					DefultAllLabel();
 					if (IDj > 0)
 					{
 						c.BackColor = Color.White;
@@ -569,6 +569,8 @@ namespace Melnevik
 		    if (Form1.PasswordValid[11] == 1 & HoldRowGeraph == 0)
 			{
 				SelRowGeraph = Math.Max(Rowlist.SelectedIndex - (Rowlist.Items.Count - RowNumbers), 0);
+				// The entries before the rows ("Mean", "Mean1", ...) draw their mean curve.
+				MeanGeraph = Rowlist.SelectedIndex > -1 && Rowlist.SelectedIndex < Rowlist.Items.Count - RowNumbers ? Rowlist.SelectedIndex + 1 : 0;
 			}
 			if (Form1.PasswordValid[11] == 1 & HoldRowGeraph == 1)
 			{
@@ -602,15 +604,14 @@ namespace Melnevik
 					}
 				}
 			
-				// Marks HoldRow[i] only when the selected item at position i is some "RowN" name,
-				// so it depends on selection order, not on which row was named.
+				// Marks HoldRow[i] when "Row(i+1)" is among the selected items.
 				for (int i=0; i<RowNumbers; i++)
 				{
 					n = 0;
-					for (int j=0; j<RowNumbers && n == 0; j++)
+					for (int j=0; j<k && n == 0; j++)
 					{
-						CheckChar = "Row" + Convert.ToString(j+1);
-						if (SelectedsItem[i] == CheckChar)
+						CheckChar = "Row" + Convert.ToString(i+1);
+						if (SelectedsItem[j] == CheckChar)
 						{
 							HoldRow[i] = 1;
 							n = 1;

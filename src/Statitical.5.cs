@@ -10,7 +10,8 @@ namespace Melnevik
     public partial class Statitical : Form
     {
         /// <summary>
-        /// Draws one row (or, when MeanGeraph is 1, the mean curve) across ColumnFrom..ColumnTo
+        /// Draws one row (or, when MeanGeraph is above 0, the curve of MeanAddData[MeanGeraph - 1],
+        /// the "Mean", "Mean1", ... entry of the Rows list) across ColumnFrom..ColumnTo
         /// into b2, or into b3 at a fixed 1000x600 when ZoomMode is 1. ShowMode 1 drops the
         /// per-column axis labels and draws a small scale key in the top right corner instead.
         /// </summary>
@@ -90,12 +91,12 @@ namespace Melnevik
             Min = 4294967296;
             Double Scaled = 1;
             
-            if (MeanGeraph == 1)
+            if (MeanGeraph > 0)
             {
                 for (m = ColumnFrom - 1; m < ColumnTo; m++)
                 {
-                    if (MeanData[m] < Min) Min = MeanData[m];
-                    if (MeanData[m] > Max) Max = MeanData[m];
+                    if (MeanAddData[MeanGeraph - 1][m] < Min) Min = MeanAddData[MeanGeraph - 1][m];
+                    if (MeanAddData[MeanGeraph - 1][m] > Max) Max = MeanAddData[MeanGeraph - 1][m];
                 }
 
                 Scaled = 1;
@@ -131,7 +132,7 @@ namespace Melnevik
             StringFormat FormatString = new StringFormat(StringFormatFlags.DirectionVertical);
             if (HoldRowGeraph == 0)
             {
-                G.DrawString(HeaderFile[IDj + 1][1], PrintFont, new SolidBrush(Color.FromArgb(0, 0, 255)), 30, 2);
+                G.DrawString(MeanGeraph > 1 ? "Mean" + (MeanGeraph - 1) : MeanGeraph == 1 ? "Mean" : HeaderFile[IDj + 1][1], PrintFont, new SolidBrush(Color.FromArgb(0, 0, 255)), 30, 2);
 
             }
 
@@ -180,10 +181,10 @@ namespace Melnevik
                     MinRange = (Int32)Min;
                     MaxRange = (Int32)Max;
                 }
-                if (MeanGeraph == 1)
+                if (MeanGeraph > 0)
                 {
-                    ColumnData = MeanData[m];
-                    ColumnDataa = MeanData[m+1];
+                    ColumnData = MeanAddData[MeanGeraph - 1][m];
+                    ColumnDataa = MeanAddData[MeanGeraph - 1][m+1];
                     tickz = Min;
                     MinRange = (Int32)Min;
                     MaxRange = (Int32)Max;
@@ -244,6 +245,7 @@ namespace Melnevik
                 for (m = 0; m <= ColumnNumbers; m++)
                 {
                     tick = zscore - m * a - 20;
+                    t = MinRange + m * tt;
                     // The label precision follows the step size, so the labels don't show more
                     // digits than the step resolves. Steps below 0.001 are left unrounded.
                     if (tt > 10) t = Math.Round(t, 0);
@@ -259,7 +261,6 @@ namespace Melnevik
 
                     }
                     else G.DrawLine(new Pen(Color.FromArgb(0, 0, 0)), X_start, (Int32)tick, X_start + 3, (Int32)tick);
-                    t += tt;
 
                 }
             }
@@ -752,7 +753,9 @@ namespace Melnevik
         /// </summary>
         private void Statitical_FormClosed(object sender, FormClosedEventArgs e)
         {
-            SaveConfig();
+            // A window whose first open failed has shown no table, and leaves the settings as they were.
+            if (FirstDraw != 0)
+                SaveConfig();
             Int32 n;
             if (ZoomMode == 1)
             {

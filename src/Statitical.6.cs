@@ -157,8 +157,8 @@ namespace Melnevik
                         g.DrawLine(new Pen(Color.FromArgb(0, 0, 0)), hodim, vdim, hodim, vdim - 3);
                     }
                 }
-                // hodim is advanced before the segment is drawn, so each red segment starts at the
-                // tick after label c and spans one column width.
+                // hodim is advanced to the next tick, so the red segment runs from the tick of label
+                // c to that of c + 1.
                 hodim = hodim + ScaleWidth;
 
                 // A segment only exists while c + 1 is still inside the chosen range, because it
@@ -171,7 +171,7 @@ namespace Melnevik
                         i1 = (int)(MeanData[c] * lineScaleSd);
                         i2 = (int)(MeanData[c + 1] * lineScaleSd);
 
-                        g.DrawLine(new Pen(Color.Red), hodim, vdim - i1, hodim + ScaleWidth, vdim - i2);
+                        g.DrawLine(new Pen(Color.Red), hodim - ScaleWidth, vdim - i1, hodim, vdim - i2);
                     }
                 }
 	      }
@@ -382,6 +382,7 @@ namespace Melnevik
                 FindeAnalysisScale = 0;
             }
 
+            DoAnalysis(IDj, 1);
             // The column graph is redrawn with the row view mode, not the column view mode.
             DrawColumnGeraph(SelColumnGeraph, ShowRowMode);
         }

@@ -183,7 +183,7 @@ namespace Melnevik
         Array.Resize(ref StrColumnData[i],NameColumn.Length+1);
         Array.Resize(ref HeaderFile[i],3);
         Array.Resize(ref Data[i],NameColumn.Length+1);
-        Array.Resize(ref AnalysisData[i],NameColumn.Length+1);
+        AnalysisData[i]=new double[NameColumn.Length+1];
         Array.Resize(ref AnalysisMeanData[i],NameColumn.Length+1);
         Array.Resize(ref MeanData,NameColumn.Length+1);
         Array.Resize(ref SDData,NameColumn.Length+1);
@@ -196,6 +196,9 @@ namespace Melnevik
         while(i<lineRead)
         {
             StrColumnData[i-2]=Result[i].Text.Split('\t');
+            // A value that is no number ("?", "!") or is missing makes the file invalid here.
+            for (j=3;j<NameColumn.Length-1;j++)
+            Convert.ToDouble(StrColumnData[i-2][j]);
 			i++;
 		}
 		if(lineRead<2)
@@ -204,6 +207,8 @@ namespace Melnevik
 		catch
 		{
 		OpenError=1;
+		// Inside Load the window is closed by Load itself.
+		if (FirstDraw!=0)
 		this.Close();
 		}
 		}
@@ -211,7 +216,7 @@ namespace Melnevik
 		{
 		// Opening always restarts the numbering, so this file becomes file 1.
 		Filenumber=1;
-		BaseLineID=-1; SelRowGeraph=0; ApplyAnalysis=0;
+		BaseLineID=-1; SelRowGeraph=0; ApplyAnalysis=0; MeanGeraph=0;
 		FileProperti[Filenumber].Rownumbers=RowNumbers;
         FileProperti[Filenumber].columnnumbers=ColumnNumbers;
         FileProperti[Filenumber].IndexRow=Filenumber;
@@ -501,6 +506,8 @@ namespace Melnevik
 
         j=0;
         Columnlist.SelectedIndex=j;
+        // The statistics list was cleared above; it is refilled also when column 0 was already selected.
+        Columnlist_SelectedIndexChanged(null, null);
         FindeDataScale=0;
         FindeScale();
         FindeAnalysisScale=0;
