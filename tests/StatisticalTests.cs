@@ -80,13 +80,86 @@ public class StatisticalTests : IDisposable
         return title;
     }
 
-    static bool HasRed(Image image)
+    /// <summary>Runs an action whose open dialog gets cancelled.</summary>
+    static void Cancel(Action action)
+    {
+        var timer = new Timer { Interval = 100 };
+        timer.Tick += (s, e) =>
+        {
+            Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.GetType().Name == "DialogForm");
+            if (dialog != null) { timer.Stop(); dialog.Close(); }
+        };
+        timer.Start();
+        action();
+        timer.Stop();
+    }
+
+    static bool Has(Image image, Color color)
     {
         var b = (Bitmap)image;
         for (int x = 0; x < b.Width; x += 1)
             for (int y = 0; y < b.Height; y += 1)
-                if (b.GetPixel(x, y).ToArgb() == Color.Red.ToArgb()) return true;
+                if (b.GetPixel(x, y).ToArgb() == color.ToArgb()) return true;
         return false;
+    }
+
+    /// <summary>The y of the red curve's leftmost pixel less that of its rightmost: above 0 rising, 0 flat, below 0 falling.</summary>
+    static int Rise(PictureBox box)
+    {
+        var b = (Bitmap)box.Image;
+        var red = Enumerable.Range(0, box.Width).SelectMany(x => Enumerable.Range(0, box.Height).Where(y => b.GetPixel(x, y).ToArgb() == Color.Red.ToArgb()).Select(y => new Point(x, y))).ToList();
+        return red.First().Y - red.Last().Y;
+    }
+
+    [Fact]
+    public void CancelledOrRefusedFirstOpenClosesTheWindowAndKeepsTheSettings()
+    {
+        string cfg = Path.Combine(dir, "Statistical.cfg");
+        File.WriteAllLines(cfg, new[] { "1", "r.txt", "note", "0", "1", "", "", "", "", "false", "false", "false", "false", "0", "0", "0" });
+        string before = File.ReadAllText(cfg);
+        using (var main = new Form1())
+        {
+            main.Show();
+            MenuItem item = main.Menu.MenuItems[0].MenuItems.Cast<MenuItem>().First(m => m.Text == "Statistical Analysis");
+            Cancel(item.PerformClick);
+            for (int i = 0; i < 5; i++) Application.DoEvents();
+            Assert.Empty(Application.OpenForms.OfType<Statitical>());
+            // A "?" (latency not found) or "!" (unlicensed) cell makes the file invalid.
+            string bad = Table("q.txt", "Demo Mode", "10 ? 30;12 ! 33");
+            Assert.Equal("Statitical Analysis", WithMessage(() => FileDialogDriver.Answer(bad, item.PerformClick)));
+            for (int i = 0; i < 5; i++) Application.DoEvents();
+            Assert.Empty(Application.OpenForms.OfType<Statitical>());
+            Assert.True(main.Visible);
+        }
+        Assert.Equal(before, File.ReadAllText(cfg));
+    }
+
+    [Fact]
+    public void RowsListMeansAndHeldRowsDrawTheirOwnCurves()
+    {
+        Form1.PasswordValid[11] = 1;
+        Statitical f = Open(Table("t.txt", "Demo Mode", "10 20 30;10 20 30"));
+        Menu(f, "Addmenu", Table("u.txt", "Demo Mode", "30 20 10;30 20 10"));
+        var rows = Get<ListBox>(f, "Rowlist");
+        var box = Get<PictureBox>(f, "GeraphRowPictureBox");
+        // Columns A..B: the overall mean is 20 20, file 1's 10 20, file 2's 30 20, row 1 10 20.
+        rows.SelectedIndex = 0;
+        Assert.Equal(0, Rise(box));
+        rows.SelectedIndex = 1;
+        Assert.True(Rise(box) > 0);
+        rows.SelectedIndex = 2;
+        Assert.True(Rise(box) < 0);
+        rows.SelectedIndex = 3;
+        Assert.True(Rise(box) > 0);
+
+        // Held rows are drawn in LineColor[row]: Row2 blue, Row4 brown, Row1 (red) is not held.
+        rows.SelectedIndex = 4;
+        Get<CheckBox>(f, "HoldRowcheck").Checked = true;
+        rows.SetSelected(4, true);
+        rows.SetSelected(6, true);
+        Assert.True(Has(box.Image, Color.Blue));
+        Assert.True(Has(box.Image, Color.Brown));
+        Assert.False(Has(box.Image, Color.Red));
     }
 
     [Fact]
@@ -118,6 +191,8 @@ public class StatisticalTests : IDisposable
         Assert.Equal(new[] { "Mean", "Mean1", "Mean2", "Row1", "Row2", "Row3", "Row4", "Row5" }, Items(f, "Rowlist"));
         Assert.Equal("20", Data(f, 0, 4).Text);
         Assert.True(Get<Label[]>(f, "LblIDFile")[1].Visible);
+        // Column A: all rows 15.6, file 1 12, file 2 21.
+        Assert.Equal(new[] { "Mean: 15.6", "Mean1: 12", "Mean2: 21" }, Items(f, "StatisCombo").Take(3));
         // The last entry is row 5, the first "Row1" is row 1.
         var rows = Get<ListBox>(f, "Rowlist");
         rows.SelectedIndex = 7;
@@ -146,10 +221,10 @@ public class StatisticalTests : IDisposable
         Statitical f = Open(Table("t.txt", "Demo Mode", "10 20 30;12 18 33;14 22 27"));
         Get<ListBox>(f, "Columnlist").SelectedIndex = 1;
         Assert.Equal("Mean: 20", Items(f, "StatisCombo")[0]);
-        Assert.True(HasRed(Get<PictureBox>(f, "GeraphColumnPictureBox").Image));
+        Assert.True(Has(Get<PictureBox>(f, "GeraphColumnPictureBox").Image, Color.Red));
         Get<ListBox>(f, "Rowlist").SelectedIndex = 2;
         Assert.Equal(1, Get<int>(f, "SelRowGeraph"));
-        Assert.True(HasRed(Get<PictureBox>(f, "GeraphRowPictureBox").Image));
+        Assert.True(Has(Get<PictureBox>(f, "GeraphRowPictureBox").Image, Color.Red));
 
         Get<CheckBox>(f, "HoldRowcheck").Checked = true;
         Assert.Equal(SelectionMode.MultiSimple, Get<ListBox>(f, "Rowlist").SelectionMode);
@@ -178,6 +253,7 @@ public class StatisticalTests : IDisposable
     [Fact]
     public void BaselineDisableRowAndPercentRow()
     {
+        Form1.PasswordValid[12] = 1;
         Statitical f = Open(Table("t.txt", "Demo Mode", "10 20 30;12 18 33;14 22 27"));
         Left(f, "LblIndex_MouseDown", Index(f, 1));
         Get<ToolStripMenuItem>(f, "SetBaseLineMenu").PerformClick();
@@ -185,24 +261,39 @@ public class StatisticalTests : IDisposable
         Assert.Equal("Baseline: Row1", Get<Label>(f, "lblBase").Text);
         Left(f, "LblIndex_MouseDown", Index(f, 2));
         var row = Get<Label[,]>(f, "Lblanalyis");
-        Assert.Equal(new[] { "120", "90", "110" }, new[] { row[0, 0].Text, row[1, 0].Text, row[2, 0].Text });
+        Func<string[]> percent = () => new[] { row[0, 0].Text, row[1, 0].Text, row[2, 0].Text };
+        Assert.Equal(new[] { "120", "90", "110" }, percent());
+        Get<RadioButton>(f, "group1radio2").Checked = true;
         Get<Button>(f, "SetBaseLinebutton1").PerformClick();
-        Assert.Equal(1, Get<int>(f, "BaseLineID"));
+        Assert.Equal("Baseline: Row2", Get<Label>(f, "lblBase").Text);
+        Assert.Equal(new[] { "100", "100", "100" }, percent());
+        Get<ListBox>(f, "Columnlist").SelectedIndex = 1;
+        Assert.Equal(new[] { "Row1 : 111.1", "Row2 : 100", "Row3 : 122.2" }, Items(f, "Resultlist"));
+        Func<string, string[]> save = name =>
+        {
+            Get<TextBox>(f, "FileNametext").Text = Path.Combine(dir, name);
+            Get<Button>(f, "Savebutton").PerformClick();
+            return File.ReadAllLines(Path.Combine(dir, name)).Skip(2).ToArray();
+        };
+        Assert.Equal(new[] { "f1.dat\trow1\t1\t83.3\t111.1\t90.9\t", "f3.dat\trow3\t1\t116.7\t122.2\t81.8\t" }, save("row.txt"));
 
+        // Column means 12 20 30.
         var meanBase = Get<ToolStripMenuItem>(f, "MeanAsBaseMenu");
         meanBase.PerformClick();
         Assert.Equal("Baseline: Mean", Get<Label>(f, "lblBase").Text);
-        Assert.Equal(-1, Get<int>(f, "BaseLineID"));
+        Assert.Equal(new[] { "100", "90", "110" }, percent());
+        Assert.Equal("f1.dat\trow1\t1\t83.3\t100\t100\t", save("mean.txt")[0]);
         meanBase.PerformClick();
         Assert.Equal("Baseline: Not Selected", Get<Label>(f, "lblBase").Text);
 
         Left(f, "LblIndex_MouseDown", Index(f, 3));
         Get<ToolStripMenuItem>(f, "DisableRowMenu").PerformClick();
         Assert.Equal(0, Get<int[]>(f, "RowEnabled")[3]);
-        // Each control of the row resets the labels before it is coloured, so the last one keeps the colour.
-        Assert.Equal(Color.Gray, Data(f, 17, 3).BackColor);
+        Left(f, "LblIndex_MouseDown", Index(f, 1));
+        Assert.All(Enumerable.Range(0, 18), i => Assert.Equal(Color.Gray, Data(f, i, 3).BackColor));
+        Left(f, "LblIndex_MouseDown", Index(f, 3));
         Get<ToolStripMenuItem>(f, "enableRowToolStripMenuItem").PerformClick();
-        Assert.Equal(1, Get<int[]>(f, "RowEnabled")[3]);
+        Assert.All(Enumerable.Range(0, 18), i => Assert.Equal(Color.White, Data(f, i, 3).BackColor));
     }
 
     [Fact]
@@ -260,8 +351,9 @@ public class StatisticalTests : IDisposable
     [Fact]
     public void SavedIndexEqualToTheCountFallsBack()
     {
-        File.WriteAllLines(Path.Combine(dir, "Statistical.cfg"), new[] { "1", "", "", "2", "2", "", "", "", "", "false", "false", "false", "false", "0", "2", "0" });
+        File.WriteAllLines(Path.Combine(dir, "Statistical.cfg"), new[] { "1", "", "", "2", "2", "", "", "", "", "false", "false", "false", "false", "0", "2", "8" });
         Statitical f = Open(Table("t.txt", "Demo Mode", "10 20;12 18", "A B"));
+        Assert.Equal(0, Get<ListBox>(f, "StatisCombo").SelectedIndex);
         Assert.Equal(0, Get<ComboBox>(f, "ColumnFromCombo").SelectedIndex);
         Assert.Equal(1, Get<ComboBox>(f, "ColumnToCombo").SelectedIndex);
         Assert.Equal(0, Get<ListBox>(f, "Columnlist").SelectedIndex);
@@ -280,9 +372,9 @@ public class StatisticalTests : IDisposable
         Left(f, "LblIndex_MouseDown", Index(f, 2));
         Get<ToolStripMenuItem>(f, "DisableRowMenu").PerformClick();
         Assert.Equal(0, Get<int[]>(f, "RowEnabled")[5]);
-        Assert.Equal(Color.Gray, Data(f, 17, 2).BackColor);
+        Assert.All(Enumerable.Range(0, 18), i => Assert.Equal(Color.Gray, Data(f, i, 2).BackColor));
         Get<ToolStripMenuItem>(f, "enableRowToolStripMenuItem").PerformClick();
-        Assert.Equal(Color.White, Data(f, 17, 2).BackColor);
+        Assert.All(Enumerable.Range(0, 18), i => Assert.Equal(Color.White, Data(f, i, 2).BackColor));
 
         Left(f, "LblIndex_MouseDown", Index(f, 8));
         Assert.Equal(11, Get<int>(f, "IDj"));
@@ -305,13 +397,20 @@ public class StatisticalTests : IDisposable
     public void ReopeningASmallerFileShowsItsOwnMeans()
     {
         Form1.PasswordValid[11] = 1;
+        Form1.PasswordValid[12] = 1;
         Statitical f = Open(Table("t.txt", "Demo Mode", "10 20 30;12 18 33;14 22 27;16 20 30;18 20 30;1 1 1;2 2 2"));
         Get<ListBox>(f, "Rowlist").SelectedIndex = 7;
         Left(f, "LblIndex_MouseDown", Index(f, 7));
         Get<ToolStripMenuItem>(f, "SetBaseLineMenu").PerformClick();
         Assert.Equal(6, Get<int>(f, "BaseLineID"));
-        Menu(f, "menuItem2", Table("u.txt", "Demo Mode", "1 2 3;3 4 5"));
+        Assert.Equal("100", Get<Label[,]>(f, "Lblanalyis")[2, 0].Text);
+        Menu(f, "menuItem2", Table("u.txt", "Demo Mode", "1 2;3 4", "A B"));
         Assert.Equal(-1, Get<int>(f, "BaseLineID"));
         Assert.Equal(new[] { "Mean: 2", "SD: 1", "SEM: 0.7" }, Items(f, "StatisCombo"));
+        // No baseline yet: nothing of the first file's baseline is left.
+        Assert.Equal(new[] { "Row1 : 0", "Row2 : 0" }, Items(f, "Resultlist"));
+        Assert.All(Enumerable.Range(0, 18), i => Assert.Equal("", Get<Label[,]>(f, "Lblanalyis")[i, 0].Text));
+        Assert.Equal("Baseline: Not Selected", Get<Label>(f, "lblBase").Text);
+        Assert.False(Get<Label>(f, "LblBaseLine").Visible);
     }
 }
