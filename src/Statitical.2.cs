@@ -291,7 +291,8 @@ namespace Melnevik
             }
             if (ConfigStr[j] == "")
                 ConfigStr[j] = "0";
-            if (System.Convert.ToInt32(ConfigStr[j]) < ColumnNumbers)
+            // No column (-1, saved when a refused open had cleared the lists) also falls back to the first.
+            if (System.Convert.ToInt32(ConfigStr[j]) < ColumnNumbers && System.Convert.ToInt32(ConfigStr[j]) > -1)
             {
                 Columnlist.SelectedIndex = System.Convert.ToInt32(ConfigStr[j]);
                 j++;

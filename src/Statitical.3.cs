@@ -693,6 +693,7 @@ new Font("Microsoft Sans Serif", 10), new SolidBrush(Color.FromArgb(255, 0, 0)),
                                 LblBaseLine.Location = new System.Drawing.Point(1, LblData[0, ii].Location.Y+10);
                                 LblBaseLine.Visible = true;
                                 BaseLineID = IDj - 1;
+                                MeanBaseLine = 0; MeanAsBaseMenu.Checked = false;
                                 if (AnalysisMode == 1)
                                     Savebutton.Enabled = true;
                                 lblBase.Text = "Baseline: Row" + IDj;

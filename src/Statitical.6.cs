@@ -360,9 +360,9 @@ namespace Melnevik
         private void MeanAsBaseMenu_Click(object sender, System.EventArgs e)
         {
 
-            // Turning the mean baseline on clears any chosen baseline ID, resets the labels, and
-            // reruns the whole analysis against the mean. Turning it off only clears the flags and
-            // does not recompute.
+            // Turning the mean baseline on clears any chosen baseline row and its marker, resets the
+            // labels, and reruns the whole analysis against the mean. Turning it off only clears
+            // the flags. Either way the percent row is redone for the selected row.
             if (MeanAsBaseMenu.Checked == false)
             {
                 MeanAsBaseMenu.Checked = true;
@@ -370,6 +370,7 @@ namespace Melnevik
                 lblBase.Text = "Baseline: Mean";
                 FindeAnalysisScale = 0;
                 BaseLineID = -1;
+                LblBaseLine.Visible = false;
                 DefultAllLabel();
                 FindeAnalysisScale = 0;
                 AllAnalysis();

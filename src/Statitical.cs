@@ -216,7 +216,7 @@ namespace Melnevik
 		{
 		// Opening always restarts the numbering, so this file becomes file 1.
 		Filenumber=1;
-		BaseLineID=-1; SelRowGeraph=0; ApplyAnalysis=0; MeanGeraph=0;
+		BaseLineID=-1; SelRowGeraph=0; ApplyAnalysis=0; MeanGeraph=0; FindeAnalysisScale=0;
 		FileProperti[Filenumber].Rownumbers=RowNumbers;
         FileProperti[Filenumber].columnnumbers=ColumnNumbers;
         FileProperti[Filenumber].IndexRow=Filenumber;

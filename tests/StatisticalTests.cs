@@ -117,6 +117,8 @@ public class StatisticalTests : IDisposable
         string cfg = Path.Combine(dir, "Statistical.cfg");
         File.WriteAllLines(cfg, new[] { "1", "r.txt", "note", "0", "1", "", "", "", "", "false", "false", "false", "false", "0", "0", "0" });
         string before = File.ReadAllText(cfg);
+        // A "?" (latency not found) or "!" (unlicensed) cell makes the file invalid.
+        string bad = Table("q.txt", "Demo Mode", "10 ? 30;12 ! 33");
         using (var main = new Form1())
         {
             main.Show();
@@ -124,14 +126,20 @@ public class StatisticalTests : IDisposable
             Cancel(item.PerformClick);
             for (int i = 0; i < 5; i++) Application.DoEvents();
             Assert.Empty(Application.OpenForms.OfType<Statitical>());
-            // A "?" (latency not found) or "!" (unlicensed) cell makes the file invalid.
-            string bad = Table("q.txt", "Demo Mode", "10 ? 30;12 ! 33");
             Assert.Equal("Statitical Analysis", WithMessage(() => FileDialogDriver.Answer(bad, item.PerformClick)));
             for (int i = 0; i < 5; i++) Application.DoEvents();
             Assert.Empty(Application.OpenForms.OfType<Statitical>());
             Assert.True(main.Visible);
         }
         Assert.Equal(before, File.ReadAllText(cfg));
+
+        // Refused from the File menu of an open window: the window closes, and the next opening works.
+        Form1.PasswordValid[12] = 1;
+        string good = Table("t.txt", "Demo Mode", "10 20 30;12 18 33");
+        Statitical f = Open(good);
+        Assert.Equal("Statitical Analysis", WithMessage(() => Menu(f, "menuItem2", bad)));
+        Assert.True(f.IsDisposed);
+        Assert.Equal(new[] { "Mean: 11", "SD: 1", "SEM: 0.7" }, Items(Open(good), "StatisCombo"));
     }
 
     [Fact]
@@ -283,6 +291,12 @@ public class StatisticalTests : IDisposable
         Assert.Equal("Baseline: Mean", Get<Label>(f, "lblBase").Text);
         Assert.Equal(new[] { "100", "90", "110" }, percent());
         Assert.Equal("f1.dat\trow1\t1\t83.3\t100\t100\t", save("mean.txt")[0]);
+        // A row chosen again replaces the mean baseline.
+        Left(f, "LblIndex_MouseDown", Index(f, 3));
+        Get<ToolStripMenuItem>(f, "SetBaseLineMenu").PerformClick();
+        Assert.False(meanBase.Checked);
+        Assert.Equal(new[] { "100", "100", "100" }, percent());
+        meanBase.PerformClick();
         meanBase.PerformClick();
         Assert.Equal("Baseline: Not Selected", Get<Label>(f, "lblBase").Text);
 
