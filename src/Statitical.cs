@@ -416,6 +416,9 @@ namespace Melnevik
             // lineRead-LineRead equals the previous row count, so the new rows land right after
             // the old ones. In the example above they fill rows 10 to 14.
             StrColumnData[j-2+lineRead-LineRead]=Result[j].Text.Split('\t');
+            // As on open, a value that is no number makes the file invalid here.
+            for (i=3;i<NameColumn.Length-1;i++)
+            Convert.ToDouble(StrColumnData[j-2+lineRead-LineRead][i]);
         	// Each appended row is tagged with its file number for the per-file means.
         	IndexData[j-2+lineRead-LineRead]=Filenumber;
 			}

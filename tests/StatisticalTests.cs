@@ -133,12 +133,15 @@ public class StatisticalTests : IDisposable
         }
         Assert.Equal(before, File.ReadAllText(cfg));
 
-        // Refused from the File menu of an open window: the window closes, and the next opening works.
+        // Refused by Open or Add of an open window: the window closes, and the next opening works.
         Form1.PasswordValid[12] = 1;
         string good = Table("t.txt", "Demo Mode", "10 20 30;12 18 33");
-        Statitical f = Open(good);
-        Assert.Equal("Statitical Analysis", WithMessage(() => Menu(f, "menuItem2", bad)));
-        Assert.True(f.IsDisposed);
+        foreach (string item in new[] { "menuItem2", "Addmenu" })
+        {
+            Statitical f = Open(good);
+            Assert.Equal("Statitical Analysis", WithMessage(() => Menu(f, item, bad)));
+            Assert.True(f.IsDisposed);
+        }
         Assert.Equal(new[] { "Mean: 11", "SD: 1", "SEM: 0.7" }, Items(Open(good), "StatisCombo"));
     }
 
