@@ -112,68 +112,6 @@ public class StatisticalTests : IDisposable
     }
 
     [Fact]
-    public void CancelledOrRefusedFirstOpenClosesTheWindowAndKeepsTheSettings()
-    {
-        string cfg = Path.Combine(dir, "Statistical.cfg");
-        File.WriteAllLines(cfg, new[] { "1", "r.txt", "note", "0", "1", "", "", "", "", "false", "false", "false", "false", "0", "0", "0" });
-        string before = File.ReadAllText(cfg);
-        // A "?" (latency not found) or "!" (unlicensed) cell makes the file invalid.
-        string bad = Table("q.txt", "Demo Mode", "10 ? 30;12 ! 33");
-        using (var main = new Form1())
-        {
-            main.Show();
-            MenuItem item = main.Menu.MenuItems[0].MenuItems.Cast<MenuItem>().First(m => m.Text == "Statistical Analysis");
-            Cancel(item.PerformClick);
-            for (int i = 0; i < 5; i++) Application.DoEvents();
-            Assert.Empty(Application.OpenForms.OfType<Statitical>());
-            Assert.Equal("Statitical Analysis", WithMessage(() => FileDialogDriver.Answer(bad, item.PerformClick)));
-            for (int i = 0; i < 5; i++) Application.DoEvents();
-            Assert.Empty(Application.OpenForms.OfType<Statitical>());
-            Assert.True(main.Visible);
-        }
-        Assert.Equal(before, File.ReadAllText(cfg));
-
-        // Refused by Open or Add of an open window: the window closes, and the next opening works.
-        Form1.PasswordValid[12] = 1;
-        string good = Table("t.txt", "Demo Mode", "10 20 30;12 18 33");
-        foreach (string item in new[] { "menuItem2", "Addmenu" })
-        {
-            Statitical f = Open(good);
-            Assert.Equal("Statitical Analysis", WithMessage(() => Menu(f, item, bad)));
-            Assert.True(f.IsDisposed);
-        }
-        Assert.Equal(new[] { "Mean: 11", "SD: 1", "SEM: 0.7" }, Items(Open(good), "StatisCombo"));
-    }
-
-    [Fact]
-    public void RowsListMeansAndHeldRowsDrawTheirOwnCurves()
-    {
-        Form1.PasswordValid[11] = 1;
-        Statitical f = Open(Table("t.txt", "Demo Mode", "10 20 30;10 20 30"));
-        Menu(f, "Addmenu", Table("u.txt", "Demo Mode", "30 20 10;30 20 10"));
-        var rows = Get<ListBox>(f, "Rowlist");
-        var box = Get<PictureBox>(f, "GeraphRowPictureBox");
-        // Columns A..B: the overall mean is 20 20, file 1's 10 20, file 2's 30 20, row 1 10 20.
-        rows.SelectedIndex = 0;
-        Assert.Equal(0, Rise(box));
-        rows.SelectedIndex = 1;
-        Assert.True(Rise(box) > 0);
-        rows.SelectedIndex = 2;
-        Assert.True(Rise(box) < 0);
-        rows.SelectedIndex = 3;
-        Assert.True(Rise(box) > 0);
-
-        // Held rows are drawn in LineColor[row]: Row2 blue, Row4 brown, Row1 (red) is not held.
-        rows.SelectedIndex = 4;
-        Get<CheckBox>(f, "HoldRowcheck").Checked = true;
-        rows.SetSelected(4, true);
-        rows.SetSelected(6, true);
-        Assert.True(Has(box.Image, Color.Blue));
-        Assert.True(Has(box.Image, Color.Brown));
-        Assert.False(Has(box.Image, Color.Red));
-    }
-
-    [Fact]
     public void OpenShowsTableListsAndStatistics()
     {
         string path = Table("t.txt", "Demo Mode", "10 20 30;12 18 33;14 22 27");
@@ -429,5 +367,67 @@ public class StatisticalTests : IDisposable
         Assert.All(Enumerable.Range(0, 18), i => Assert.Equal("", Get<Label[,]>(f, "Lblanalyis")[i, 0].Text));
         Assert.Equal("Baseline: Not Selected", Get<Label>(f, "lblBase").Text);
         Assert.False(Get<Label>(f, "LblBaseLine").Visible);
+    }
+
+    [Fact]
+    public void CancelledOrRefusedFirstOpenClosesTheWindowAndKeepsTheSettings()
+    {
+        string cfg = Path.Combine(dir, "Statistical.cfg");
+        File.WriteAllLines(cfg, new[] { "1", "r.txt", "note", "0", "1", "", "", "", "", "false", "false", "false", "false", "0", "0", "0" });
+        string before = File.ReadAllText(cfg);
+        // A "?" (latency not found) or "!" (unlicensed) cell makes the file invalid.
+        string bad = Table("q.txt", "Demo Mode", "10 ? 30;12 ! 33");
+        using (var main = new Form1())
+        {
+            main.Show();
+            MenuItem item = main.Menu.MenuItems[0].MenuItems.Cast<MenuItem>().First(m => m.Text == "Statistical Analysis");
+            Cancel(item.PerformClick);
+            for (int i = 0; i < 5; i++) Application.DoEvents();
+            Assert.Empty(Application.OpenForms.OfType<Statitical>());
+            Assert.Equal("Statitical Analysis", WithMessage(() => FileDialogDriver.Answer(bad, item.PerformClick)));
+            for (int i = 0; i < 5; i++) Application.DoEvents();
+            Assert.Empty(Application.OpenForms.OfType<Statitical>());
+            Assert.True(main.Visible);
+        }
+        Assert.Equal(before, File.ReadAllText(cfg));
+
+        // Refused by Open or Add of an open window: the window closes, and the next opening works.
+        Form1.PasswordValid[12] = 1;
+        string good = Table("t.txt", "Demo Mode", "10 20 30;12 18 33");
+        foreach (string item in new[] { "menuItem2", "Addmenu" })
+        {
+            Statitical f = Open(good);
+            Assert.Equal("Statitical Analysis", WithMessage(() => Menu(f, item, bad)));
+            Assert.True(f.IsDisposed);
+        }
+        Assert.Equal(new[] { "Mean: 11", "SD: 1", "SEM: 0.7" }, Items(Open(good), "StatisCombo"));
+    }
+
+    [Fact]
+    public void RowsListMeansAndHeldRowsDrawTheirOwnCurves()
+    {
+        Form1.PasswordValid[11] = 1;
+        Statitical f = Open(Table("t.txt", "Demo Mode", "10 20 30;10 20 30"));
+        Menu(f, "Addmenu", Table("u.txt", "Demo Mode", "30 20 10;30 20 10"));
+        var rows = Get<ListBox>(f, "Rowlist");
+        var box = Get<PictureBox>(f, "GeraphRowPictureBox");
+        // Columns A..B: the overall mean is 20 20, file 1's 10 20, file 2's 30 20, row 1 10 20.
+        rows.SelectedIndex = 0;
+        Assert.Equal(0, Rise(box));
+        rows.SelectedIndex = 1;
+        Assert.True(Rise(box) > 0);
+        rows.SelectedIndex = 2;
+        Assert.True(Rise(box) < 0);
+        rows.SelectedIndex = 3;
+        Assert.True(Rise(box) > 0);
+
+        // Held rows are drawn in LineColor[row]: Row2 blue, Row4 brown, Row1 (red) is not held.
+        rows.SelectedIndex = 4;
+        Get<CheckBox>(f, "HoldRowcheck").Checked = true;
+        rows.SetSelected(4, true);
+        rows.SetSelected(6, true);
+        Assert.True(Has(box.Image, Color.Blue));
+        Assert.True(Has(box.Image, Color.Brown));
+        Assert.False(Has(box.Image, Color.Red));
     }
 }
