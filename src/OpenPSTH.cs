@@ -35,6 +35,9 @@ namespace Melnevik {
             PSTHControl1.FileBuffer.SimplePSTH = 0;
 
              if (openFileDialog1.ShowDialog() == DialogResult.OK) {
+                // Trial From goes back to 1 while the old file's trials are still loaded, so its
+                // analysis reads them, and Trial To, set after the load, never falls below it.
+                TrialFromNumericUpDown.Value = 1;
                 // A return of -1 means the file was rejected. The whole form closes rather than
                 // keeping the previous file's buffer.
                 if (PSTHControl1.OpenPSTHfile(openFileDialog1.FileName, ref PSTHControl1.FileBuffer) == -1) {
@@ -48,7 +51,6 @@ namespace Melnevik {
                     hScrollBar1.Maximum = PSTHControl1.FileBuffer.RecoringTime / PSTHControl1.FileBuffer.BinSize;
                     PSTHControl1.FileBuffer.BinFrom = 0;
                     TrialToNumericUpDown.Value = PSTHControl1.FileBuffer.TrialNumbers;
-                    TrialFromNumericUpDown.Value = 1;
 
                     // BinTo starts at the last bin, at least 1. update_inputs clamps it later if
                     // needed.
@@ -83,11 +85,12 @@ namespace Melnevik {
             int i,StimMultiEve;
            
             // Tab 2 is the power-frequency page. Its picture is redrawn from the Time From / Time
-            // To boxes, which are in seconds.
+            // To boxes, which are in seconds, brought inside the recording first (tab 3 too).
             if (tabControl1.SelectedIndex == 2) {
                 this.Cursor = Cursors.WaitCursor;
               PSTHControl1.Timefrom = (int)TimeFreqUpDown1.Value;
               PSTHControl1.TimeTo = (int)TimeFreqUpDown2.Value;
+              CheckTimeValu();
               PSTHControl1.FreqFrom = (int)FreqUpDown1.Value;
               PSTHControl1.FreqTo = (int)FreqUpDown2.Value;
               PSTHControl1.FrequencyRefresh(ref  bFreq, ref PSTHControl1.FileBuffer );
@@ -106,6 +109,7 @@ namespace Melnevik {
             if (tabControl1.SelectedIndex == 3) {
               PSTHControl1.Timefrom = (int)TimeFreqUpDown1.Value;
               PSTHControl1.TimeTo = (int)TimeFreqUpDown2.Value;
+              CheckTimeValu();
               PSTHControl1.FreqFrom = (int)FreqUpDown1.Value;
               PSTHControl1.FreqTo = (int)FreqUpDown2.Value;
               PSTHControl1.SpectrogrammRefresh(ref bSpectro, ref PSTHControl1.FileBuffer);

@@ -240,4 +240,25 @@ public class PSTHTests
             Assert.Equal(Color.FromArgb(128, 0, 0).ToArgb(), spec.GetPixel(36, 385 - 195).ToArgb());
         }
     }
+
+    [Fact]
+    public void FileOpenOfAShorterFileBringsTrialAndTimeRangesInside()
+    {
+        // Two 5 s trials, then one 2 s trial.
+        string longer = MakeFile(2, 5000, 5000, new[] { Every(100, 5000), Every(100, 5000) });
+        string shorter = MakeFile(1, 2000, 2000, new[] { Every(100, 2000) });
+        foreach (int tab in new[] { 2, 3 }) // Power Frequency, Spectrogramm
+            using (var f = Open(longer)) {
+                F<NumericUpDown>(f, "TrialFromNumericUpDown").Value = 2;
+                F<NumericUpDown>(f, "TimeFreqUpDown1").Value = 3;
+                F<NumericUpDown>(f, "TimeFreqUpDown2").Value = 5;
+                FileDialogDriver.Answer(shorter, F<ToolStripMenuItem>(f, "openToolStripMenuItem").PerformClick);
+                Assert.Equal(1, F<NumericUpDown>(f, "TrialFromNumericUpDown").Value);
+                Assert.Equal(1, F<NumericUpDown>(f, "TrialToNumericUpDown").Value);
+                Assert.Contains("Recording Time(ms): 2000", Text(f));
+                F<TabControl>(f, "tabControl1").SelectedIndex = tab;
+                Assert.Equal(0, F<NumericUpDown>(f, "TimeFreqUpDown1").Value);
+                Assert.Equal(2, F<NumericUpDown>(f, "TimeFreqUpDown2").Value);
+            }
+    }
 }
