@@ -759,7 +759,7 @@ namespace Melnevik
                 gugu[i] = 0;
             }
 
-            int va = FileBuffer.TrialTo - FileBuffer.TrialFrom;
+            int va = FileBuffer.TrialTo - FileBuffer.TrialFrom + 1;
             if (va == 0) va = 1;
   
             for (i = 1; i <= 400; i++)
@@ -890,7 +890,7 @@ namespace Melnevik
                 {
                     //グラフ線を赤で表示
 
-                    ofy2 = (int)(gugu[i2 + lefttop] / islope);
+                    ofy2 = (int)(gugu[i2 + 1 + lefttop] / islope);
                     
 
                     moo = b_h - 20 - ofy2;

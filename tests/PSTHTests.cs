@@ -39,6 +39,9 @@ public class PSTHTests
     static void Call(object o, string name, params object[] args) => o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
     static string Text(OpenPSTH f) => F<TextBox>(f, "textBox1").Text;
 
+    /// <summary>The x of the highest red pixel of a plot, where its peak is drawn.</summary>
+    static int PeakX(Bitmap b) => Enumerable.Range(0, b.Height * b.Width).First(p => b.GetPixel(p % b.Width, p / b.Width).ToArgb() == Color.Red.ToArgb()) % b.Width;
+
     static readonly string Dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "psth-" + Guid.NewGuid().ToString("N"))).FullName;
 
     /// <summary>Shows the window; its Load asks for the file with the open dialog.</summary>
@@ -227,7 +230,8 @@ public class PSTHTests
             F<TabControl>(f, "tabControl1").SelectedIndex = 2;
             var freq = (Bitmap)F<PictureBox>(f, "FrequencypictureBox").Image;
             Assert.NotNull(freq);
-            Assert.Contains(Enumerable.Range(0, freq.Height), y => freq.GetPixel(31 + 9 * 850 / 100, y).ToArgb() == Color.Red.ToArgb());
+            // 1..100 Hz over 850 px: the 10 Hz tick is the tenth, at x = 31 + 9 * 8.5.
+            Assert.Equal(31 + 9 * 850 / 100, PeakX(freq));
 
             F<NumericUpDown>(f, "TimeFreqUpDown2").Value = 200;
             Assert.Equal(120, F<NumericUpDown>(f, "TimeFreqUpDown2").Value);
@@ -260,5 +264,20 @@ public class PSTHTests
                 Assert.Equal(0, F<NumericUpDown>(f, "TimeFreqUpDown1").Value);
                 Assert.Equal(2, F<NumericUpDown>(f, "TimeFreqUpDown2").Value);
             }
+    }
+
+    [Fact]
+    public void PowerFrequencyOfTwoTrialsIsTheirMean()
+    {
+        // Two identical 10 Hz trials: their mean is the plot of either one, power scale included.
+        using (var f = Open(MakeFile(2, 2000, 2000, new[] { Every(100, 2000), Every(100, 2000) }))) {
+            F<TabControl>(f, "tabControl1").SelectedIndex = 2;
+            var both = new Bitmap(F<PictureBox>(f, "FrequencypictureBox").Image);
+            F<NumericUpDown>(f, "TrialToNumericUpDown").Value = 1;
+            var one = (Bitmap)F<PictureBox>(f, "FrequencypictureBox").Image;
+            // The left 30 px hold the power scale, which a sum of the trials would double.
+            Assert.True(Enumerable.Range(0, 30 * one.Height).All(p => one.GetPixel(p % 30, p / 30) == both.GetPixel(p % 30, p / 30)), "power scale");
+            Assert.Equal(31 + 9 * 850 / 100, PeakX(both));
+        }
     }
 }
