@@ -702,6 +702,8 @@ namespace Melnevik {
                             sw.Write((char)CSV);
                             sw.Write("Comment");
                             sw.Write((char)CSV);
+                            sw.Write("Channel");
+                            sw.Write((char)CSV);
                             for (int SaveCount = 0; SaveCount < PSTHControl1.PSTHResultNumbers + 1; SaveCount++) {
 
                                 if (PSTHControl1.PSTHResult[SaveCount].Save == 1) {
@@ -724,6 +726,8 @@ namespace Melnevik {
                         sw.Write(opened_filename);
                         sw.Write((char)CSV);
                         sw.Write(CommenttextBox.Text);
+                        sw.Write((char)CSV);
+                        sw.Write(PSTHControl1.FileBuffer.CurrentChannelNumber);
                         sw.Write((char)CSV);
 
                         for (int SaveCount = 0; SaveCount < PSTHControl1.PSTHResultNumbers + 1; SaveCount++) {
@@ -917,6 +921,8 @@ namespace Melnevik {
                             sw.Write((char)CSV);
                             sw.Write("Comment");
                             sw.Write((char)CSV);
+                            sw.Write("Channel");
+                            sw.Write((char)CSV);
                             for (int SaveCount = 0; SaveCount < PSTHControl1.PSTHResultNumbers + 1; SaveCount++) {
 
                                 if (PSTHControl1.PSTHResult[SaveCount].Save == 1) {
@@ -939,6 +945,8 @@ namespace Melnevik {
                         sw.Write(opened_filename);
                         sw.Write((char)CSV);
                         sw.Write(CommenttextBox.Text);
+                        sw.Write((char)CSV);
+                        sw.Write(PSTHControl1.FileBuffer.CurrentChannelNumber);
                         sw.Write((char)CSV);
 
                         for (int SaveCount = 0; SaveCount < PSTHControl1.PSTHResultNumbers + 1; SaveCount++) {

@@ -185,6 +185,7 @@ public class PSTHTests
             Assert.Equal("Standard PSTH Analysis Mode, Don't Remove This line.\t", lines[0]);
             string[] head = lines[1].Split('\t'), row = lines[2].Split('\t');
             Assert.Equal(head.Length, row.Length);
+            Assert.Equal("1", row[Array.IndexOf(head, "Channel")]);
             Assert.Equal("?", row[Array.IndexOf(head, "latency")]);
             Assert.Equal("!", row[Array.IndexOf(head, "Total Spike")]);
         }
@@ -278,6 +279,30 @@ public class PSTHTests
             // The left 30 px hold the power scale, which a sum of the trials would double.
             Assert.True(Enumerable.Range(0, 30 * one.Height).All(p => one.GetPixel(p % 30, p / 30) == both.GetPixel(p % 30, p / 30)), "power scale");
             Assert.Equal(31 + 9 * 850 / 100, PeakX(both));
+        }
+    }
+
+    [Fact]
+    public void SavedResultOpensInStatisticsWithEveryColumn()
+    {
+        string result = Path.Combine(Dir, Guid.NewGuid().ToString("N") + ".txt"), working = Form1.working_path;
+        WithLicence(new[] { 4 }, () => {
+            using (var f = Open(MakeFile(2, 1000, 200, TwoTrials))) {
+                F<TextBox>(f, "ResultFileNametextBox").Text = result;
+                F<Button>(f, "SaveResultbutton").PerformClick();
+            }
+        });
+        Form1.working_path = Dir;
+        var s = new Statitical();
+        try {
+            FileDialogDriver.Answer(result, s.Show);
+            Assert.Equal(new[] { "Standard Dev.", "Total Spike", "Avrage Spike/Bin", "Avrage Spike/Sec", "latency", "Threshold", "Minimum  Spike/Bin", "Maximum  Spike/Bin" },
+                F<ListBox>(s, "Columnlist").Items.Cast<object>().Select(x => x.ToString()));
+            var cells = F<Label[,]>(s, "LblData");
+            Assert.Equal(new[] { "1.6", "15", "0.3", "37.5", "10", "4.8", "0", "7" }, Enumerable.Range(0, 8).Select(i => cells[i, 1].Text));
+        } finally {
+            s.Close();
+            Form1.working_path = working;
         }
     }
 }
