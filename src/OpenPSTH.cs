@@ -59,8 +59,6 @@ namespace Melnevik {
                     txtBinSize.Text = Convert.ToString(PSTHControl1.FileBuffer.BinSize);
                     PSTHControl1.OKSave = 1;
                     RefreshAnalyis();
-                    // This flag makes SaveFrequency write one extra line break before its first
-                    // row after a file is opened from this menu.
                     NewFile = 1;
                 }
             }
@@ -854,8 +852,7 @@ namespace Melnevik {
             }
         /// <summary>
         /// Frequency-tab save. It uses the PSTH mode headers and the same mode-per-file rule as
-        /// SavePSTH. Unlike SavePSTH, every row ends with a line break, and the header gets its
-        /// own.
+        /// SavePSTH, and writes its lines as SavePSTH does, so the two can add to one file.
         /// </summary>
         private void SaveFrequency() {
             int error = 0;
@@ -931,17 +928,13 @@ namespace Melnevik {
                                     sw.Write((char)CSV);
                                 }
                             }
-                            sw.WriteLine();
                         }
                     }
 
                     using (System.IO.StreamWriter sw = System.IO.File.AppendText(SaveResultFileName)) {
-                        // After a file is opened from the menu, the first row is preceded by one
-                        // blank line. The flag is then cleared.
-                        if (NewFile == 1) {
-                            sw.WriteLine();
-                            NewFile = 0;
-                        }
+                        // Each row begins with a line break, as in SavePSTH, so no blank line
+                        // (which the Statistics window cannot read) comes between rows of either.
+                        sw.WriteLine();
                         sw.Write(opened_filename);
                         sw.Write((char)CSV);
                         sw.Write(CommenttextBox.Text);
@@ -973,7 +966,6 @@ namespace Melnevik {
                                 }
                             }
                         }
-                        sw.WriteLine();
                     }
 
                     SaveResultbutton.Enabled = false;

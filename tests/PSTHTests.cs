@@ -285,11 +285,16 @@ public class PSTHTests
     [Fact]
     public void SavedResultOpensInStatisticsWithEveryColumn()
     {
-        string result = Path.Combine(Dir, Guid.NewGuid().ToString("N") + ".txt"), working = Form1.working_path;
+        // After File > Open the Power Frequency tab saves a row, then the PSTH tab adds its row to the file.
+        string path = MakeFile(2, 1000, 200, TwoTrials), result = Path.Combine(Dir, Guid.NewGuid().ToString("N") + ".txt"), working = Form1.working_path;
         WithLicence(new[] { 4 }, () => {
-            using (var f = Open(MakeFile(2, 1000, 200, TwoTrials))) {
+            using (var f = Open(path)) {
+                FileDialogDriver.Answer(path, F<ToolStripMenuItem>(f, "openToolStripMenuItem").PerformClick);
                 F<TextBox>(f, "ResultFileNametextBox").Text = result;
-                F<Button>(f, "SaveResultbutton").PerformClick();
+                foreach (int tab in new[] { 2, 0 }) {
+                    F<TabControl>(f, "tabControl1").SelectedIndex = tab;
+                    F<Button>(f, "SaveResultbutton").PerformClick();
+                }
             }
         });
         Form1.working_path = Dir;
@@ -298,8 +303,10 @@ public class PSTHTests
             FileDialogDriver.Answer(result, s.Show);
             Assert.Equal(new[] { "Standard Dev.", "Total Spike", "Avrage Spike/Bin", "Avrage Spike/Sec", "latency", "Threshold", "Minimum  Spike/Bin", "Maximum  Spike/Bin" },
                 F<ListBox>(s, "Columnlist").Items.Cast<object>().Select(x => x.ToString()));
+            Assert.Equal(new[] { "Mean", "Row1", "Row2" }, F<ListBox>(s, "Rowlist").Items.Cast<object>().Select(x => x.ToString()));
             var cells = F<Label[,]>(s, "LblData");
-            Assert.Equal(new[] { "1.6", "15", "0.3", "37.5", "10", "4.8", "0", "7" }, Enumerable.Range(0, 8).Select(i => cells[i, 1].Text));
+            foreach (int row in new[] { 1, 2 })
+                Assert.Equal(new[] { "1.6", "15", "0.3", "37.5", "10", "4.8", "0", "7" }, Enumerable.Range(0, 8).Select(i => cells[i, row].Text));
         } finally {
             s.Close();
             Form1.working_path = working;
