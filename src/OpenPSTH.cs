@@ -35,6 +35,9 @@ namespace Melnevik {
             PSTHControl1.FileBuffer.SimplePSTH = 0;
 
              if (openFileDialog1.ShowDialog() == DialogResult.OK) {
+                // Trial From goes back to 1 while the old file's trials are still loaded, so its
+                // analysis reads them, and Trial To, set after the load, never falls below it.
+                TrialFromNumericUpDown.Value = 1;
                 // A return of -1 means the file was rejected. The whole form closes rather than
                 // keeping the previous file's buffer.
                 if (PSTHControl1.OpenPSTHfile(openFileDialog1.FileName, ref PSTHControl1.FileBuffer) == -1) {
@@ -48,7 +51,6 @@ namespace Melnevik {
                     hScrollBar1.Maximum = PSTHControl1.FileBuffer.RecoringTime / PSTHControl1.FileBuffer.BinSize;
                     PSTHControl1.FileBuffer.BinFrom = 0;
                     TrialToNumericUpDown.Value = PSTHControl1.FileBuffer.TrialNumbers;
-                    TrialFromNumericUpDown.Value = 1;
 
                     // BinTo starts at the last bin, at least 1. update_inputs clamps it later if
                     // needed.
@@ -57,8 +59,6 @@ namespace Melnevik {
                     txtBinSize.Text = Convert.ToString(PSTHControl1.FileBuffer.BinSize);
                     PSTHControl1.OKSave = 1;
                     RefreshAnalyis();
-                    // This flag makes SaveFrequency write one extra line break before its first
-                    // row after a file is opened from this menu.
                     NewFile = 1;
                 }
             }
@@ -83,11 +83,12 @@ namespace Melnevik {
             int i,StimMultiEve;
            
             // Tab 2 is the power-frequency page. Its picture is redrawn from the Time From / Time
-            // To boxes, which are in seconds.
+            // To boxes, which are in seconds, brought inside the recording first (tab 3 too).
             if (tabControl1.SelectedIndex == 2) {
                 this.Cursor = Cursors.WaitCursor;
               PSTHControl1.Timefrom = (int)TimeFreqUpDown1.Value;
               PSTHControl1.TimeTo = (int)TimeFreqUpDown2.Value;
+              CheckTimeValu();
               PSTHControl1.FreqFrom = (int)FreqUpDown1.Value;
               PSTHControl1.FreqTo = (int)FreqUpDown2.Value;
               PSTHControl1.FrequencyRefresh(ref  bFreq, ref PSTHControl1.FileBuffer );
@@ -106,6 +107,7 @@ namespace Melnevik {
             if (tabControl1.SelectedIndex == 3) {
               PSTHControl1.Timefrom = (int)TimeFreqUpDown1.Value;
               PSTHControl1.TimeTo = (int)TimeFreqUpDown2.Value;
+              CheckTimeValu();
               PSTHControl1.FreqFrom = (int)FreqUpDown1.Value;
               PSTHControl1.FreqTo = (int)FreqUpDown2.Value;
               PSTHControl1.SpectrogrammRefresh(ref bSpectro, ref PSTHControl1.FileBuffer);
@@ -698,6 +700,8 @@ namespace Melnevik {
                             sw.Write((char)CSV);
                             sw.Write("Comment");
                             sw.Write((char)CSV);
+                            sw.Write("Channel");
+                            sw.Write((char)CSV);
                             for (int SaveCount = 0; SaveCount < PSTHControl1.PSTHResultNumbers + 1; SaveCount++) {
 
                                 if (PSTHControl1.PSTHResult[SaveCount].Save == 1) {
@@ -720,6 +724,8 @@ namespace Melnevik {
                         sw.Write(opened_filename);
                         sw.Write((char)CSV);
                         sw.Write(CommenttextBox.Text);
+                        sw.Write((char)CSV);
+                        sw.Write(PSTHControl1.FileBuffer.CurrentChannelNumber);
                         sw.Write((char)CSV);
 
                         for (int SaveCount = 0; SaveCount < PSTHControl1.PSTHResultNumbers + 1; SaveCount++) {
@@ -846,8 +852,7 @@ namespace Melnevik {
             }
         /// <summary>
         /// Frequency-tab save. It uses the PSTH mode headers and the same mode-per-file rule as
-        /// SavePSTH. Unlike SavePSTH, every row ends with a line break, and the header gets its
-        /// own.
+        /// SavePSTH, and writes its lines as SavePSTH does, so the two can add to one file.
         /// </summary>
         private void SaveFrequency() {
             int error = 0;
@@ -913,6 +918,8 @@ namespace Melnevik {
                             sw.Write((char)CSV);
                             sw.Write("Comment");
                             sw.Write((char)CSV);
+                            sw.Write("Channel");
+                            sw.Write((char)CSV);
                             for (int SaveCount = 0; SaveCount < PSTHControl1.PSTHResultNumbers + 1; SaveCount++) {
 
                                 if (PSTHControl1.PSTHResult[SaveCount].Save == 1) {
@@ -921,20 +928,18 @@ namespace Melnevik {
                                     sw.Write((char)CSV);
                                 }
                             }
-                            sw.WriteLine();
                         }
                     }
 
                     using (System.IO.StreamWriter sw = System.IO.File.AppendText(SaveResultFileName)) {
-                        // After a file is opened from the menu, the first row is preceded by one
-                        // blank line. The flag is then cleared.
-                        if (NewFile == 1) {
-                            sw.WriteLine();
-                            NewFile = 0;
-                        }
+                        // Each row begins with a line break, as in SavePSTH, so no blank line
+                        // (which the Statistics window cannot read) comes between rows of either.
+                        sw.WriteLine();
                         sw.Write(opened_filename);
                         sw.Write((char)CSV);
                         sw.Write(CommenttextBox.Text);
+                        sw.Write((char)CSV);
+                        sw.Write(PSTHControl1.FileBuffer.CurrentChannelNumber);
                         sw.Write((char)CSV);
 
                         for (int SaveCount = 0; SaveCount < PSTHControl1.PSTHResultNumbers + 1; SaveCount++) {
@@ -961,7 +966,6 @@ namespace Melnevik {
                                 }
                             }
                         }
-                        sw.WriteLine();
                     }
 
                     SaveResultbutton.Enabled = false;

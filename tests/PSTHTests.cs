@@ -39,6 +39,9 @@ public class PSTHTests
     static void Call(object o, string name, params object[] args) => o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
     static string Text(OpenPSTH f) => F<TextBox>(f, "textBox1").Text;
 
+    /// <summary>The x of the highest red pixel of a plot, where its peak is drawn.</summary>
+    static int PeakX(Bitmap b) => Enumerable.Range(0, b.Height * b.Width).First(p => b.GetPixel(p % b.Width, p / b.Width).ToArgb() == Color.Red.ToArgb()) % b.Width;
+
     static readonly string Dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "psth-" + Guid.NewGuid().ToString("N"))).FullName;
 
     /// <summary>Shows the window; its Load asks for the file with the open dialog.</summary>
@@ -182,6 +185,7 @@ public class PSTHTests
             Assert.Equal("Standard PSTH Analysis Mode, Don't Remove This line.\t", lines[0]);
             string[] head = lines[1].Split('\t'), row = lines[2].Split('\t');
             Assert.Equal(head.Length, row.Length);
+            Assert.Equal("1", row[Array.IndexOf(head, "Channel")]);
             Assert.Equal("?", row[Array.IndexOf(head, "latency")]);
             Assert.Equal("!", row[Array.IndexOf(head, "Total Spike")]);
         }
@@ -227,7 +231,8 @@ public class PSTHTests
             F<TabControl>(f, "tabControl1").SelectedIndex = 2;
             var freq = (Bitmap)F<PictureBox>(f, "FrequencypictureBox").Image;
             Assert.NotNull(freq);
-            Assert.Contains(Enumerable.Range(0, freq.Height), y => freq.GetPixel(31 + 9 * 850 / 100, y).ToArgb() == Color.Red.ToArgb());
+            // 1..100 Hz over 850 px: the 10 Hz tick is the tenth, at x = 31 + 9 * 8.5.
+            Assert.Equal(31 + 9 * 850 / 100, PeakX(freq));
 
             F<NumericUpDown>(f, "TimeFreqUpDown2").Value = 200;
             Assert.Equal(120, F<NumericUpDown>(f, "TimeFreqUpDown2").Value);
@@ -238,6 +243,73 @@ public class PSTHTests
             Assert.Equal(Color.FromArgb(128, 0, 0).ToArgb(), spec.GetPixel(31, 385 - 95).ToArgb());
             Assert.Equal(Color.FromArgb(0, 0, 155).ToArgb(), spec.GetPixel(36, 385 - 95).ToArgb());
             Assert.Equal(Color.FromArgb(128, 0, 0).ToArgb(), spec.GetPixel(36, 385 - 195).ToArgb());
+        }
+    }
+
+    [Fact]
+    public void FileOpenOfAShorterFileBringsTrialAndTimeRangesInside()
+    {
+        // Two 5 s trials, then one 2 s trial.
+        string longer = MakeFile(2, 5000, 5000, new[] { Every(100, 5000), Every(100, 5000) });
+        string shorter = MakeFile(1, 2000, 2000, new[] { Every(100, 2000) });
+        foreach (int tab in new[] { 2, 3 }) // Power Frequency, Spectrogramm
+            using (var f = Open(longer)) {
+                F<NumericUpDown>(f, "TrialFromNumericUpDown").Value = 2;
+                F<NumericUpDown>(f, "TimeFreqUpDown1").Value = 3;
+                F<NumericUpDown>(f, "TimeFreqUpDown2").Value = 5;
+                FileDialogDriver.Answer(shorter, F<ToolStripMenuItem>(f, "openToolStripMenuItem").PerformClick);
+                Assert.Equal(1, F<NumericUpDown>(f, "TrialFromNumericUpDown").Value);
+                Assert.Equal(1, F<NumericUpDown>(f, "TrialToNumericUpDown").Value);
+                Assert.Contains("Recording Time(ms): 2000", Text(f));
+                F<TabControl>(f, "tabControl1").SelectedIndex = tab;
+                Assert.Equal(0, F<NumericUpDown>(f, "TimeFreqUpDown1").Value);
+                Assert.Equal(2, F<NumericUpDown>(f, "TimeFreqUpDown2").Value);
+            }
+    }
+
+    [Fact]
+    public void PowerFrequencyOfTwoTrialsIsTheirMean()
+    {
+        // Two identical 10 Hz trials: their mean is the plot of either one, power scale included.
+        using (var f = Open(MakeFile(2, 2000, 2000, new[] { Every(100, 2000), Every(100, 2000) }))) {
+            F<TabControl>(f, "tabControl1").SelectedIndex = 2;
+            var both = new Bitmap(F<PictureBox>(f, "FrequencypictureBox").Image);
+            F<NumericUpDown>(f, "TrialToNumericUpDown").Value = 1;
+            var one = (Bitmap)F<PictureBox>(f, "FrequencypictureBox").Image;
+            // The left 30 px hold the power scale, which a sum of the trials would double.
+            Assert.True(Enumerable.Range(0, 30 * one.Height).All(p => one.GetPixel(p % 30, p / 30) == both.GetPixel(p % 30, p / 30)), "power scale");
+            Assert.Equal(31 + 9 * 850 / 100, PeakX(both));
+        }
+    }
+
+    [Fact]
+    public void SavedResultOpensInStatisticsWithEveryColumn()
+    {
+        // After File > Open the Power Frequency tab saves a row, then the PSTH tab adds its row to the file.
+        string path = MakeFile(2, 1000, 200, TwoTrials), result = Path.Combine(Dir, Guid.NewGuid().ToString("N") + ".txt"), working = Form1.working_path;
+        WithLicence(new[] { 4 }, () => {
+            using (var f = Open(path)) {
+                FileDialogDriver.Answer(path, F<ToolStripMenuItem>(f, "openToolStripMenuItem").PerformClick);
+                F<TextBox>(f, "ResultFileNametextBox").Text = result;
+                foreach (int tab in new[] { 2, 0 }) {
+                    F<TabControl>(f, "tabControl1").SelectedIndex = tab;
+                    F<Button>(f, "SaveResultbutton").PerformClick();
+                }
+            }
+        });
+        Form1.working_path = Dir;
+        var s = new Statitical();
+        try {
+            FileDialogDriver.Answer(result, s.Show);
+            Assert.Equal(new[] { "Standard Dev.", "Total Spike", "Avrage Spike/Bin", "Avrage Spike/Sec", "latency", "Threshold", "Minimum  Spike/Bin", "Maximum  Spike/Bin" },
+                F<ListBox>(s, "Columnlist").Items.Cast<object>().Select(x => x.ToString()));
+            Assert.Equal(new[] { "Mean", "Row1", "Row2" }, F<ListBox>(s, "Rowlist").Items.Cast<object>().Select(x => x.ToString()));
+            var cells = F<Label[,]>(s, "LblData");
+            foreach (int row in new[] { 1, 2 })
+                Assert.Equal(new[] { "1.6", "15", "0.3", "37.5", "10", "4.8", "0", "7" }, Enumerable.Range(0, 8).Select(i => cells[i, row].Text));
+        } finally {
+            s.Close();
+            Form1.working_path = working;
         }
     }
 }
