@@ -159,9 +159,10 @@ namespace Melnevik
             return t;
         }
 
-        /// <summary>Plays the file from its start in real time.</summary>
+        /// <summary>Plays the file from its start in real time, unsorted by a cluster file.</summary>
         public void DemoStart()
         {
+            ClusterMode = 0;
             Start(true, true);
         }
 
@@ -200,7 +201,7 @@ namespace Melnevik
             {
                 i_Pause = TimeElapsed = played = 0;
                 SampleNumbers = 0;
-                StartCluster = 0;
+                StartCluster = form.StartCluster = 0;
                 ProtocolInfo p = Protocol[ActiveProtocol];
                 Protocol[ActiveProtocol].PSTH = Table((int)Math.Max(1, p.TrialPeriod));
                 Protocol[ActiveProtocol].ISI = Table(1000);
@@ -234,6 +235,7 @@ namespace Melnevik
             finally
             {
                 if (form.GraphsOff == 0) Scope[0].DrawSweep(DecodeFIFO.AnalogChannel[0], next, next - Math.Max(0, written - DecodeFIFO.Size));
+                if (form.GraphsOff == 0) form.FrequencyRefresh(-1);
                 if (SelectSavePSTH == 1 && played > 0)
                 {
                     using (FileStream f = new FileStream(Protocol[ActiveProtocol].RecordingFile + "-Spike.bin", FileMode.Create))
@@ -245,7 +247,7 @@ namespace Melnevik
                 {
                     StartDemo = 0;
                     i_Pause = 0;
-                    form.BeginInvoke(Delegate.CreateDelegate(typeof(EventHandler), form, "Stopbutton_Click"), form, EventArgs.Empty);
+                    form.BeginInvoke(new EventHandler(form.Stopbutton_Click), form, EventArgs.Empty);
                 }
             }
         }
@@ -333,6 +335,8 @@ namespace Melnevik
                 }
             }
             if (next % 50000 == 0 && next > 0 && form.GraphsOff == 0) form.FrequencyRefresh(-1);
+            // The plot's axes at the start of a run, and the plot shown again each second.
+            if ((next == paceBase || next % 50000 == 0) && form.GraphsOff == 0) form.ShowCluster();
             if (redrawPSTH)
             {
                 redrawPSTH = false;
@@ -369,6 +373,7 @@ namespace Melnevik
             int x = ToPixel(v, PC1, 20, 1), y = ToPixel(v, PC2, 270, -1);
             f.Feature[0][slot] = x;
             f.Feature[1][slot] = y;
+            if (!paced) form.drawFastData(x, y);
 
             double extreme = Window[0].Threshold >= 0 ? v[0] : v[1];
             for (int k = 1; k <= 2; k++)

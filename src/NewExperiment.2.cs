@@ -46,6 +46,7 @@ namespace Melnevik
 			if (DataAq.StartCluster==0)
 			{ 
 				initialClustering();
+				DataAq.StartCluster=1;
 				for(int i=0;i<14;i++)
 					g9.DrawLine(new Pen(Color.White),0,i,430,i);
 				pictureBoxElapsedTime.Image=b9;
@@ -238,8 +239,8 @@ namespace Melnevik
 			
 			
 				// ii counts samples; the display work runs once every 50000 samples, one step
-				// before ii wraps at 50000.
-				if ( GraphsOff == 0 & ii == 49999 )
+				// before ii wraps at 50000, and at the last sample of the file.
+				if ( GraphsOff == 0 & (ii == 49999 | DataAq.TimeElapsed == DataAq.TotalTime) )
 				{
 					if ( !( (DataAq.PenSelect==2 & DataAq.MouseButtonForPen==1) || 
 						(DataAq.PenSelect==3 & DataAq.MouseButtonForPen==1) ) )

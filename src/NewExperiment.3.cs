@@ -486,12 +486,12 @@ namespace Melnevik
         private void pictureBoxElapsedTime_Click(object sender, EventArgs e)
         {
             // The click x position is taken relative to the bar, which is treated as 430 pixels
-            // wide. That fraction is scaled to a byte offset and then halved to get a sample
-            // index, at 2 bytes per sample. Example: a click 215 pixels in on a 1,000,000 byte
-            // file gives byte 500000, which is sample 250000.
+            // wide. That fraction is scaled to a byte offset and then divided by the bytes of a
+            // sample (2 at 16 bit, 4 at 32 bit). Example: a click 215 pixels in on a 1,000,000
+            // byte 16-bit file gives byte 500000, which is sample 250000.
             DemoFilePosition = System.Windows.Forms.Control.MousePosition.X - pictureBoxElapsedTime.Location.X - 10 - this.Location.X;
             DemoFilePosition = (int)(DemoFilePosition / 430.0 * DemoFileLenght);
-            DemoFilePosition = DemoFilePosition / 2;
+            DemoFilePosition = DemoFilePosition / (DataAq.PlayMode == 1 ? 2 : 4);
             DemoFilePositionChanged = 1;
         }
 
@@ -532,9 +532,9 @@ namespace Melnevik
                 DemoFileReader = new BinaryReader(DemoFile);
 
                 this.Text = "Play Demo   " + filename;
-                // The sample count is the byte length divided by 2, matching the 2-byte samples in
+                // The sample count is the byte length divided by the bytes of a sample, as in
                 // pictureBoxElapsedTime_Click.
-                DataAq.TotalTime = DemoFile.Length / 2;
+                DataAq.TotalTime = DemoFile.Length / (DataAq.PlayMode == 1 ? 2 : 4);
                 DemoFileLenght = DemoFile.Length;
                 DataAq.Protocol[DataAq.ActiveProtocol].RecordingTime = (uint)(DataAq.TotalTime / DataAq.SampleRate);
                 DataAq.Protocol[DataAq.ActiveProtocol].TrialPeriod = DataAq.Protocol[0].RecordingTime; 
@@ -609,7 +609,7 @@ namespace Melnevik
             DataAq.StartDemo = 0;
         }
 
-        private void Stopbutton_Click(object sender, EventArgs e)
+        public void Stopbutton_Click(object sender, EventArgs e)
         {
             int a = 1;
             if (DataAq.RuningMode != 2) DataAcquisition.EndAll = 1;
@@ -622,6 +622,8 @@ namespace Melnevik
             Demobutton.Visible = true;
             Demobutton.Enabled = true;
             Stopbutton.Enabled = false;
+            NextDemobutton.Enabled = false;
+            BackDemobutton.Enabled = false;
             TimeElapsedtlabel.Text = "";
             ISIRefresh(0);
 

@@ -512,6 +512,8 @@ namespace Melnevik
             Demobutton.Visible = true;
             Demobutton.Enabled = true;
             Stopbutton.Enabled = false;
+            NextDemobutton.Enabled = false;
+            BackDemobutton.Enabled = false;
             TimeElapsedtlabel.Text = "";
         }
 
@@ -540,10 +542,10 @@ namespace Melnevik
                 DemoFileReader = new System.IO.BinaryReader(DemoFile);
                 this.Text = "Play Demo   " + filename;
 
-                // The sample count is the byte length divided by 2, which assumes 16-bit samples.
+                // The sample count is the byte length divided by the bytes of a sample (PlayMode).
                 // The recording time is that count divided by SampleRate, truncated to whole
                 // seconds.
-                DataAq.TotalTime = DemoFile.Length / 2;
+                DataAq.TotalTime = DemoFile.Length / (DataAq.PlayMode == 1 ? 2 : 4);
                 DemoFileLenght = DemoFile.Length;
                 DataAq.Protocol[DataAq.ActiveProtocol].RecordingTime = (uint)(DataAq.TotalTime / DataAq.SampleRate);
                 DataAq.Protocol[DataAq.ActiveProtocol].TrialPeriod = DataAq.Protocol[0].RecordingTime;

@@ -719,7 +719,9 @@ namespace Melnevik
                     }
                     else
                     {
-                        lblInfoC[l].Visible = true;
+                        // Shown on the window's thread: Mono does not paint a label first shown
+                        // from the playback thread.
+                        BeginInvoke(new MethodInvoker(lblInfoC[l].Show));
                         DataAq.Clusterinfo[l].Enable = 1;
                     }
                 }
@@ -747,8 +749,8 @@ namespace Melnevik
                 LblCluster[1].BackColor = DataAq.ArrayClusterColor[1];
                 LblCluster[2].BackColor = DataAq.ArrayClusterColor[2];
 
-                lblInfoC[1].Visible = true;
-                lblInfoC[2].Visible = true;
+                BeginInvoke(new MethodInvoker(lblInfoC[1].Show));
+                BeginInvoke(new MethodInvoker(lblInfoC[2].Show));
             }
             else
             {

@@ -368,6 +368,7 @@ public class NewExperimentTests : IDisposable
         Get<RadioButton>(f, "SignalType32bit").Checked = true;
         FastOpen(f, Recording(4));
         Assert.Equal(30, f.DataAq.SampleNumbers);
+        Assert.Equal(Color.Blue.ToArgb(), Get<Bitmap>(f, "b9").GetPixel(280, 7).ToArgb());   // 50000 of 75000 samples
         Get<RadioButton>(f, "SignalType16bit").Checked = true;
         FastOpen(f, Recording(2));
         Assert.Equal(30, f.DataAq.SampleNumbers);
@@ -395,6 +396,8 @@ public class NewExperimentTests : IDisposable
         Assert.Equal("Play", Get<Button>(f, "Demobutton").Text);
         Assert.False(Get<Button>(f, "Pausebutton").Visible);
         Assert.False(Get<Button>(f, "Stopbutton").Enabled);
+        Assert.False(Get<Button>(f, "NextDemobutton").Enabled);
+        Assert.False(Get<Button>(f, "BackDemobutton").Enabled);
     }
 
     [Fact]
@@ -412,5 +415,89 @@ public class NewExperimentTests : IDisposable
         Call(f, "pictureBoxElapsedTime_Click", null, EventArgs.Empty);
         Assert.Equal(1, f.DemoFilePositionChanged);
         Assert.InRange(f.DemoFilePosition, 37000, 38000);
+    }
+    /// <summary>Dark pixels on the screen where the control is: what X shows of it.</summary>
+    static int DarkOnScreen(Control c)
+    {
+        using (Bitmap b = new Bitmap(c.Width, c.Height))
+        {
+            using (Graphics g = Graphics.FromImage(b)) g.CopyFromScreen(c.PointToScreen(Point.Empty), Point.Empty, c.Size);
+            return Enumerable.Range(8, 32).Sum(x => Enumerable.Range(0, c.Height).Count(y => b.GetPixel(x, y).GetBrightness() < 0.3));
+        }
+    }
+
+    [Fact]
+    public void AFastOpenShowsTheAxesTheWindowPointsAndEveryCount()
+    {
+        NewExperiment f = OpenForPlayback();
+        Get<CheckBox>(f, "WincheckBox").Checked = true;
+        DataAcquisition.Window[1] = new DataAcquisition.WindowLevels { Level1 = 6000, Level2 = 10000 };
+        DataAcquisition.Window[2] = new DataAcquisition.WindowLevels { Level1 = 12000, Level2 = 16000 };
+        f.DataAq.ShowFrequencyPower = 1;
+        Get<TabControl>(f, "tabControl1").SelectedIndex = 2;
+        FastOpen(f, Recording(2));
+        Bitmap plot = Get<Bitmap>(f, "bCluster");
+        Assert.Equal(Color.Yellow.ToArgb(), plot.GetPixel(20, 100).ToArgb());
+        Assert.Equal(Color.Yellow.ToArgb(), plot.GetPixel(500, 270).ToArgb());
+        // Spike 0 is in window 1, whose points the scatter of DigitalScope leaves out.
+        Assert.Equal(Color.Black.ToArgb(), plot.GetPixel((int)f.DataAq.FeaturesToClustering[0][0], (int)f.DataAq.FeaturesToClustering[1][0]).ToArgb());
+        // 15 spikes in each window, 4 of window 1 in the last half second: its Frequency bar at 4.
+        Label[] counts = Get<Label[]>(f, "lblInfoC");
+        Assert.Equal(new[] { "N0:0", "N1:15", "N2:15" }, counts.Take(3).Select(l => l.Text));
+        int bottom = Get<PictureBox>(f, "FrequencypictureBox").Height - 20;
+        Assert.Equal(Color.Black.ToArgb(), Get<Bitmap[]>(f, "bFreqdc")[1].GetPixel(29 + 5 * 4, bottom - 5).ToArgb());
+        Assert.True(DarkOnScreen(counts[1]) > 10);
+        Assert.False(Get<Button>(f, "NextDemobutton").Enabled);
+        Assert.False(Get<Button>(f, "BackDemobutton").Enabled);
+    }
+    static void Play(NewExperiment f, string path)
+    {
+        Form1.PasswordValid[6] = 1;
+        try { OpenWith(f, "Demobutton_Click", path); }
+        finally { Form1.PasswordValid[6] = 0; }
+    }
+
+    [Fact]
+    public void PlayAfterAFastOpenWithClustersPlaysA32BitFileUnsorted()
+    {
+        NewExperiment f = OpenForPlayback();
+        Spikes(f, 30, 20);
+        DrawOutline(f);
+        string cwd = Environment.CurrentDirectory;
+        try
+        {
+            Environment.CurrentDirectory = dir;
+            Call(f, "ExportClusterbutton_Click", null, EventArgs.Empty);
+        }
+        finally { Environment.CurrentDirectory = cwd; }
+        Get<TextBox>(f, "LoadClustertxtBox").Text = Path.Combine(dir, ".Sort");
+        Get<CheckBox>(f, "clusterLoadCheck").Checked = true;
+        Get<RadioButton>(f, "SignalType32bit").Checked = true;
+        string rec = Recording(4);
+        FastOpen(f, rec);
+        Play(f, rec);
+        Wait(() => SBscope.RunningStatus == 0);
+        Assert.Equal("N0:30", Get<Label[]>(f, "lblInfoC")[0].Text);
+        // The bar drawn after 50000 of the 75000 samples: two thirds of 430 px.
+        Bitmap bar = Get<Bitmap>(f, "b9");
+        Assert.Equal(Color.Blue.ToArgb(), bar.GetPixel(280, 7).ToArgb());
+        Assert.NotEqual(Color.Blue.ToArgb(), bar.GetPixel(295, 7).ToArgb());
+        PictureBox box = Get<PictureBox>(f, "pictureBoxElapsedTime");
+        Cursor.Position = new Point(f.Location.X + box.Left + 10 + 107, f.PointToScreen(box.Location).Y + 7);
+        Call(f, "pictureBoxElapsedTime_Click", null, EventArgs.Empty);
+        Assert.InRange(f.DemoFilePosition, 18000, 19500);   // a quarter of 75000 samples
+    }
+
+    [Fact]
+    public void WithHoldPauseAndResumeKeepTheCounts()
+    {
+        NewExperiment f = OpenForPlayback();
+        Get<CheckBox>(f, "HoldcheckBox").Checked = true;
+        Play(f, Recording(2));
+        Wait(() => f.DataAq.SampleNumbers >= 5);
+        Call(f, "Pausebutton_Click", null, EventArgs.Empty);
+        Call(f, "Demobutton_Click", null, EventArgs.Empty);
+        Wait(() => SBscope.RunningStatus == 0);
+        Assert.Equal("N0:30", Get<Label[]>(f, "lblInfoC")[0].Text);
     }
 }
