@@ -197,15 +197,23 @@ public class DataAcquisitionTests : IDisposable
     [Fact]
     public void PsthIsiAndFrequencyPagesGetTheirHistograms()
     {
+        // 1 ms (50 samples) taken out between each two spikes: they come 1450 samples = 29 ms apart.
+        byte[] b = File.ReadAllBytes(recording);
+        File.WriteAllBytes(recording, b.Where((x, i) => i < 2000 || (i / 2 - 1000) % 1500 < 1450).ToArray());
         FastOpen();
         DataAcquisition.ProtocolInfo p = ne.DataAq.Protocol[0];
         Assert.Equal(Spikes, p.PSTH[0].Sum());
-        Assert.Equal(1, p.PSTH[0][20 + 30 * 5]);    // spike 5 at 7500 samples, 150 ms
-        Assert.Equal(Spikes - 1, p.ISI[0][30]);     // 1500 samples = 30 ms apart
-        Assert.Equal(2, ne.DataAq.Clusterinfo[0].frequencyPower[Spikes / 2]);
+        Assert.Equal(1, p.PSTH[0][20 + 29 * 5]);    // spike 5 at 8250 samples, 165 ms
+        // The ISI page: 65 intervals of 29 ms drawn 65 px above the axis at x = 29 + 29.
+        Bitmap isi = ((Bitmap[])Get("bISIdc"))[0];
+        int axis = ((PictureBox)Get("ISIpictureBox")).Height - 17;
+        Assert.Contains(Enumerable.Range(57, 4).SelectMany(x => Enumerable.Range(axis - 66, 3).Select(y => isi.GetPixel(x, y))), c => c.G > 100 && c.R < 100);
+        // 34 spikes in the first second, 32 in the 0.93 s left.
+        Assert.Equal(1, ne.DataAq.Clusterinfo[0].frequencyPower[34]);
+        Assert.Equal(1, ne.DataAq.Clusterinfo[0].frequencyPower[32]);
         Bitmap frequency = ((Bitmap[])Get("bFreqdc"))[0];
         int bottom = ((PictureBox)Get("FrequencypictureBox")).Height - 20;
-        Assert.Equal(Color.Black.ToArgb(), frequency.GetPixel(29 + 5 * Spikes / 2, bottom - 5).ToArgb());
+        Assert.Equal(Color.Black.ToArgb(), frequency.GetPixel(29 + 5 * 32, bottom - 5).ToArgb());
     }
 
     [Fact]

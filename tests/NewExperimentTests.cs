@@ -416,6 +416,7 @@ public class NewExperimentTests : IDisposable
         Assert.Equal(1, f.DemoFilePositionChanged);
         Assert.InRange(f.DemoFilePosition, 37000, 38000);
     }
+
     /// <summary>Dark pixels on the screen where the control is: what X shows of it.</summary>
     static int DarkOnScreen(Control c)
     {
@@ -450,6 +451,7 @@ public class NewExperimentTests : IDisposable
         Assert.False(Get<Button>(f, "NextDemobutton").Enabled);
         Assert.False(Get<Button>(f, "BackDemobutton").Enabled);
     }
+
     static void Play(NewExperiment f, string path)
     {
         Form1.PasswordValid[6] = 1;
