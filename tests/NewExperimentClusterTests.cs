@@ -54,19 +54,6 @@ public class NewExperimentClusterTests : IDisposable
         return new Point((int)f.DataAq.FeaturesToClustering[0][i], (int)f.DataAq.FeaturesToClustering[1][i]);
     }
 
-    /// <summary>Add Cluster, then a square outline dragged round (x, y).</summary>
-    static void Outline(NewExperiment f, Point p)
-    {
-        int x = p.X, y = p.Y;
-        Call(f, "addClusterMenu_Click", null, EventArgs.Empty);
-        Mouse(f, "ClusteringPicBox_MouseDown", x - 30, y - 30);
-        Mouse(f, "ClusteringPicBox_MouseMove", x + 30, y - 30);
-        Mouse(f, "ClusteringPicBox_MouseMove", x + 30, y + 30);
-        Mouse(f, "ClusteringPicBox_MouseMove", x - 30, y + 30);
-        Mouse(f, "ClusteringPicBox_MouseUp", x - 30, y + 30);
-        Mouse(f, "ClusteringPicBox_MouseMove", x - 30, y + 30);
-    }
-
     /// <summary>The plot's pixel on the right edge of the outline round spike i.</summary>
     static int OnOutline(NewExperiment f, int i)
     {
@@ -76,10 +63,7 @@ public class NewExperimentClusterTests : IDisposable
     /// <summary>Exports into dir; gives the member count written for each slot and the spike names.</summary>
     (int[], short[]) Export(NewExperiment f)
     {
-        string cwd = Environment.CurrentDirectory;
-        Environment.CurrentDirectory = dir;
-        try { Call(f, "ExportClusterbutton_Click", null, EventArgs.Empty); }
-        finally { Environment.CurrentDirectory = cwd; }
+        ExportInto(f, dir);
         using (BinaryReader r = new BinaryReader(File.OpenRead(Path.Combine(dir, ".Sort"))))
         {
             int n = r.ReadInt32(), spikes = r.ReadInt32(), points = 0;

@@ -115,6 +115,28 @@ public class NewExperimentTests : IDisposable
         Wait(() => SBscope.RunningStatus == 0);
     }
 
+    /// <summary>Add Cluster, then a square outline dragged round (x, y).</summary>
+    internal static void Outline(NewExperiment f, Point p)
+    {
+        int x = p.X, y = p.Y;
+        Call(f, "addClusterMenu_Click", null, EventArgs.Empty);
+        Mouse(f, "ClusteringPicBox_MouseDown", x - 30, y - 30);
+        Mouse(f, "ClusteringPicBox_MouseMove", x + 30, y - 30);
+        Mouse(f, "ClusteringPicBox_MouseMove", x + 30, y + 30);
+        Mouse(f, "ClusteringPicBox_MouseMove", x - 30, y + 30);
+        Mouse(f, "ClusteringPicBox_MouseUp", x - 30, y + 30);
+        Mouse(f, "ClusteringPicBox_MouseMove", x - 30, y + 30);
+    }
+
+    /// <summary>Export Cluster, which writes ".Sort" into the current folder, here dir.</summary>
+    internal static void ExportInto(NewExperiment f, string dir)
+    {
+        string cwd = Environment.CurrentDirectory;
+        Environment.CurrentDirectory = dir;
+        try { Call(f, "ExportClusterbutton_Click", null, EventArgs.Empty); }
+        finally { Environment.CurrentDirectory = cwd; }
+    }
+
     /// <summary>Puts spikes on the feature plot: n inside the box 100..150, then m outside it.</summary>
     static void Spikes(NewExperiment f, int n, int m)
     {
@@ -254,13 +276,7 @@ public class NewExperimentTests : IDisposable
         NewExperiment f = Open();
         Spikes(f, 30, 20);
         DrawOutline(f);
-        string cwd = Environment.CurrentDirectory;
-        try
-        {
-            Environment.CurrentDirectory = dir;
-            Call(f, "ExportClusterbutton_Click", null, EventArgs.Empty);
-        }
-        finally { Environment.CurrentDirectory = cwd; }
+        ExportInto(f, dir);
         f.DataAq.LoadClusterName = new short[100];
         Get<TextBox>(f, "LoadClustertxtBox").Text = Path.Combine(dir, ".Sort");
         Call(f, "LoadCluster");
@@ -339,14 +355,7 @@ public class NewExperimentTests : IDisposable
         NewExperiment f = OpenForPlayback();
         string rec = Recording(2);
         FastOpen(f, rec);
-        int x = (int)f.DataAq.FeaturesToClustering[0][1], y = (int)f.DataAq.FeaturesToClustering[1][1];
-        Call(f, "addClusterMenu_Click", null, EventArgs.Empty);
-        Mouse(f, "ClusteringPicBox_MouseDown", x - 30, y - 30);
-        Mouse(f, "ClusteringPicBox_MouseMove", x + 30, y - 30);
-        Mouse(f, "ClusteringPicBox_MouseMove", x + 30, y + 30);
-        Mouse(f, "ClusteringPicBox_MouseMove", x - 30, y + 30);
-        Mouse(f, "ClusteringPicBox_MouseUp", x - 30, y + 30);
-        Mouse(f, "ClusteringPicBox_MouseMove", x - 30, y + 30);
+        Outline(f, new Point((int)f.DataAq.FeaturesToClustering[0][1], (int)f.DataAq.FeaturesToClustering[1][1]));
         Assert.Equal(15, f.DataAq.Clusterinfo[3].members);
 
         Get<CheckBox>(f, "HoldcheckBox").Checked = true;
@@ -465,13 +474,7 @@ public class NewExperimentTests : IDisposable
         NewExperiment f = OpenForPlayback();
         Spikes(f, 30, 20);
         DrawOutline(f);
-        string cwd = Environment.CurrentDirectory;
-        try
-        {
-            Environment.CurrentDirectory = dir;
-            Call(f, "ExportClusterbutton_Click", null, EventArgs.Empty);
-        }
-        finally { Environment.CurrentDirectory = cwd; }
+        ExportInto(f, dir);
         Get<TextBox>(f, "LoadClustertxtBox").Text = Path.Combine(dir, ".Sort");
         Get<CheckBox>(f, "clusterLoadCheck").Checked = true;
         Get<RadioButton>(f, "SignalType32bit").Checked = true;
