@@ -29,7 +29,7 @@ public class ProtocolTests
     [Fact]
     public void SavedProtocolOpensWithTheSameValues()
     {
-        string file = Path.Combine(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "protocol-" + Guid.NewGuid())).FullName, "p.pro");
+        string file = NewProtocolFile(null);
         using (var form = new Protocol())
         {
             form.Show();
@@ -75,15 +75,11 @@ public class ProtocolTests
     [Fact]
     public void OpenWithPattern3SelectedKeepsPattern3()
     {
-        string file = Path.Combine(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "protocol-" + Guid.NewGuid())).FullName, "p.pro");
-        using (var writer = new BinaryWriter(File.Create(file)))
-        {
-            uint[] words = new uint[39];
-            new uint[] { 1, 2, 3, 4, 5, 6 }.CopyTo(words, 0);
-            new uint[] { 31, 32, 33, 34, 35, 36 }.CopyTo(words, 12);
-            new uint[] { 500, 20, 3 }.CopyTo(words, 30);
-            foreach (uint word in words) writer.Write(word);
-        }
+        uint[] words = new uint[39];
+        new uint[] { 1, 2, 3, 4, 5, 6 }.CopyTo(words, 0);
+        new uint[] { 31, 32, 33, 34, 35, 36 }.CopyTo(words, 12);
+        new uint[] { 500, 20, 3 }.CopyTo(words, 30);
+        string file = NewProtocolFile(words);
         using (var form = new Protocol())
         {
             form.Show();
@@ -110,7 +106,7 @@ public class ProtocolTests
     [Fact]
     public void ValueEndedWithEnterIsSavedAfterOpeningOrChoosingAPattern()
     {
-        string file = Path.Combine(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "protocol-" + Guid.NewGuid())).FullName, "p.pro");
+        string file = NewProtocolFile(null);
         using (var form = new Protocol())
         {
             form.Show();
@@ -129,14 +125,10 @@ public class ProtocolTests
     [Fact]
     public void OpenAfterASyncedPattern1KeepsTheFilesTrialPeriodAndNumbers()
     {
-        string file = Path.Combine(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "protocol-" + Guid.NewGuid())).FullName, "p.pro");
-        using (var writer = new BinaryWriter(File.Create(file)))
-        {
-            uint[] words = new uint[39];
-            new uint[] { 100, 50, 500, 7000, 10, 33 }.CopyTo(words, 0);
-            new uint[] { 1000, 2000, 14 }.CopyTo(words, 30);
-            foreach (uint word in words) writer.Write(word);
-        }
+        uint[] words = new uint[39];
+        new uint[] { 100, 50, 500, 7000, 10, 33 }.CopyTo(words, 0);
+        new uint[] { 1000, 2000, 14 }.CopyTo(words, 30);
+        string file = NewProtocolFile(words);
         using (var form = new Protocol())
         {
             form.Show();
@@ -153,6 +145,16 @@ public class ProtocolTests
             Assert.Equal(new uint[] { 100, 50, 500, 7000, 10, 33 }, Values(form.Stim[0]));
         }
         Directory.Delete(Path.GetDirectoryName(file), true);
+    }
+
+    /// <summary>A file p.pro in a new folder; the 39 words are written into it when given.</summary>
+    static string NewProtocolFile(uint[] words)
+    {
+        string file = Path.Combine(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "protocol-" + Guid.NewGuid())).FullName, "p.pro");
+        if (words != null)
+            using (var writer = new BinaryWriter(File.Create(file)))
+                foreach (uint word in words) writer.Write(word);
+        return file;
     }
 
     static uint[] Values(Protocol.StimPattern p)
