@@ -304,9 +304,9 @@ namespace Melnevik
                 Result *= VScale[0];
                 Result = (int)(Result * 100) / (float)100.0f;//dorost kardan nagte badazaer Result
             }
-            // After the two-decimal truncation, the value is rounded again to a whole number. A
-            // slope of 12.67 is returned as 13.
-            Result = Math.Round(Result);
+            // After the two-decimal truncation, the value is rounded to hundredths, which drops the
+            // float division's error: 12.67f becomes 12.67.
+            Result = Math.Round(Result, 2);
             return Result;
         }
 

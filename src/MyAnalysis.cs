@@ -351,9 +351,9 @@ namespace Melnevik
                 MaxSlope = (MaxSlope) * VScale[0];
                 MaxSlope = (int)(100 * MaxSlope) / 100.0f;
             }
-            // After truncation to hundredths, the value is rounded to a whole number. Math.Round
-            // uses banker's rounding by default, so 2.5 becomes 2 and 3.5 becomes 4.
-            MaxSlope = System.Math.Round(MaxSlope);
+            // After truncation to hundredths, the value is rounded to hundredths, which drops the
+            // float division's error: 0.4f becomes 0.4.
+            MaxSlope = System.Math.Round(MaxSlope, 2);
             return MaxSlope;
         }
 
@@ -1053,8 +1053,8 @@ namespace Melnevik
             SetResult("  FJ: ", 1, "FJ 10%-90% Slope(v/s)", 1, TenNinetySlope(DataBuf, SamplePoint[PF].n, SamplePoint[PJ].n), 0);
 
             SetResult("  \r\n   7- AreaUnderCurve(mv.ms):", 0, "", 0, 0, 0);
-            // Fa is an unscaled raw-count sum, unlike the AreaUnderCurve rows.
-            SetResult("  DI: ", 1, "DI Area(mv.ms)", 1, Fa, 0);
+            // Fa is a raw-count sum, scaled here like the AreaUnderCurve rows.
+            SetResult("  DI: ", 1, "DI Area(mv.ms)", 1, Fa * VScale[0], 0);
             SetResult("      CK: ", 1, "CK Area(mv.ms)", 1, AreaUnderCurve(DataBuf, SamplePoint[PC].n, SamplePoint[PK].n), 0);
             SetResult("      KL: ", 1, "KL Area(mv.ms)", 1, AreaUnderCurve(DataBuf, SamplePoint[PK].n, SamplePoint[PL].n), 0);
 

@@ -57,7 +57,7 @@ public class AnalysisTests : IDisposable
         Assert.Equal(1, Row(a, "Channel").Show);
         Assert.Equal(0.9, Value(a, "Time C(ms)"));
         Assert.Equal(-25, Value(a, "Amp C(mv)"));
-        Assert.Equal(-36, Value(a, "AC Slope(v/s)"));
+        Assert.Equal(-35.71, Value(a, "AC Slope(v/s)"));
         Assert.Equal(50, Value(a, "CB Slope(v/s)"));
         Assert.Equal(59.99, Value(a, "AB 10%-90% Slope(v/s)"), 2);
         Assert.Equal(-49.99, Value(a, "AC 10%-90% Slope(v/s)"), 2);
@@ -101,6 +101,16 @@ public class AnalysisTests : IDisposable
         Assert.Equal(0.9, Value(a, "PS (TG-TA)"));
         Assert.Equal(40 + 60.0 / 11 * 5 + 80, Value(a, "PS (VG-VF)"), 6);
         Assert.True(a.Result.Take(a.rn).All(r => r.Show != 3 && r.Show != 4));
+    }
+
+    [Fact]
+    public void PsSlopesKeepTheirFractionAndTheDIAreaIsScaled()
+    {
+        Form1.PasswordValid[2] = 1;
+        var a = Ps(NewAnalysis(0.01));
+        a.DoAnalysis(PsTrace, 2);
+        Assert.Equal(new[] { 2.5, -2.4, 3 }, new[] { "CD", "DF", "FI" }.Select(m => Value(a, m + " Slope(v/s)")));
+        Assert.Equal(6.95, Value(a, "DI Area(mv.ms)"), 6);
     }
 
     [Fact]
