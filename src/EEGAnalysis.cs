@@ -466,9 +466,8 @@ namespace Melnevik
             // This is 2π/10000 radians per sample, so frequency index N makes exactly N cycles
             // over 10000 sample indices. The angle uses the absolute index i, not i - TA.
             PI2D2 = 0.0006283185307179586;
-            // Only indices 0..50 are cleared, and the arrays hold 100. FFT_F1..FFT_F2 must stay
-            // within 0..99, and bins above 50 keep values from earlier calls.
-            for (ii = 0; ii <= 50; ii++)
+            // All 100 bins are cleared, so FFT_F1..FFT_F2 must stay within 0..99.
+            for (ii = 0; ii < 100; ii++)
             {
                 FFTReal[ii] = 0;
                 FFTarg[ii] = 0;
@@ -476,9 +475,8 @@ namespace Melnevik
                 FFTPower[ii] = 0;
             }
             i = 0;
-            // 573.2957951308232 / 5 = 114.59, which is 2 × 180/π. Phase is therefore reported as
-            // twice the arctangent in degrees, so atan's ±90° maps to about ±180.
-            PI = 573.2957951308232 / 5;
+            // 573.2957951308232 / 10 = 57.30, which is 180/π, so phase is the arctangent in degrees.
+            PI = 573.2957951308232 / 10;
             for (N = FFT_F1; N <= FFT_F2; N++)
             {
                 // Takes every 10th sample. The * 10 below restores the sum's size, and * 2 / N2
@@ -530,8 +528,7 @@ namespace Melnevik
             {
                 SetResult("Power " + N + "Hz", 1, "Power " + N + "Hz", 1, FFTPower[N], 0);
             }
-            // Phase entries are always written for 1..50, whatever FFT_F1 and FFT_F2 are.
-            for (N = 1; N <= 50; N++)
+            for (N = FFT_F1; N <= FFT_F2; N++)
             {
                 SetResult("Phase " + N + "Hz", 1, "Phase " + N + "Hz", 1, FFTarg[N], 0);
             }
@@ -635,14 +632,14 @@ namespace Melnevik
             {
                 if (i > j) // mosavi nistand
                 {
-                    SWAP(data[i], data[j]); // mohalf agezam
-                    SWAP(data[i + 1], data[j + 1]);
+                    SWAP(ref data[i], ref data[j]); // mohalf agezam
+                    SWAP(ref data[i + 1], ref data[j + 1]);
 
                     // gerar
                     if (i / 2 < n / 4)
                     {
-                        SWAP(data[n - (j + 2)], data[n - (i + 2)]);
-                        SWAP(data[(n - (j + 2)) + 1], data[(n - (i + 2)) + 1]);
+                        SWAP(ref data[n - (j + 2)], ref data[n - (i + 2)]);
+                        SWAP(ref data[(n - (j + 2)) + 1], ref data[(n - (i + 2)) + 1]);
                     }
                 }
                 m = n / 2;
@@ -690,10 +687,9 @@ namespace Melnevik
             }
         }
         /// <summary>
-        /// a and b are value parameters, so the exchange stays local. Only the first argument's
-        /// value comes back, as the return value.
+        /// Exchanges a and b in place and returns a's former value.
         /// </summary>
-        public double SWAP(double a, double b)//mohaff kardane 2 adad
+        public double SWAP(ref double a, ref double b)//mohaff kardane 2 adad
         {
             double temp = a;
             a = b;

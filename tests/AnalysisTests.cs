@@ -184,10 +184,26 @@ public class AnalysisTests : IDisposable
         e.VScale[0] = 1;
         var sine = Enumerable.Range(0, 1001).Select(i => (int)Math.Round(100 * Math.Sin(2 * Math.PI * 10 * i / 10000.0))).ToArray();
         e.DoAnalysis_FFT(sine);
-        Assert.Equal(59, e.rn);
+        Assert.Equal(14, e.rn);
         var power = e.Result.Take(e.rn).Single(r => r.SaveText == "Power 10Hz");
         Assert.Equal(100, power.Data);
         Assert.Equal(1, power.Show);
+    }
+
+    [Fact]
+    public void FftPhaseIsInDegreesAndARepeatAbove50HzGivesTheSame()
+    {
+        Form1.PasswordValid[9] = 1;
+        var e = new EEGAnalysis { TA = 0, TB = 1000, FFT_F1 = 8, FFT_F2 = 62 };
+        e.VScale[0] = 1;
+        // 10 Hz and 60 Hz, each of amplitude 100 and 45 degrees ahead of a sine.
+        var signal = Enumerable.Range(0, 1001).Select(i => (int)Math.Round(100 * (Math.Sin(2 * Math.PI * 10 * i / 10000.0 + Math.PI / 4) + Math.Sin(2 * Math.PI * 60 * i / 10000.0 + Math.PI / 4)))).ToArray();
+        for (int run = 0; run < 2; run++)
+        {
+            e.rn = 0;
+            e.DoAnalysis_FFT(signal);
+            Assert.Equal(new double[] { 100, 100, 45, 45 }, new[] { "Power 10Hz", "Power 60Hz", "Phase 10Hz", "Phase 60Hz" }.Select(t => e.Result.Take(e.rn).Single(r => r.SaveText == t).Data));
+        }
     }
 
     [Fact]
