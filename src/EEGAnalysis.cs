@@ -313,13 +313,12 @@ namespace Melnevik
         private double AreaUnderCurve(int[] buf, int t1, int t2)
         {
             int i;
-            int Result = 0;
-            // Sums absolute sample values as int before scaling. A long span of large samples can
-            // overflow int.
+            double Result = 0;
+            // Sums absolute sample values, then scales the sum and rounds it to hundredths.
             for (i = t1; i <= t2; i++) Result = Result + Math.Abs(buf[i]);
-            Result = (int)(Result * VScale[0]);
+            Result = Result * VScale[0];
 
-            Result = (int)(Result * 100f / 100f);
+            Result = Math.Round(Result, 2);
             return Result;
         }
 
@@ -341,12 +340,12 @@ namespace Melnevik
         private double AreaUnderCurvePS(int[] buf, int baseline, int t1, int t2)
         {
             int i;
-            int Result = 0;
+            double Result = 0;
             // Area is measured against the given baseline rather than zero. Both sides of the
             // baseline add positively.
             for (i = t1; i <= t2; i++) Result = Result + Math.Abs(buf[i] - baseline);
-            Result = (int)(Result * VScale[0]);
-            Result = (int)(Result * 100f / 100f);
+            Result = Result * VScale[0];
+            Result = Math.Round(Result, 2);
             return Result;
         }
 

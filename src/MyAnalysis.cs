@@ -359,17 +359,18 @@ namespace Melnevik
 
         /// <summary>
         /// Sums |buf[a]| over [t1, t2] inclusive, measured from zero rather than from a baseline.
-        /// The result is scaled and then truncated to an int. Example: samples 10, -20, 30 with
-        /// VScale 0.1 give 60*0.1 = 6.
+        /// The result is scaled and then rounded to hundredths. Example: samples 10, -20, 30 with
+        /// VScale 0.01 give 60*0.01 = 0.6.
         /// </summary>
         private double AreaUnderCurve(int[] buf, int t1, int t2)
         {
-            int a, y, SumUnder;
+            int a, SumUnder;
+            double y;
             SumUnder = 0;
             for (a = t1; a <= t2; a++)
                 SumUnder = SumUnder + (Math.Abs(buf[a]));
-            y = (int)(SumUnder * VScale[0]);
-            y = (int)(y * 100f / 100f);
+            y = SumUnder * VScale[0];
+            y = Math.Round(y, 2);
             return y;
         }
 
@@ -379,12 +380,13 @@ namespace Melnevik
         /// </summary>
         private double AreaUnderCurvePS(int[] buf, int baseline, int t1, int t2)
         {
-            int a, y, SumUnder;
+            int a, SumUnder;
+            double y;
             SumUnder = 0;
             for (a = t1; a <= t2; a++)
                 SumUnder = SumUnder + (Math.Abs(buf[a] - baseline));
-            y = (int)(SumUnder * VScale[0]);
-            y = (int)(y * 100f / 100f);
+            y = SumUnder * VScale[0];
+            y = Math.Round(y, 2);
             return y;
         }
 

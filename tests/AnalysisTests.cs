@@ -104,13 +104,14 @@ public class AnalysisTests : IDisposable
     }
 
     [Fact]
-    public void PsSlopesKeepTheirFractionAndTheDIAreaIsScaled()
+    public void PsSlopesAndAreasKeepTheirFractionAndTheDIAreaIsScaled()
     {
         Form1.PasswordValid[2] = 1;
         var a = Ps(NewAnalysis(0.01));
         a.DoAnalysis(PsTrace, 2);
         Assert.Equal(new[] { 2.5, -2.4, 3 }, new[] { "CD", "DF", "FI" }.Select(m => Value(a, m + " Slope(v/s)")));
         Assert.Equal(6.95, Value(a, "DI Area(mv.ms)"), 6);
+        Assert.Equal(7.3, Value(a, "CK Area(mv.ms)"));
     }
 
     [Fact]
