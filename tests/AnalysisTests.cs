@@ -57,7 +57,7 @@ public class AnalysisTests : IDisposable
         Assert.Equal(1, Row(a, "Channel").Show);
         Assert.Equal(0.9, Value(a, "Time C(ms)"));
         Assert.Equal(-25, Value(a, "Amp C(mv)"));
-        Assert.Equal(-36, Value(a, "AC Slope(v/s)"));
+        Assert.Equal(-35.71, Value(a, "AC Slope(v/s)"));
         Assert.Equal(50, Value(a, "CB Slope(v/s)"));
         Assert.Equal(59.99, Value(a, "AB 10%-90% Slope(v/s)"), 2);
         Assert.Equal(-49.99, Value(a, "AC 10%-90% Slope(v/s)"), 2);
@@ -101,6 +101,17 @@ public class AnalysisTests : IDisposable
         Assert.Equal(0.9, Value(a, "PS (TG-TA)"));
         Assert.Equal(40 + 60.0 / 11 * 5 + 80, Value(a, "PS (VG-VF)"), 6);
         Assert.True(a.Result.Take(a.rn).All(r => r.Show != 3 && r.Show != 4));
+    }
+
+    [Fact]
+    public void PsSlopesAndAreasKeepTheirFractionAndTheDIAreaIsScaled()
+    {
+        Form1.PasswordValid[2] = 1;
+        var a = Ps(NewAnalysis(0.01));
+        a.DoAnalysis(PsTrace, 2);
+        Assert.Equal(new[] { 2.5, -2.4, 3 }, new[] { "CD", "DF", "FI" }.Select(m => Value(a, m + " Slope(v/s)")));
+        Assert.Equal(6.95, Value(a, "DI Area(mv.ms)"), 6);
+        Assert.Equal(7.3, Value(a, "CK Area(mv.ms)"));
     }
 
     [Fact]
@@ -174,10 +185,26 @@ public class AnalysisTests : IDisposable
         e.VScale[0] = 1;
         var sine = Enumerable.Range(0, 1001).Select(i => (int)Math.Round(100 * Math.Sin(2 * Math.PI * 10 * i / 10000.0))).ToArray();
         e.DoAnalysis_FFT(sine);
-        Assert.Equal(59, e.rn);
+        Assert.Equal(14, e.rn);
         var power = e.Result.Take(e.rn).Single(r => r.SaveText == "Power 10Hz");
         Assert.Equal(100, power.Data);
         Assert.Equal(1, power.Show);
+    }
+
+    [Fact]
+    public void FftPhaseIsInDegreesAndARepeatAbove50HzGivesTheSame()
+    {
+        Form1.PasswordValid[9] = 1;
+        var e = new EEGAnalysis { TA = 0, TB = 1000, FFT_F1 = 8, FFT_F2 = 62 };
+        e.VScale[0] = 1;
+        // 10 Hz and 60 Hz, each of amplitude 100 and 45 degrees ahead of a sine.
+        var signal = Enumerable.Range(0, 1001).Select(i => (int)Math.Round(100 * (Math.Sin(2 * Math.PI * 10 * i / 10000.0 + Math.PI / 4) + Math.Sin(2 * Math.PI * 60 * i / 10000.0 + Math.PI / 4)))).ToArray();
+        for (int run = 0; run < 2; run++)
+        {
+            e.rn = 0;
+            e.DoAnalysis_FFT(signal);
+            Assert.Equal(new double[] { 100, 100, 45, 45 }, new[] { "Power 10Hz", "Power 60Hz", "Phase 10Hz", "Phase 60Hz" }.Select(t => e.Result.Take(e.rn).Single(r => r.SaveText == t).Data));
+        }
     }
 
     [Fact]
