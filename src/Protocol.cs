@@ -338,8 +338,9 @@ namespace Melnevik
                     Stimulator[i] = binaryReader.ReadUInt32();
                 }
 
-                // Any key word other than 1 reads back as false. The keys are read before the
-                // Trial Period and Trial Numbers boxes are set, whose handlers apply the Sync lock.
+                // Any key word other than 1 reads back as false. All four keys are read before the
+                // Sync box and the Trial Period and Trial Numbers boxes are set, whose handlers apply
+                // the Sync lock to every synced pattern.
                 for (int i = 0; i < 4; i++)
                 {
                     temp = binaryReader.ReadUInt32();
@@ -347,8 +348,8 @@ namespace Melnevik
                         Stim[i].key = true;
                     else
                         Stim[i].key = false;
-                    t4N2_lock.Checked = Stim[ActiveChannel].key;
                 }
+                t4N2_lock.Checked = Stim[ActiveChannel].key;
                 RecordingTimeNumericUpDown.Value = Stimulator[0];
                 TrialPeriodNumericUpDown.Value = Stimulator[1];
                 TrialNumbersNumericUpDown.Value = Stimulator[2];
@@ -604,9 +605,9 @@ namespace Melnevik
         }
 
         /// <summary>
-        /// While Sync is on, T4 and N2 follow the recording parameters and their boxes are
-        /// disabled. The trial period is multiplied by 1000; for example, 20 ms gives T4 = 20000.
-        /// When Sync is off, the stored T4 and N2 are left as they were.
+        /// While a pattern's Sync is on, its T4 and N2 follow the recording parameters; the boxes are
+        /// disabled while the active pattern's is on. The trial period is multiplied by 1000; for
+        /// example, 20 ms gives T4 = 20000. When Sync is off, the stored T4 and N2 are left as they were.
         /// </summary>
         private void N2T4lock()
         {
@@ -616,10 +617,6 @@ namespace Melnevik
                 NumericUpDown_N2.Enabled = false;
                 pictureLockT4.Visible = true;
                 pictureLockN2.Visible = true;
-                // The cast to uint happens before the multiplication, so the product is uint
-                // arithmetic.
-                Stim[ActiveChannel].T4 = (uint)TrialPeriodNumericUpDown.Value * 1000;
-                Stim[ActiveChannel].N2 = (uint)TrialNumbersNumericUpDown.Value;
             }
             else
             {
@@ -627,6 +624,16 @@ namespace Melnevik
                 NumericUpDown_N2.Enabled = true;
                 pictureLockT4.Visible = false;
                 pictureLockN2.Visible = false;
+            }
+            // Every pattern with Sync on follows, not only the active one. The cast to uint happens
+            // before the multiplication, so the product is uint arithmetic.
+            for (int i = 0; i < 4; i++)
+            {
+                if (Stim[i].key)
+                {
+                    Stim[i].T4 = (uint)TrialPeriodNumericUpDown.Value * 1000;
+                    Stim[i].N2 = (uint)TrialNumbersNumericUpDown.Value;
+                }
             }
         }
 

@@ -147,6 +147,32 @@ public class ProtocolTests
         Directory.Delete(Path.GetDirectoryName(file), true);
     }
 
+    [Fact]
+    public void TrialPeriodChangeReachesEverySyncedPattern()
+    {
+        string file = NewProtocolFile(null);
+        using (var form = new Protocol())
+        {
+            form.Show();
+            Get<NumericUpDown>(form, "TrialPeriodNumericUpDown").Value = 500;
+            Get<NumericUpDown>(form, "TrialNumbersNumericUpDown").Value = 3;
+            Get<CheckBox>(form, "t4N2_lock").Checked = true;
+            Get<ComboBox>(form, "Stim1to4").SelectedItem = "Pattern2";
+            Get<CheckBox>(form, "t4N2_lock").Checked = true;
+            Get<NumericUpDown>(form, "TrialPeriodNumericUpDown").Value = 800;
+            Get<NumericUpDown>(form, "TrialNumbersNumericUpDown").Value = 4;
+            Get<ComboBox>(form, "Stim1to4").SelectedItem = "Pattern1";
+
+            Assert.Equal(800000m, Get<NumericUpDown>(form, "NumericUpDown_T4").Value);
+            Assert.Equal(4m, Get<NumericUpDown>(form, "NumericUpDown_N2").Value);
+            Answer(file, () => Click(form, "menuItem3"));
+        }
+        byte[] bytes = File.ReadAllBytes(file);
+        Assert.Equal(800000u, BitConverter.ToUInt32(bytes, 12));
+        Assert.Equal(4u, BitConverter.ToUInt32(bytes, 20));
+        Directory.Delete(Path.GetDirectoryName(file), true);
+    }
+
     /// <summary>A file p.pro in a new folder; the 39 words are written into it when given.</summary>
     static string NewProtocolFile(uint[] words)
     {
