@@ -232,6 +232,13 @@ namespace Melnevik
             if (openFileDialog1.ShowDialog() == DialogResult.OK)  //保证打开一个已经存在文件
             {
                 fileStream = new FileStream(openFileDialog1.FileName, FileMode.Open, FileAccess.Read);
+                // A protocol file holds 39 words; a shorter file is refused before anything is loaded.
+                if (fileStream.Length < 156)
+                {
+                    fileStream.Close();
+                    MessageBox.Show("Protocol File Invalid");
+                    return;
+                }
                 binaryReader = new BinaryReader(fileStream);
 
                 this.Text = openFileDialog1.FileName;
@@ -1135,8 +1142,8 @@ namespace Melnevik
             0});
             this.TrialPeriodNumericUpDown.Location = new System.Drawing.Point(170, 42);
             this.TrialPeriodNumericUpDown.Maximum = new decimal(new int[] {
-            -727379968,
-            232,
+            -1,
+            0,
             0,
             0});
             this.TrialPeriodNumericUpDown.Name = "TrialPeriodNumericUpDown";
@@ -1148,8 +1155,8 @@ namespace Melnevik
             // 
             this.TrialNumbersNumericUpDown.Location = new System.Drawing.Point(333, 42);
             this.TrialNumbersNumericUpDown.Maximum = new decimal(new int[] {
-            -727379968,
-            232,
+            -1,
+            0,
             0,
             0});
             this.TrialNumbersNumericUpDown.Name = "TrialNumbersNumericUpDown";
@@ -1182,8 +1189,8 @@ namespace Melnevik
             0});
             this.NumericUpDown_T1.Location = new System.Drawing.Point(106, 34);
             this.NumericUpDown_T1.Maximum = new decimal(new int[] {
-            -727379968,
-            232,
+            -1,
+            0,
             0,
             0});
             this.NumericUpDown_T1.Name = "NumericUpDown_T1";
@@ -1217,8 +1224,8 @@ namespace Melnevik
             0});
             this.RecordingTimeNumericUpDown.Location = new System.Drawing.Point(31, 42);
             this.RecordingTimeNumericUpDown.Maximum = new decimal(new int[] {
-            -727379968,
-            232,
+            -1,
+            0,
             0,
             0});
             this.RecordingTimeNumericUpDown.Name = "RecordingTimeNumericUpDown";
@@ -1367,8 +1374,8 @@ namespace Melnevik
             // 
             this.NumericUpDown_N2.Location = new System.Drawing.Point(839, 34);
             this.NumericUpDown_N2.Maximum = new decimal(new int[] {
-            -727379968,
-            232,
+            -1,
+            0,
             0,
             0});
             this.NumericUpDown_N2.Name = "NumericUpDown_N2";
@@ -1386,8 +1393,8 @@ namespace Melnevik
             0});
             this.NumericUpDown_T4.Location = new System.Drawing.Point(676, 34);
             this.NumericUpDown_T4.Maximum = new decimal(new int[] {
-            -727379968,
-            232,
+            -1,
+            0,
             0,
             0});
             this.NumericUpDown_T4.Name = "NumericUpDown_T4";
@@ -1405,8 +1412,8 @@ namespace Melnevik
             0});
             this.NumericUpDown_T3.Location = new System.Drawing.Point(393, 34);
             this.NumericUpDown_T3.Maximum = new decimal(new int[] {
-            -727379968,
-            232,
+            -1,
+            0,
             0,
             0});
             this.NumericUpDown_T3.Name = "NumericUpDown_T3";
@@ -1419,8 +1426,8 @@ namespace Melnevik
             // 
             this.NumericUpDown_N1.Location = new System.Drawing.Point(537, 34);
             this.NumericUpDown_N1.Maximum = new decimal(new int[] {
-            -727379968,
-            232,
+            -1,
+            0,
             0,
             0});
             this.NumericUpDown_N1.Name = "NumericUpDown_N1";
@@ -1438,8 +1445,8 @@ namespace Melnevik
             0});
             this.NumericUpDown_T2.Location = new System.Drawing.Point(248, 34);
             this.NumericUpDown_T2.Maximum = new decimal(new int[] {
-            -727379968,
-            232,
+            -1,
+            0,
             0,
             0});
             this.NumericUpDown_T2.Name = "NumericUpDown_T2";
