@@ -232,6 +232,13 @@ namespace Melnevik
             if (openFileDialog1.ShowDialog() == DialogResult.OK)  //保证打开一个已经存在文件
             {
                 fileStream = new FileStream(openFileDialog1.FileName, FileMode.Open, FileAccess.Read);
+                // A protocol file holds 39 words; a shorter file is refused before anything is loaded.
+                if (fileStream.Length < 156)
+                {
+                    fileStream.Close();
+                    MessageBox.Show("Protocol File Invalid");
+                    return;
+                }
                 binaryReader = new BinaryReader(fileStream);
 
                 this.Text = openFileDialog1.FileName;
@@ -338,8 +345,9 @@ namespace Melnevik
                     Stimulator[i] = binaryReader.ReadUInt32();
                 }
 
-                // Any key word other than 1 reads back as false. The keys are read before the
-                // Trial Period and Trial Numbers boxes are set, whose handlers apply the Sync lock.
+                // Any key word other than 1 reads back as false. All four keys are read before the
+                // Sync box and the Trial Period and Trial Numbers boxes are set, whose handlers apply
+                // the Sync lock to every synced pattern.
                 for (int i = 0; i < 4; i++)
                 {
                     temp = binaryReader.ReadUInt32();
@@ -347,8 +355,8 @@ namespace Melnevik
                         Stim[i].key = true;
                     else
                         Stim[i].key = false;
-                    t4N2_lock.Checked = Stim[ActiveChannel].key;
                 }
+                t4N2_lock.Checked = Stim[ActiveChannel].key;
                 RecordingTimeNumericUpDown.Value = Stimulator[0];
                 TrialPeriodNumericUpDown.Value = Stimulator[1];
                 TrialNumbersNumericUpDown.Value = Stimulator[2];
@@ -604,9 +612,9 @@ namespace Melnevik
         }
 
         /// <summary>
-        /// While Sync is on, T4 and N2 follow the recording parameters and their boxes are
-        /// disabled. The trial period is multiplied by 1000; for example, 20 ms gives T4 = 20000.
-        /// When Sync is off, the stored T4 and N2 are left as they were.
+        /// While a pattern's Sync is on, its T4 and N2 follow the recording parameters; the boxes are
+        /// disabled while the active pattern's is on. The trial period is multiplied by 1000; for
+        /// example, 20 ms gives T4 = 20000. When Sync is off, the stored T4 and N2 are left as they were.
         /// </summary>
         private void N2T4lock()
         {
@@ -616,10 +624,6 @@ namespace Melnevik
                 NumericUpDown_N2.Enabled = false;
                 pictureLockT4.Visible = true;
                 pictureLockN2.Visible = true;
-                // The cast to uint happens before the multiplication, so the product is uint
-                // arithmetic.
-                Stim[ActiveChannel].T4 = (uint)TrialPeriodNumericUpDown.Value * 1000;
-                Stim[ActiveChannel].N2 = (uint)TrialNumbersNumericUpDown.Value;
             }
             else
             {
@@ -627,6 +631,16 @@ namespace Melnevik
                 NumericUpDown_N2.Enabled = true;
                 pictureLockT4.Visible = false;
                 pictureLockN2.Visible = false;
+            }
+            // Every pattern with Sync on follows, not only the active one. The cast to uint happens
+            // before the multiplication, so the product is uint arithmetic.
+            for (int i = 0; i < 4; i++)
+            {
+                if (Stim[i].key)
+                {
+                    Stim[i].T4 = (uint)TrialPeriodNumericUpDown.Value * 1000;
+                    Stim[i].N2 = (uint)TrialNumbersNumericUpDown.Value;
+                }
             }
         }
 
@@ -1128,8 +1142,8 @@ namespace Melnevik
             0});
             this.TrialPeriodNumericUpDown.Location = new System.Drawing.Point(170, 42);
             this.TrialPeriodNumericUpDown.Maximum = new decimal(new int[] {
-            -727379968,
-            232,
+            -1,
+            0,
             0,
             0});
             this.TrialPeriodNumericUpDown.Name = "TrialPeriodNumericUpDown";
@@ -1141,8 +1155,8 @@ namespace Melnevik
             // 
             this.TrialNumbersNumericUpDown.Location = new System.Drawing.Point(333, 42);
             this.TrialNumbersNumericUpDown.Maximum = new decimal(new int[] {
-            -727379968,
-            232,
+            -1,
+            0,
             0,
             0});
             this.TrialNumbersNumericUpDown.Name = "TrialNumbersNumericUpDown";
@@ -1175,8 +1189,8 @@ namespace Melnevik
             0});
             this.NumericUpDown_T1.Location = new System.Drawing.Point(106, 34);
             this.NumericUpDown_T1.Maximum = new decimal(new int[] {
-            -727379968,
-            232,
+            -1,
+            0,
             0,
             0});
             this.NumericUpDown_T1.Name = "NumericUpDown_T1";
@@ -1210,8 +1224,8 @@ namespace Melnevik
             0});
             this.RecordingTimeNumericUpDown.Location = new System.Drawing.Point(31, 42);
             this.RecordingTimeNumericUpDown.Maximum = new decimal(new int[] {
-            -727379968,
-            232,
+            -1,
+            0,
             0,
             0});
             this.RecordingTimeNumericUpDown.Name = "RecordingTimeNumericUpDown";
@@ -1360,8 +1374,8 @@ namespace Melnevik
             // 
             this.NumericUpDown_N2.Location = new System.Drawing.Point(839, 34);
             this.NumericUpDown_N2.Maximum = new decimal(new int[] {
-            -727379968,
-            232,
+            -1,
+            0,
             0,
             0});
             this.NumericUpDown_N2.Name = "NumericUpDown_N2";
@@ -1379,8 +1393,8 @@ namespace Melnevik
             0});
             this.NumericUpDown_T4.Location = new System.Drawing.Point(676, 34);
             this.NumericUpDown_T4.Maximum = new decimal(new int[] {
-            -727379968,
-            232,
+            -1,
+            0,
             0,
             0});
             this.NumericUpDown_T4.Name = "NumericUpDown_T4";
@@ -1398,8 +1412,8 @@ namespace Melnevik
             0});
             this.NumericUpDown_T3.Location = new System.Drawing.Point(393, 34);
             this.NumericUpDown_T3.Maximum = new decimal(new int[] {
-            -727379968,
-            232,
+            -1,
+            0,
             0,
             0});
             this.NumericUpDown_T3.Name = "NumericUpDown_T3";
@@ -1412,8 +1426,8 @@ namespace Melnevik
             // 
             this.NumericUpDown_N1.Location = new System.Drawing.Point(537, 34);
             this.NumericUpDown_N1.Maximum = new decimal(new int[] {
-            -727379968,
-            232,
+            -1,
+            0,
             0,
             0});
             this.NumericUpDown_N1.Name = "NumericUpDown_N1";
@@ -1431,8 +1445,8 @@ namespace Melnevik
             0});
             this.NumericUpDown_T2.Location = new System.Drawing.Point(248, 34);
             this.NumericUpDown_T2.Maximum = new decimal(new int[] {
-            -727379968,
-            232,
+            -1,
+            0,
             0,
             0});
             this.NumericUpDown_T2.Name = "NumericUpDown_T2";
