@@ -11,6 +11,9 @@ namespace Melnevik
     /// </summary>
     public partial class Statitical : System.Windows.Forms.Form
     {
+        // The colour of the last column line drawn; each held column takes the next one.
+        int colorIndex;
+
         /// <summary>
         /// Draws column IDi as a line graph over all rows, onto b1 for the normal view or onto b4
         /// at a fixed 1000x600 for the zoom view. ShowMode 0 draws tick-labelled axes; ShowMode 1
@@ -20,7 +23,7 @@ namespace Melnevik
         {
             Graphics g = Graphics.FromImage(b1);
             double scale = 0, step, vScale = 1, minValue = 0, maxValue = 1, lineV, lineH;
-            int X, h = 1, w = 1, StepH, StepV, l, x, textW, colorIndex;
+            int X, h = 1, w = 1, StepH, StepV, l, x, textW;
 
             if (ZoomMode == 0)
             {
@@ -124,7 +127,13 @@ new Font("Microsoft Sans Serif", 10), new SolidBrush(Color.FromArgb(255, 0, 0)),
                 }
             }
 
-            colorIndex = 0;
+            // The colour index runs on while columns are held, so each overlay gets its own colour
+            // and legend line. It wraps after 25, so LineColor needs at least 26 entries.
+            if (HoldColumnGeraph == 0)
+                colorIndex = 0;
+            colorIndex++;
+            if (colorIndex > 25)
+                colorIndex = 0;
             // These values are reset because the axis drawing above moved x and changed l.
             lineH = l; x = 15; lineV = 1; l = GeraphColumnH - 20;
 
@@ -154,17 +163,17 @@ new Font("Microsoft Sans Serif", 10), new SolidBrush(Color.FromArgb(255, 0, 0)),
                         }
 
                         // Negative values plot below lineH by their magnitude. Non-negative values
-                        // are offset by |minScale| before scaling. This mirrors the column-data
-                        // branch below.
+                        // are measured from a non-negative minimum, which then sits on the axis.
+                        // This mirrors the column-data branch below.
                         if (d1 < 0)
                             scale = lineH + (Math.Abs(d1)) * lineV;
                         else
-                            scale = lineH - (d1 - Math.Abs(minScale[IDi])) * lineV;
+                            scale = lineH - (d1 - Math.Max(minScale[IDi], 0)) * lineV;
 
                         if (d2 < 0)
                             step = lineH + (Math.Abs(d2)) * lineV;
                         else
-                            step = lineH - (d2 - Math.Abs(minScale[IDi])) * lineV;
+                            step = lineH - (d2 - Math.Max(minScale[IDi], 0)) * lineV;
 
                         // Row w sits on its tick N(w+1), as in the column-data branch below.
                         if (HoldColumnGeraph == 0)
@@ -186,12 +195,6 @@ new Font("Microsoft Sans Serif", 10), new SolidBrush(Color.FromArgb(255, 0, 0)),
                     if (minData[IDi] < 0)
                         lineH = (l - 20) - Math.Abs(minData[IDi]) * lineV;
 
-                    // colorIndex starts from 0 on every call, so this branch always uses
-                    // LineColor[1]. It wraps after 25, so LineColor needs at least 26 entries.
-                    colorIndex++;
-                    if (colorIndex > 25)
-                        colorIndex = 0;
-
                     // Segments join consecutive rows by data index, including disabled rows, while
                     // only enabled rows advance the tick positions.
                     for (w = 0; w < RowNumbers - 1; w++)
@@ -199,12 +202,12 @@ new Font("Microsoft Sans Serif", 10), new SolidBrush(Color.FromArgb(255, 0, 0)),
                         if (Data[w][IDi] < 0)
                             scale = lineH + (Math.Abs(Data[w][IDi])) * lineV;
                         else
-                            scale = lineH - (Data[w][IDi] - Math.Abs(minData[IDi])) * lineV;
+                            scale = lineH - (Data[w][IDi] - Math.Max(minData[IDi], 0)) * lineV;
 
                         if (Data[w + 1][IDi] < 0)
                             step = lineH + (Math.Abs(Data[w + 1][IDi])) * lineV;
                         else
-                            step = lineH - (Data[w + 1][IDi] - Math.Abs(minData[IDi])) * lineV;
+                            step = lineH - (Data[w + 1][IDi] - Math.Max(minData[IDi], 0)) * lineV;
 
                         if (HoldColumnGeraph == 0)
                             g.DrawLine(new Pen(Color.Red), x + StepH * (w + 1), (int)scale, x + StepH * (w + 2), (int)step);
@@ -217,16 +220,16 @@ new Font("Microsoft Sans Serif", 10), new SolidBrush(Color.FromArgb(255, 0, 0)),
                     }
                 }
 
-                // In overlay mode a small legend entry is drawn at the right edge, offset by 2 px
+                // In overlay mode a small legend entry is drawn at the right edge, one 9 px line
                 // per colour index.
                 if (HoldColumnGeraph == 1)
                 {
                     g.DrawString(Convert.ToString(NameColumn[IDi]),
-    new Font("Microsoft Sans Serif", 7), new SolidBrush(LineColor[colorIndex]), GeraphColumnW - 50, 1 + (2 * colorIndex));
+    new Font("Microsoft Sans Serif", 7), new SolidBrush(LineColor[colorIndex]), GeraphColumnW - 50, 1 + (9 * colorIndex));
 
                     g.DrawLine(new Pen(LineColor[colorIndex]),
 
-                           GeraphColumnW - 25, 3 + (2 * colorIndex), GeraphColumnW - 10, 3 + (2 * colorIndex));
+                           GeraphColumnW - 25, 3 + (9 * colorIndex), GeraphColumnW - 10, 3 + (9 * colorIndex));
                 }
             }
             else
@@ -262,7 +265,7 @@ new Font("Microsoft Sans Serif", 10), new SolidBrush(Color.FromArgb(255, 0, 0)),
                 - minValue)) / RowNumbers;
             l = GeraphColumnH - 20;
 
-            scale = (l - 30) / RowNumbers;
+            scale = (l - 30) / (double)RowNumbers;
             step = minValue;
             X = RowNumbers / 10;
             if (X == 0)
@@ -326,7 +329,7 @@ new Font("Microsoft Sans Serif", 10), new SolidBrush(Color.FromArgb(255, 0, 0)),
                 ee = ee + "(" + HDimColumnTextBox.Text + ")";
                 textW = (int)StringSize(ee).Width;
 
-                if (X < 20) { X = 20; dd = Convert.ToString(X - scale); }
+                if (X < 20) { X = 20; dd = Convert.ToString(X - (int)scale); }
                 dd = dd + "(" + VDimColumnTextBox.Text + ")";
                 w = (int)StringSize(dd).Width;
                 g.DrawLine(new Pen(Color.FromArgb(0, 0, 0)), GeraphColumnW - 80, 32, GeraphColumnW - 60, 32);

@@ -198,13 +198,13 @@ namespace Melnevik
                     if (HoldRowGeraph == 0)
                     {
                         // Negative values are measured down from InitY and positive values up from
-                        // it, offset by |tickz|. This matches the hold overlay formula below, so
-                        // the curves line up.
+                        // it, less a non-negative tickz, which then sits at InitY. This matches the
+                        // hold overlay formula below, so the curves line up.
                         if (ColumnData < 0) c = InitY + Math.Abs(ColumnData) * Scaled;
-                        else c = InitY - (ColumnData - Math.Abs(tickz)) * Scaled;
+                        else c = InitY - (ColumnData - Math.Max(tickz, 0)) * Scaled;
 
                         if (ColumnDataa < 0) cc = InitY + Math.Abs(ColumnDataa) * Scaled;
-                        else cc = InitY - (ColumnDataa - Math.Abs(tickz)) * Scaled;
+                        else cc = InitY - (ColumnDataa - Math.Max(tickz, 0)) * Scaled;
                         G.DrawLine(new Pen(Color.Red), X_start, (Int32)c, X_start + (Int32)Px, (Int32)cc);
                     }
                 }
@@ -354,10 +354,10 @@ namespace Melnevik
                             X_start = X_start + (Int32)Px;
                             
                             if (MeanAddData[n][m ] < 0) tick = InitY + Math.Abs(MeanAddData[n][m ]) * HScaleHold;
-                            else tick = InitY -  (MeanAddData[n][m ] - Math.Abs(MinHold)) * HScaleHold;
+                            else tick = InitY -  (MeanAddData[n][m ] - Math.Max(MinHold, 0)) * HScaleHold;
 
                             if (MeanAddData[n][m + 1] < 0) tt = InitY + Math.Abs(MeanAddData[n][m + 1]) * HScaleHold;
-                            else tt = InitY -  (MeanAddData[n][m + 1] - Math.Abs(MinHold)) * HScaleHold;
+                            else tt = InitY -  (MeanAddData[n][m + 1] - Math.Max(MinHold, 0)) * HScaleHold;
                             G.DrawLine(new Pen(MeanColor), X_start, (Int32)tick, X_start + (Int32)Px, (Int32)tt);
                         }
 
@@ -403,10 +403,10 @@ namespace Melnevik
                             X_start = X_start + (Int32)Px;
                             
                             if (Data[n][m] < 0) tick = InitY + Math.Abs(Data[n][m ]) * HScaleHold;
-                            else tick = InitY -  (Data[n][m ] - Math.Abs(MinHold)) * HScaleHold;
+                            else tick = InitY -  (Data[n][m ] - Math.Max(MinHold, 0)) * HScaleHold;
 
                             if (Data[n][m  + 1] < 0) tt = InitY + Math.Abs(Data[n][m  + 1]) * HScaleHold;
-                            else tt = InitY -  (Data[n][m  + 1] - Math.Abs(MinHold)) * HScaleHold;
+                            else tt = InitY -  (Data[n][m  + 1] - Math.Max(MinHold, 0)) * HScaleHold;
                             G.DrawLine(new Pen(MeanColor), X_start, (Int32)tick, X_start + (Int32)Px, (Int32)tt);
                         }
 

@@ -71,7 +71,8 @@ namespace Melnevik
             ScaleWidth = 1;
 
             // SelectedIndex is -1 when nothing is chosen, so a value of 0 here means the combo is
-            // empty. The combos are then reset to the first two column names.
+            // empty. The combos are then reset to the first two column names, whose handlers draw
+            // the row graph on this bitmap, so the mean graph is drawn again from the start.
             ColumnFrom = ColumnFromCombo.SelectedIndex + 1;
             ColumnTo = ColumnToCombo.SelectedIndex + 1;
 
@@ -81,6 +82,9 @@ namespace Melnevik
                 ColumnToCombo.SelectedIndex = 1;
                 ColumnFromCombo.Text = NameColumn[0];
                 ColumnToCombo.Text = NameColumn[1];
+                g.Dispose();
+                DrawMeanGeraph();
+                return;
             }
 
             // This forces a span of at least one column, which the spacing division and the line

@@ -106,9 +106,15 @@ public class StatisticalTests : IDisposable
     /// <summary>The y of the red curve's leftmost pixel less that of its rightmost: above 0 rising, 0 flat, below 0 falling.</summary>
     static int Rise(PictureBox box)
     {
-        var b = (Bitmap)box.Image;
-        var red = Enumerable.Range(0, box.Width).SelectMany(x => Enumerable.Range(0, box.Height).Where(y => b.GetPixel(x, y).ToArgb() == Color.Red.ToArgb()).Select(y => new Point(x, y))).ToList();
+        var red = Red(box);
         return red.First().Y - red.Last().Y;
+    }
+
+    /// <summary>The red pixels of the box's picture, left to right and top to bottom.</summary>
+    static System.Collections.Generic.List<Point> Red(PictureBox box)
+    {
+        var b = (Bitmap)box.Image;
+        return Enumerable.Range(0, box.Width).SelectMany(x => Enumerable.Range(0, box.Height).Where(y => b.GetPixel(x, y).ToArgb() == Color.Red.ToArgb()).Select(y => new Point(x, y))).ToList();
     }
 
     [Fact]
@@ -429,5 +435,77 @@ public class StatisticalTests : IDisposable
         Assert.True(Has(box.Image, Color.Blue));
         Assert.True(Has(box.Image, Color.Brown));
         Assert.False(Has(box.Image, Color.Red));
+    }
+
+    /// <summary>The red curve's height halfway along less the mean of its ends' heights: about 0 when it is straight.</summary>
+    static int Bend(PictureBox box)
+    {
+        var red = Red(box);
+        int middle = (red.First().X + red.Last().X) / 2;
+        return red.First(p => p.X == middle).Y - (red.First().Y + red.Last().Y) / 2;
+    }
+
+    [Fact]
+    public void CurvesThroughZeroKeepTheirScale()
+    {
+        Form1.PasswordValid[11] = 1;
+        Form1.PasswordValid[12] = 1;
+        // Column A and row 1 are both -10 0 10: evenly spaced values make a straight curve.
+        Statitical f = Open(Table("t.txt", "Demo Mode", "-10 0 10;0 5 20;10 10 30"));
+        var column = Get<PictureBox>(f, "GeraphColumnPictureBox");
+        Assert.InRange(Bend(column), -3, 3);
+        Get<ComboBox>(f, "ColumnToCombo").SelectedIndex = 2;
+        Get<ListBox>(f, "Rowlist").SelectedIndex = 1;
+        Assert.InRange(Bend(Get<PictureBox>(f, "GeraphRowPictureBox")), -3, 3);
+        // Relative to row 3, column A is -100 0 100.
+        Left(f, "LblIndex_MouseDown", Index(f, 3));
+        Get<ToolStripMenuItem>(f, "SetBaseLineMenu").PerformClick();
+        Get<RadioButton>(f, "group1radio2").Checked = true;
+        Assert.InRange(Bend(column), -3, 3);
+    }
+
+    [Fact]
+    public void ColumnLabelsReachTheTopOfTheCurve()
+    {
+        Form1.PasswordValid[12] = 1;
+        // 60 rows 1..60: the top label, 60, is drawn at the height of the last value.
+        Statitical f = Open(Table("t.txt", "Demo Mode", string.Join(";", Enumerable.Range(1, 60).Select(i => i + " " + i + " " + i))));
+        var box = Get<PictureBox>(f, "GeraphColumnPictureBox");
+        var b = (Bitmap)box.Image;
+        int topTick = Enumerable.Range(0, box.Height).First(y => b.GetPixel(20, y).ToArgb() == Color.Black.ToArgb());
+        Assert.InRange(topTick - Red(box).Min(p => p.Y), -1, 1);
+    }
+
+    [Fact]
+    public void HeldColumnsTakeTheirOwnColours()
+    {
+        Form1.PasswordValid[12] = 1;
+        Statitical f = Open(Table("t.txt", "Demo Mode", "10 20 30;12 18 33;14 22 27"));
+        Get<CheckBox>(f, "HoldColumncheck").Checked = true;
+        var columns = Get<ListBox>(f, "Columnlist");
+        columns.SelectedIndex = 1;
+        columns.SelectedIndex = 2;
+        columns.SelectedIndex = 0;
+        // A was drawn first; then B, C and A again in LineColor 2, 3 and 4.
+        Image image = Get<PictureBox>(f, "GeraphColumnPictureBox").Image;
+        Assert.True(Has(image, Color.Green));
+        Assert.True(Has(image, Color.Brown));
+    }
+
+    [Fact]
+    public void MeanGraphWithAnEmptyColumnComboIsTheMeanGraphOfTheFirstTwoColumns()
+    {
+        Form1.PasswordValid[11] = 1;
+        File.WriteAllLines(Path.Combine(dir, "Statistical.cfg"), new[] { "1", "", "", "-1", "2", "", "", "", "", "false", "false", "false", "false", "0", "0", "0" });
+        Statitical f = Open(Table("t.txt", "Demo Mode", "10 20 30;12 18 33;14 22 27"));
+        Assert.Equal(-1, Get<ComboBox>(f, "ColumnFromCombo").SelectedIndex);
+        var mean = Get<Button>(f, "Meanbutton");
+        var box = Get<PictureBox>(f, "GeraphRowPictureBox");
+        mean.PerformClick();
+        var first = new Bitmap(box.Image);
+        mean.PerformClick();
+        var again = (Bitmap)box.Image;
+        Assert.Equal(new[] { "A", "B" }, new[] { Get<ComboBox>(f, "ColumnFromCombo").Text, Get<ComboBox>(f, "ColumnToCombo").Text });
+        Assert.True(Enumerable.Range(0, box.Width).All(x => Enumerable.Range(0, box.Height).All(y => first.GetPixel(x, y) == again.GetPixel(x, y))));
     }
 }
