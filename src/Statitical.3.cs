@@ -439,7 +439,7 @@ new Font("Microsoft Sans Serif", 10), new SolidBrush(Color.FromArgb(255, 0, 0)),
                         {
                             ClearAnalysisRow();
                             AllAnalysis();
-                            DrawColumnGeraph(ff, ShowRowMode);
+                            DrawColumnGeraph(ff, ShowColumnMode);
                         }
                     }
                 }

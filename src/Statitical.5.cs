@@ -242,7 +242,7 @@ namespace Melnevik
 
             if (Form1.PasswordValid[11] == 1 && ShowMode == 0 && OffsetHoldRow == 0 && abortnumber == 0   )
             {
-                for (m = 0; m <= ColumnNumbers; m++)
+                for (m = 0; m < Columniz; m++)
                 {
                     tick = zscore - m * a - 20;
                     t = MinRange + m * tt;
@@ -254,7 +254,7 @@ namespace Melnevik
                     else if (tt >= 0.01) t = Math.Round(t, 2);
                     else if (tt >= 0.001) t = Math.Round(t, 3);
 
-                    if (m % spin == 0 || m == ColumnNumbers)
+                    if (m % spin == 0 || m == Columniz - 1)
                     {
                         G.DrawString(Convert.ToString(t), new Font("Microsoft Sans Serif", 7), new SolidBrush(Color.FromArgb(0, 0, 0)), X_start - 15, (Int32)tick - 5);
                         G.DrawLine(new Pen(Color.FromArgb(0, 0, 0)), X_start, (Int32)tick, X_start + 6, (Int32)tick);
@@ -565,7 +565,7 @@ namespace Melnevik
                     StatisCombo.Items.Add("SEM" + Convert.ToString(n) + ": " + SEMAddData[n][SelColumnGeraph]);
                 }
             }
-            DrawColumnGeraph(SelColumnGeraph, ShowRowMode);
+            DrawColumnGeraph(SelColumnGeraph, ShowColumnMode);
             DefultAllLabel();
             SetBaseLineMenu.Enabled = true;
         }

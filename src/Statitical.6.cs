@@ -59,6 +59,7 @@ namespace Melnevik
                 // Zoom Mode
                 GeraphRowW = 1000;
                 GeraphRowH = 600;
+                g.Dispose();
                 g = Graphics.FromImage(b3);
                 myfont = new System.Drawing.Font("Microsoft Sans Serif", 10F);
 
@@ -201,6 +202,7 @@ namespace Melnevik
                 }
             }
 
+            g.Dispose();
             if (ZoomMode == 1)
             {
                 GeraphZoomPicture.Image = b3;
@@ -388,8 +390,7 @@ namespace Melnevik
             }
 
             DoAnalysis(IDj, 1);
-            // The column graph is redrawn with the row view mode, not the column view mode.
-            DrawColumnGeraph(SelColumnGeraph, ShowRowMode);
+            DrawColumnGeraph(SelColumnGeraph, ShowColumnMode);
         }
 
         private void RowChklist_SelectedIndexChanged(object sender, System.EventArgs e)
@@ -425,8 +426,8 @@ namespace Melnevik
                     // last index being lineRead - 1.
                     vScrollBar1.Maximum = lineRead - 1;
                     DefultAllLabel();
-                    if (t1 < ColumnNumbers) ColumnToCombo.SelectedIndex = t1 - 1;
-                    if (t2 < ColumnNumbers) ColumnFromCombo.SelectedIndex = t2 - 1;
+                    if (t1 <= ColumnNumbers) ColumnToCombo.SelectedIndex = t1 - 1;
+                    if (t2 <= ColumnNumbers) ColumnFromCombo.SelectedIndex = t2 - 1;
                 }
                 else
                 {
