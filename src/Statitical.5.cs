@@ -198,13 +198,13 @@ namespace Melnevik
                     if (HoldRowGeraph == 0)
                     {
                         // Negative values are measured down from InitY and positive values up from
-                        // it, offset by |tickz|. This matches the hold overlay formula below, so
-                        // the curves line up.
+                        // it, less a non-negative tickz, which then sits at InitY. This matches the
+                        // hold overlay formula below, so the curves line up.
                         if (ColumnData < 0) c = InitY + Math.Abs(ColumnData) * Scaled;
-                        else c = InitY - (ColumnData - Math.Abs(tickz)) * Scaled;
+                        else c = InitY - (ColumnData - Math.Max(tickz, 0)) * Scaled;
 
                         if (ColumnDataa < 0) cc = InitY + Math.Abs(ColumnDataa) * Scaled;
-                        else cc = InitY - (ColumnDataa - Math.Abs(tickz)) * Scaled;
+                        else cc = InitY - (ColumnDataa - Math.Max(tickz, 0)) * Scaled;
                         G.DrawLine(new Pen(Color.Red), X_start, (Int32)c, X_start + (Int32)Px, (Int32)cc);
                     }
                 }
@@ -242,7 +242,7 @@ namespace Melnevik
 
             if (Form1.PasswordValid[11] == 1 && ShowMode == 0 && OffsetHoldRow == 0 && abortnumber == 0   )
             {
-                for (m = 0; m <= ColumnNumbers; m++)
+                for (m = 0; m < Columniz; m++)
                 {
                     tick = zscore - m * a - 20;
                     t = MinRange + m * tt;
@@ -254,7 +254,7 @@ namespace Melnevik
                     else if (tt >= 0.01) t = Math.Round(t, 2);
                     else if (tt >= 0.001) t = Math.Round(t, 3);
 
-                    if (m % spin == 0 || m == ColumnNumbers)
+                    if (m % spin == 0 || m == Columniz - 1)
                     {
                         G.DrawString(Convert.ToString(t), new Font("Microsoft Sans Serif", 7), new SolidBrush(Color.FromArgb(0, 0, 0)), X_start - 15, (Int32)tick - 5);
                         G.DrawLine(new Pen(Color.FromArgb(0, 0, 0)), X_start, (Int32)tick, X_start + 6, (Int32)tick);
@@ -354,10 +354,10 @@ namespace Melnevik
                             X_start = X_start + (Int32)Px;
                             
                             if (MeanAddData[n][m ] < 0) tick = InitY + Math.Abs(MeanAddData[n][m ]) * HScaleHold;
-                            else tick = InitY -  (MeanAddData[n][m ] - Math.Abs(MinHold)) * HScaleHold;
+                            else tick = InitY -  (MeanAddData[n][m ] - Math.Max(MinHold, 0)) * HScaleHold;
 
                             if (MeanAddData[n][m + 1] < 0) tt = InitY + Math.Abs(MeanAddData[n][m + 1]) * HScaleHold;
-                            else tt = InitY -  (MeanAddData[n][m + 1] - Math.Abs(MinHold)) * HScaleHold;
+                            else tt = InitY -  (MeanAddData[n][m + 1] - Math.Max(MinHold, 0)) * HScaleHold;
                             G.DrawLine(new Pen(MeanColor), X_start, (Int32)tick, X_start + (Int32)Px, (Int32)tt);
                         }
 
@@ -403,10 +403,10 @@ namespace Melnevik
                             X_start = X_start + (Int32)Px;
                             
                             if (Data[n][m] < 0) tick = InitY + Math.Abs(Data[n][m ]) * HScaleHold;
-                            else tick = InitY -  (Data[n][m ] - Math.Abs(MinHold)) * HScaleHold;
+                            else tick = InitY -  (Data[n][m ] - Math.Max(MinHold, 0)) * HScaleHold;
 
                             if (Data[n][m  + 1] < 0) tt = InitY + Math.Abs(Data[n][m  + 1]) * HScaleHold;
-                            else tt = InitY -  (Data[n][m  + 1] - Math.Abs(MinHold)) * HScaleHold;
+                            else tt = InitY -  (Data[n][m  + 1] - Math.Max(MinHold, 0)) * HScaleHold;
                             G.DrawLine(new Pen(MeanColor), X_start, (Int32)tick, X_start + (Int32)Px, (Int32)tt);
                         }
 
@@ -565,7 +565,7 @@ namespace Melnevik
                     StatisCombo.Items.Add("SEM" + Convert.ToString(n) + ": " + SEMAddData[n][SelColumnGeraph]);
                 }
             }
-            DrawColumnGeraph(SelColumnGeraph, ShowRowMode);
+            DrawColumnGeraph(SelColumnGeraph, ShowColumnMode);
             DefultAllLabel();
             SetBaseLineMenu.Enabled = true;
         }

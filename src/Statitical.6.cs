@@ -59,6 +59,7 @@ namespace Melnevik
                 // Zoom Mode
                 GeraphRowW = 1000;
                 GeraphRowH = 600;
+                g.Dispose();
                 g = Graphics.FromImage(b3);
                 myfont = new System.Drawing.Font("Microsoft Sans Serif", 10F);
 
@@ -71,7 +72,8 @@ namespace Melnevik
             ScaleWidth = 1;
 
             // SelectedIndex is -1 when nothing is chosen, so a value of 0 here means the combo is
-            // empty. The combos are then reset to the first two column names.
+            // empty. The combos are then reset to the first two column names, whose handlers draw
+            // the row graph on this bitmap, so the mean graph is drawn again from the start.
             ColumnFrom = ColumnFromCombo.SelectedIndex + 1;
             ColumnTo = ColumnToCombo.SelectedIndex + 1;
 
@@ -81,6 +83,9 @@ namespace Melnevik
                 ColumnToCombo.SelectedIndex = 1;
                 ColumnFromCombo.Text = NameColumn[0];
                 ColumnToCombo.Text = NameColumn[1];
+                g.Dispose();
+                DrawMeanGeraph();
+                return;
             }
 
             // This forces a span of at least one column, which the spacing division and the line
@@ -197,6 +202,7 @@ namespace Melnevik
                 }
             }
 
+            g.Dispose();
             if (ZoomMode == 1)
             {
                 GeraphZoomPicture.Image = b3;
@@ -384,8 +390,7 @@ namespace Melnevik
             }
 
             DoAnalysis(IDj, 1);
-            // The column graph is redrawn with the row view mode, not the column view mode.
-            DrawColumnGeraph(SelColumnGeraph, ShowRowMode);
+            DrawColumnGeraph(SelColumnGeraph, ShowColumnMode);
         }
 
         private void RowChklist_SelectedIndexChanged(object sender, System.EventArgs e)
@@ -421,8 +426,8 @@ namespace Melnevik
                     // last index being lineRead - 1.
                     vScrollBar1.Maximum = lineRead - 1;
                     DefultAllLabel();
-                    if (t1 < ColumnNumbers) ColumnToCombo.SelectedIndex = t1 - 1;
-                    if (t2 < ColumnNumbers) ColumnFromCombo.SelectedIndex = t2 - 1;
+                    if (t1 <= ColumnNumbers) ColumnToCombo.SelectedIndex = t1 - 1;
+                    if (t2 <= ColumnNumbers) ColumnFromCombo.SelectedIndex = t2 - 1;
                 }
                 else
                 {
