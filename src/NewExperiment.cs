@@ -321,14 +321,14 @@ namespace Melnevik
             PSTH1dc[tmp].DrawLine(new Pen(Color.Red), 29, 1, 29, Vpos - 12);
 
             // Fifteen ticks 100 px apart; each marks TimeFrom (ms shown as seconds) plus
-            // BinSize*i/10, taking BinSize from protocol 0 rather than the one being drawn.
+            // BinSize*i/10, with the BinSize of the protocol being drawn.
             for (i = 0; i < 15; i++)
             {
                 PSTH1dc[tmp].DrawLine(new Pen(Color.Red), 29 + 100 * i, Vpos - 15, 29 + 100 * i, Vpos - 10);
                 // Only the first tick carries the "S" unit suffix; the rest show the bare number.
-                if (i == 0) PSTH1dc[tmp].DrawString(WSI.ConverToString(DataAq.Protocol[ProtocolNumber].TimeFrom / 1000.0 + DataAq.Protocol[0].BinSize * i / 10.0, 3) + "S",
+                if (i == 0) PSTH1dc[tmp].DrawString(WSI.ConverToString(DataAq.Protocol[ProtocolNumber].TimeFrom / 1000.0 + DataAq.Protocol[ProtocolNumber].BinSize * i / 10.0, 3) + "S",
                     new Font("Microsoft Sans Serif", 8), new SolidBrush(System.Drawing.Color.Red), 28 + i * 100, Vpos - 11);
-                else PSTH1dc[tmp].DrawString(WSI.ConverToString(DataAq.Protocol[ProtocolNumber].TimeFrom / 1000.0 + DataAq.Protocol[0].BinSize * i / 10.0, 3),
+                else PSTH1dc[tmp].DrawString(WSI.ConverToString(DataAq.Protocol[ProtocolNumber].TimeFrom / 1000.0 + DataAq.Protocol[ProtocolNumber].BinSize * i / 10.0, 3),
                     new Font("Microsoft Sans Serif", 8), new SolidBrush(System.Drawing.Color.Red), 28 + i * 100, Vpos - 11);
             }
 
@@ -354,9 +354,9 @@ namespace Melnevik
                 // Bins past 700 all pile into bin 700, which is one column past the last drawn
                 // bar, so late samples are not shown.
                 if (hpos > 700) hpos = 700;
-                // The bin is zeroed at each multiple of protocol 0's bin size, so it starts fresh
-                // when that size matches this protocol's.
-                if (i % DataAq.Protocol[0].BinSize == 0) k[tmp, hpos] = 0;
+                // The bin is zeroed at each multiple of this protocol's bin size, so it starts
+                // fresh.
+                if (i % DataAq.Protocol[ProtocolNumber].BinSize == 0) k[tmp, hpos] = 0;
                
                 k[tmp, hpos] = k[tmp, hpos] + DataAq.Protocol[ProtocolNumber].PSTH[tmp][t];
                 t++;
@@ -541,7 +541,7 @@ namespace Melnevik
             }
             // The peak scan above never raises max above zero, so this test does not change
             // ISIScale.
-            if ((max * DataAq.ISIScale) > 220) ISIScale = max / 220.0;
+            if ((max * DataAq.FreqScael) > 220) ISIScale = max / 220.0;
             if (DataAq.FreqScael < ISIScale)
             {
                 DataAq.FreqScael = ISIScale;

@@ -350,6 +350,23 @@ public class NewExperimentTests : IDisposable
     }
 
     [Fact]
+    public void PSTHOfAnotherProtocolSumsItsOwnBinSize()
+    {
+        NewExperiment f = Open();
+        Get<NumericUpDown>(f, "ProtocolnumericUpDown").Value = 2;
+        Get<TextBox>(f, "textBox_BS").Text = "5";
+        // One spike a ms for the first 10 ms of a 100 ms trial: 5 in each of the first two bins.
+        f.DataAq.Protocol[1].TrialPeriod = 100;
+        f.DataAq.Protocol[1].PSTH[0] = Enumerable.Range(0, 100).Select(ms => ms < 10 ? 1 : 0).ToArray();
+        f.PSTHRefresh(1);
+        Bitmap b = Get<Bitmap[]>(f, "bPSTH1dc")[0];
+        int axis = Get<PictureBox>(f, "PSTHpictureBox").Height - 15;
+        Assert.Equal(Color.Black.ToArgb(), b.GetPixel(30, axis - 4).ToArgb());
+        Assert.Equal(Color.White.ToArgb(), b.GetPixel(30, axis - 6).ToArgb());
+        Assert.Equal(Color.White.ToArgb(), b.GetPixel(31, axis - 1).ToArgb());
+    }
+
+    [Fact]
     public void HoldKeepsTheDrawnClustersForTheNextRun()
     {
         NewExperiment f = OpenForPlayback();
