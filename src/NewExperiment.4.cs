@@ -84,7 +84,8 @@ namespace Melnevik
         /// <summary>
         /// This builds the cluster info panel: the feature list, the two axis labels, and nine rows
         /// for slots 0 to 8, each with a check box, colour swatch, name label and member count. It
-        /// creates new controls on every call, and the parameter C is not read.
+        /// creates new controls on every call in place of the old ones, and the parameter C is not
+        /// read.
         /// </summary>
         private void UpdateInfoCluster(int C) {
 
@@ -107,8 +108,8 @@ namespace Melnevik
             DataAq.SortingFeatur[11].Text = "P Area";
             DataAq.SortingFeatur[12].Text = "N Area";
 
-            // Items are added without clearing the list first, so a repeated call adds the names
-            // again.
+            // The list is cleared first, so a repeated call does not add the names again.
+            FeatureslistBox.Items.Clear();
             for (int ui = 0; ui <= 12; ui++) {
                 FeatureslistBox.Items.Add(DataAq.SortingFeatur[ui].Text);
             }
@@ -129,6 +130,8 @@ namespace Melnevik
                 if (DataAq.ClusterNumbers > 0)
                     y_val = 30;
 
+                // The row of an earlier call leaves its group, so rows do not stack.
+                removeCheck[n]?.Dispose(); picBoxC[n]?.Dispose(); LblCluster[n]?.Dispose(); lblInfoC[n]?.Dispose();
                 removeCheck[n] = new System.Windows.Forms.CheckBox();
                 removeCheck[n].Size = new System.Drawing.Size(20, 20);
                 // Each row is 17 pixels below the previous one (16 plus n). RemoveCluster and the
@@ -216,9 +219,10 @@ namespace Melnevik
             for (int un = 1; un <= DataAq.ClusterNumbers + numremoveC && sn == 0; un++) {
                 if (temp.Location.Y == removeCheck[un].Location.Y) {
                     sn = 1;
-                    if (temp.Checked)
+                    if (temp.Checked) {
                         ClusterSelect[un] = 0;
-                    else {
+                        SelectedClusterNumber -= 1;
+                    } else {
                         ClusterSelect[un] = 1;
                         SelectedClusterNumber += 1;
                     }
@@ -604,13 +608,13 @@ namespace Melnevik
             int n;
             int inputFsum = 0;
 
-            // Any read error is caught and leaves the values read so far in place. The outlines
-            // are still drawn afterwards with whatever was loaded.
+            // A read error is told, and nothing of the file is kept: no outline is loaded and no
+            // spike takes a name from it. The file is closed either way.
             try {
                 if (File.Exists(ClusterName)) {
                     FileInfo info = new FileInfo(ClusterName);
                     long FileLenght = info.Length;
-                    FileStream FileCluster = new System.IO.FileStream(ClusterName, System.IO.FileMode.Open, System.IO.FileAccess.ReadWrite);
+                    using FileStream FileCluster = new System.IO.FileStream(ClusterName, System.IO.FileMode.Open, System.IO.FileAccess.Read);
                     System.IO.BinaryReader FileClusterReader = new System.IO.BinaryReader(FileCluster);
                     FileCluster.Position = 0;
                     NumbersOfClusters = FileClusterReader.ReadInt32();
@@ -637,8 +641,11 @@ namespace Melnevik
                     FileCluster.Close();
                 }
             }
-            catch {
+            catch (Exception ex) {
                 j = 1;
+                NumbersOfClusters = 0;
+                Array.Clear(DataAq.LoadClusterName, 0, DataAq.LoadClusterName.Length);
+                System.Windows.Forms.MessageBox.Show("Cluster file could not be read: " + ex.Message);
             }
 
             // The outlines of slots 3 to 8 are entered as drawn ones are, so that a run sorts,

@@ -107,6 +107,47 @@ public class NewExperimentClusterTests : IDisposable
         Assert.Equal(f.DataAq.ArrayClusterColor[4].ToArgb(), OnOutline(f, 10));
     }
 
+    /// <summary>Runs an action, closing a message box that it shows; tells whether one was shown.</summary>
+    static bool MessageShown(Action action)
+    {
+        bool shown = false;
+        using (Timer timer = new Timer { Interval = 50 })
+        {
+            timer.Tick += (s, e) =>
+            {
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.GetType().Name == "MessageBoxForm");
+                if (box != null) { shown = true; box.Close(); }
+            };
+            timer.Start();
+            action();
+        }
+        return shown;
+    }
+
+    [Fact]
+    public void ATruncatedClusterFileIsToldAndNothingOfItIsUsed()
+    {
+        NewExperiment f = OpenForPlayback();
+        FastOpen(f, rec);
+        Outline(f, At(f, 0));
+        Outline(f, At(f, 10));
+        Export(f);
+        f.Close();
+        string sort = Path.Combine(dir, ".Sort");
+        byte[] file = File.ReadAllBytes(sort);
+        // Cut inside the outline of cluster 4, after two of its points.
+        File.WriteAllBytes(sort, file.Take(40 + 8 * BitConverter.ToInt32(file, 24) + 16).ToArray());
+
+        f = OpenForPlayback();
+        Get<CheckBox>(f, "clusterLoadCheck").Checked = true;
+        Get<TextBox>(f, "LoadClustertxtBox").Text = sort;
+        Assert.True(MessageShown(() => FastOpen(f, rec)));
+        Get<TabControl>(f, "tabControl1").SelectedIndex = 2;
+        Label[] counts = Get<Label[]>(f, "lblInfoC");
+        Assert.Equal("N0:18", counts[0].Text);
+        Assert.False(counts[3].Visible || counts[4].Visible);
+    }
+
     [Fact]
     public void RemoveThenAddHoldAndExportActOnTheClustersInUse()
     {

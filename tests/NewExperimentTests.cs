@@ -308,6 +308,8 @@ public class NewExperimentTests : IDisposable
     public void SortingModeSwitchesBetweenPlotAndWindows()
     {
         NewExperiment f = Open();
+        string[] features = Get<ListBox>(f, "FeatureslistBox").Items.Cast<string>().ToArray();
+        int rowControls = Get<GroupBox>(f, "groupInfo").Controls.Count;
         Get<RadioButton>(f, "Showradio2").Checked = true;
         Assert.Equal(2, f.DataAq.Sortingtype);
         Assert.False(Get<GroupBox>(f, "Clusteringgroup").Enabled);
@@ -315,6 +317,11 @@ public class NewExperimentTests : IDisposable
         Get<RadioButton>(f, "Showradio1").Checked = true;
         Assert.Equal(1, f.DataAq.Sortingtype);
         Assert.True(Get<GroupBox>(f, "Clusteringgroup").Enabled);
+        // Back to the plot once more: the feature list and the cluster rows are there once.
+        Get<RadioButton>(f, "Showradio2").Checked = true;
+        Get<RadioButton>(f, "Showradio1").Checked = true;
+        Assert.Equal(features, Get<ListBox>(f, "FeatureslistBox").Items.Cast<string>());
+        Assert.Equal(rowControls, Get<GroupBox>(f, "groupInfo").Controls.Count);
     }
 
     [Fact]
