@@ -218,13 +218,13 @@ namespace Melnevik
 								 {	
 									if (ch==0)  
 									{
-										gCluster.DrawLine(new Pen(Color.Black),(int)j,(int)k,(int)j,(int)k+1);
+										using (Pen pen = new Pen(Color.Black)) gCluster.DrawLine(pen,(int)j,(int)k,(int)j,(int)k+1);
 									}
 									else
 									{
 										if ( j >= DataAq.Clusterinfo[ch].MinX && j <= DataAq.Clusterinfo[ch].MaxX 
 											&& k >= DataAq.Clusterinfo[ch].MinY && k <= DataAq.Clusterinfo[ch].MaxY )	
-											gCluster.DrawLine(new Pen(DataAq.ArrayClusterColor[ch]),(int)j,(int)k,(int)j,(int)k+1);
+											using (Pen pen = new Pen(DataAq.ArrayClusterColor[ch])) gCluster.DrawLine(pen,(int)j,(int)k,(int)j,(int)k+1);
 									}
 								 }
 					
@@ -512,16 +512,16 @@ namespace Melnevik
 				{
 					int m;
 					// Curve points are used from index 1; the closing line then joins the last
-					// drawn point back to point 1.
-					for(m=1 ;m < DataAq.Clusterinfo[k].PointCurveNumber0-2;m++)
+					// point back to point 1.
+					for(m=1 ;m < DataAq.Clusterinfo[k].PointCurveNumber0-1;m++)
 					{
 						gCluster.DrawLine(new Pen(DataAq.ArrayClusterColor[k]),
 							DataAq.Clusterinfo[k].X0cureve[m],DataAq.Clusterinfo[k].Y0cureve[m],
 							DataAq.Clusterinfo[k].X0cureve[m+1],DataAq.Clusterinfo[k].Y0cureve[m+1]);
 					}
 					gCluster.DrawLine(new Pen(DataAq.ArrayClusterColor[k]),
-						DataAq.Clusterinfo[k].X0cureve[m+1],
-						DataAq.Clusterinfo[k].Y0cureve[m+1],
+						DataAq.Clusterinfo[k].X0cureve[m],
+						DataAq.Clusterinfo[k].Y0cureve[m],
 						DataAq.Clusterinfo[k].X0cureve[1],
 						DataAq.Clusterinfo[k].Y0cureve[1]);
 				}

@@ -60,7 +60,7 @@ namespace Melnevik
             // Each setting bar string is a caption followed by label and value pairs, all
             // separated by commas.
             Scope[0].LoadSettingBar("V/D:5mv      ,0.005,10mv,0.010,20mv,0.020,50mv,0.050,100mv,0.100,200mv,0.200,500mv,0.500,1v,1,2v,2,5v,5,10v,10", Color.Red);
-            Scope[0].LoadSettingBar("T/D:1ms      ,0.005,2ms,0.010,4ms,0.020,10ms,0.050,20ms,0.100,40ms,0.200,100ms,0.500,200ms,1,400ms,2,1S,5,2S,10,1S,50", Color.Red);
+            Scope[0].LoadSettingBar("T/D:1ms      ,0.005,2ms,0.010,4ms,0.020,10ms,0.050,20ms,0.100,40ms,0.200,100ms,0.500,200ms,1,400ms,2,1S,5,2S,10,10S,50", Color.Red);
             Scope[0].LoadSettingBar("Invert:Off,1,On,-1", Color.Red);
             Scope[0].LoadSettingBar("Gain:1,1,10,10,100,100,200,200,500,500,1000,1000,10000        ,10000", Color.Red);
             Scope[0].LoadSettingBar("HPF:0.1Hz,0.1,1Hz,1,10Hz,10,100Hz,100,300Hz            ,300", Color.Red);

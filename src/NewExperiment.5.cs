@@ -23,7 +23,7 @@ namespace Melnevik
 				if (irefresh == 0 )
 				{
 					irefresh = 1;
-					gCluster.DrawLine(new Pen(DataAq.ArrayClusterColor[DataAq.PenNumColor]), DataAq.X0Pen, DataAq.Y0Pen, e.X, e.Y);
+					using (Pen pen = new Pen(DataAq.ArrayClusterColor[DataAq.PenNumColor])) gCluster.DrawLine(pen, DataAq.X0Pen, DataAq.Y0Pen, e.X, e.Y);
 					ClusteringPicBox.Image = bCluster;
 					
 					//往这个数组中填值是用于计算和保存簇范围
@@ -207,7 +207,7 @@ namespace Melnevik
 			//保存wave clusters
 			string savefilename = ".Sort";
 			int i,j;
-			System.IO.FileStream myFileStream = new System.IO.FileStream(savefilename, System.IO.FileMode.OpenOrCreate, System.IO.FileAccess.ReadWrite);
+			System.IO.FileStream myFileStream = new System.IO.FileStream(savefilename, System.IO.FileMode.Create, System.IO.FileAccess.ReadWrite);
 			System.IO.BinaryWriter myBinaryWriter = new System.IO.BinaryWriter(myFileStream);
 			System.IO.BinaryReader myBinaryReader = new System.IO.BinaryReader(myFileStream);
 			
