@@ -83,8 +83,8 @@ public class NewExperimentClusterTests : IDisposable
         return A.Select(_ => (short)a).Concat(B.Select(_ => (short)b)).ToArray();
     }
 
-    [Fact]
-    public void LoadedClustersSortShowAndCountAsDrawnOnes()
+    /// <summary>Outlines A's spikes (cluster 3) and B's (cluster 4) after a Fast Open and exports them; gives the file.</summary>
+    string ExportedClusters()
     {
         NewExperiment f = OpenForPlayback();
         FastOpen(f, rec);
@@ -92,10 +92,22 @@ public class NewExperimentClusterTests : IDisposable
         Outline(f, At(f, 10));
         Export(f);
         f.Close();
+        return Path.Combine(dir, ".Sort");
+    }
 
-        f = OpenForPlayback();
+    /// <summary>A new window whose Fast Open loads the cluster file first.</summary>
+    static NewExperiment LoadingClusters(string sort)
+    {
+        NewExperiment f = OpenForPlayback();
         Get<CheckBox>(f, "clusterLoadCheck").Checked = true;
-        Get<TextBox>(f, "LoadClustertxtBox").Text = Path.Combine(dir, ".Sort");
+        Get<TextBox>(f, "LoadClustertxtBox").Text = sort;
+        return f;
+    }
+
+    [Fact]
+    public void LoadedClustersSortShowAndCountAsDrawnOnes()
+    {
+        NewExperiment f = LoadingClusters(ExportedClusters());
         FastOpen(f, rec);
         Get<TabControl>(f, "tabControl1").SelectedIndex = 2;
         Label[] counts = Get<Label[]>(f, "lblInfoC");
@@ -127,20 +139,12 @@ public class NewExperimentClusterTests : IDisposable
     [Fact]
     public void ATruncatedClusterFileIsToldAndNothingOfItIsUsed()
     {
-        NewExperiment f = OpenForPlayback();
-        FastOpen(f, rec);
-        Outline(f, At(f, 0));
-        Outline(f, At(f, 10));
-        Export(f);
-        f.Close();
-        string sort = Path.Combine(dir, ".Sort");
+        string sort = ExportedClusters();
         byte[] file = File.ReadAllBytes(sort);
         // Cut inside the outline of cluster 4, after two of its points.
         File.WriteAllBytes(sort, file.Take(40 + 8 * BitConverter.ToInt32(file, 24) + 16).ToArray());
 
-        f = OpenForPlayback();
-        Get<CheckBox>(f, "clusterLoadCheck").Checked = true;
-        Get<TextBox>(f, "LoadClustertxtBox").Text = sort;
+        NewExperiment f = LoadingClusters(sort);
         Assert.True(MessageShown(() => FastOpen(f, rec)));
         Get<TabControl>(f, "tabControl1").SelectedIndex = 2;
         Label[] counts = Get<Label[]>(f, "lblInfoC");
