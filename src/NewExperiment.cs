@@ -709,7 +709,7 @@ namespace Melnevik
                 DataAq.ClusterNumbers = 2;
                 numremoveC = 0;
 
-                for (int l = 0; l < 8; l++)
+                for (int l = 0; l <= 8; l++)
                 {
                     lblInfoC[l].Text = "";
 

@@ -186,6 +186,18 @@ public class NewExperimentClusterTests : IDisposable
     }
 
     [Fact]
+    public void ARunWithoutHoldGreysEveryDrawnCluster()
+    {
+        NewExperiment f = OpenForPlayback();
+        FastOpen(f, rec);
+        for (int i = 0; i < 6; i++) Outline(f, new Point(100 + 70 * i, 350));
+        Assert.Equal(f.DataAq.ArrayClusterColor[8], Get<PictureBox[]>(f, "picBoxC")[8].BackColor);
+        FastOpen(f, rec);
+        Assert.All(Enumerable.Range(3, 6), c => Assert.Equal(Color.Gray, Get<PictureBox[]>(f, "picBoxC")[c].BackColor));
+        Assert.All(Enumerable.Range(3, 6), c => Assert.Equal("", Get<Label[]>(f, "lblInfoC")[c].Text));
+    }
+
+    [Fact]
     public void ISIPageShowsThe196msInterval()
     {
         NewExperiment f = OpenForPlayback();
