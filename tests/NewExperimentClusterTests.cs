@@ -83,8 +83,8 @@ public class NewExperimentClusterTests : IDisposable
         return A.Select(_ => (short)a).Concat(B.Select(_ => (short)b)).ToArray();
     }
 
-    [Fact]
-    public void LoadedClustersSortShowAndCountAsDrawnOnes()
+    /// <summary>Outlines A's spikes (cluster 3) and B's (cluster 4) after a Fast Open and exports them; gives the file.</summary>
+    string ExportedClusters()
     {
         NewExperiment f = OpenForPlayback();
         FastOpen(f, rec);
@@ -92,10 +92,22 @@ public class NewExperimentClusterTests : IDisposable
         Outline(f, At(f, 10));
         Export(f);
         f.Close();
+        return Path.Combine(dir, ".Sort");
+    }
 
-        f = OpenForPlayback();
+    /// <summary>A new window whose Fast Open loads the cluster file first.</summary>
+    static NewExperiment LoadingClusters(string sort)
+    {
+        NewExperiment f = OpenForPlayback();
         Get<CheckBox>(f, "clusterLoadCheck").Checked = true;
-        Get<TextBox>(f, "LoadClustertxtBox").Text = Path.Combine(dir, ".Sort");
+        Get<TextBox>(f, "LoadClustertxtBox").Text = sort;
+        return f;
+    }
+
+    [Fact]
+    public void LoadedClustersSortShowAndCountAsDrawnOnes()
+    {
+        NewExperiment f = LoadingClusters(ExportedClusters());
         FastOpen(f, rec);
         Get<TabControl>(f, "tabControl1").SelectedIndex = 2;
         Label[] counts = Get<Label[]>(f, "lblInfoC");
@@ -105,6 +117,39 @@ public class NewExperimentClusterTests : IDisposable
         Assert.Equal(f.DataAq.ArrayClusterColor[4], Get<Label[]>(f, "LblCluster")[4].BackColor);
         Assert.Equal(f.DataAq.ArrayClusterColor[3].ToArgb(), OnOutline(f, 0));
         Assert.Equal(f.DataAq.ArrayClusterColor[4].ToArgb(), OnOutline(f, 10));
+    }
+
+    /// <summary>Runs an action, closing a message box that it shows; tells whether one was shown.</summary>
+    static bool MessageShown(Action action)
+    {
+        bool shown = false;
+        using (Timer timer = new Timer { Interval = 50 })
+        {
+            timer.Tick += (s, e) =>
+            {
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.GetType().Name == "MessageBoxForm");
+                if (box != null) { shown = true; box.Close(); }
+            };
+            timer.Start();
+            action();
+        }
+        return shown;
+    }
+
+    [Fact]
+    public void ATruncatedClusterFileIsToldAndNothingOfItIsUsed()
+    {
+        string sort = ExportedClusters();
+        byte[] file = File.ReadAllBytes(sort);
+        // Cut inside the outline of cluster 4, after two of its points.
+        File.WriteAllBytes(sort, file.Take(40 + 8 * BitConverter.ToInt32(file, 24) + 16).ToArray());
+
+        NewExperiment f = LoadingClusters(sort);
+        Assert.True(MessageShown(() => FastOpen(f, rec)));
+        Get<TabControl>(f, "tabControl1").SelectedIndex = 2;
+        Label[] counts = Get<Label[]>(f, "lblInfoC");
+        Assert.Equal("N0:18", counts[0].Text);
+        Assert.False(counts[3].Visible || counts[4].Visible);
     }
 
     [Fact]
@@ -138,6 +183,18 @@ public class NewExperimentClusterTests : IDisposable
         Outline(f, new Point(150, 150));
         Assert.Equal("N5:0", counts[5].Text);
         Assert.Equal("N3:10", counts[3].Text);
+    }
+
+    [Fact]
+    public void ARunWithoutHoldGreysEveryDrawnCluster()
+    {
+        NewExperiment f = OpenForPlayback();
+        FastOpen(f, rec);
+        for (int i = 0; i < 6; i++) Outline(f, new Point(100 + 70 * i, 350));
+        Assert.Equal(f.DataAq.ArrayClusterColor[8], Get<PictureBox[]>(f, "picBoxC")[8].BackColor);
+        FastOpen(f, rec);
+        Assert.All(Enumerable.Range(3, 6), c => Assert.Equal(Color.Gray, Get<PictureBox[]>(f, "picBoxC")[c].BackColor));
+        Assert.All(Enumerable.Range(3, 6), c => Assert.Equal("", Get<Label[]>(f, "lblInfoC")[c].Text));
     }
 
     [Fact]

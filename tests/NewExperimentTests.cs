@@ -308,6 +308,8 @@ public class NewExperimentTests : IDisposable
     public void SortingModeSwitchesBetweenPlotAndWindows()
     {
         NewExperiment f = Open();
+        string[] features = Get<ListBox>(f, "FeatureslistBox").Items.Cast<string>().ToArray();
+        int rowControls = Get<GroupBox>(f, "groupInfo").Controls.Count;
         Get<RadioButton>(f, "Showradio2").Checked = true;
         Assert.Equal(2, f.DataAq.Sortingtype);
         Assert.False(Get<GroupBox>(f, "Clusteringgroup").Enabled);
@@ -315,6 +317,11 @@ public class NewExperimentTests : IDisposable
         Get<RadioButton>(f, "Showradio1").Checked = true;
         Assert.Equal(1, f.DataAq.Sortingtype);
         Assert.True(Get<GroupBox>(f, "Clusteringgroup").Enabled);
+        // Back to the plot once more: the feature list and the cluster rows are there once.
+        Get<RadioButton>(f, "Showradio2").Checked = true;
+        Get<RadioButton>(f, "Showradio1").Checked = true;
+        Assert.Equal(features, Get<ListBox>(f, "FeatureslistBox").Items.Cast<string>());
+        Assert.Equal(rowControls, Get<GroupBox>(f, "groupInfo").Controls.Count);
     }
 
     [Fact]
@@ -347,6 +354,23 @@ public class NewExperimentTests : IDisposable
                 if (c.A > 0 && c.R > 128 && c.G < 128) label = true;
             }
         Assert.True(label);
+    }
+
+    [Fact]
+    public void PSTHOfAnotherProtocolSumsItsOwnBinSize()
+    {
+        NewExperiment f = Open();
+        Get<NumericUpDown>(f, "ProtocolnumericUpDown").Value = 2;
+        Get<TextBox>(f, "textBox_BS").Text = "5";
+        // One spike a ms for the first 10 ms of a 100 ms trial: 5 in each of the first two bins.
+        f.DataAq.Protocol[1].TrialPeriod = 100;
+        f.DataAq.Protocol[1].PSTH[0] = Enumerable.Range(0, 100).Select(ms => ms < 10 ? 1 : 0).ToArray();
+        f.PSTHRefresh(1);
+        Bitmap b = Get<Bitmap[]>(f, "bPSTH1dc")[0];
+        int axis = Get<PictureBox>(f, "PSTHpictureBox").Height - 15;
+        Assert.Equal(Color.Black.ToArgb(), b.GetPixel(30, axis - 4).ToArgb());
+        Assert.Equal(Color.White.ToArgb(), b.GetPixel(30, axis - 6).ToArgb());
+        Assert.Equal(Color.White.ToArgb(), b.GetPixel(31, axis - 1).ToArgb());
     }
 
     [Fact]
