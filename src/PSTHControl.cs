@@ -112,9 +112,10 @@ namespace Melnevik
             string BalticId="";
 
             FileBuffer.EventNumbers = 0;
+            FileStream psthFile = null;
             try
             {
-                FileStream psthFile = new FileStream(FileName, FileMode.Open, FileAccess.ReadWrite);
+                psthFile = new FileStream(FileName, FileMode.Open, FileAccess.ReadWrite);
                 BinaryReader br = new BinaryReader(psthFile);
                 BinaryWriter bw = new BinaryWriter(psthFile);
 
@@ -156,6 +157,7 @@ namespace Melnevik
             }
             catch
             {
+                if (psthFile != null) psthFile.Close();
             }
 
             return rtnCode;
@@ -304,9 +306,10 @@ namespace Melnevik
             int rtnCode = -1;
 
             FileBuffer.EventNumbers = 0;
+            FileStream psthFile = null;
             try
             {
-                FileStream psthFile = new FileStream(FileName, FileMode.Open, FileAccess.ReadWrite);
+                psthFile = new FileStream(FileName, FileMode.Open, FileAccess.ReadWrite);
                 BinaryReader br = new BinaryReader(psthFile);
                 BinaryWriter bw = new BinaryWriter(psthFile);
 
@@ -404,6 +407,7 @@ namespace Melnevik
             }
             catch
             {
+                if (psthFile != null) psthFile.Close();
                 return rtnCode;
             }
 
