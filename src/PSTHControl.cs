@@ -135,14 +135,12 @@ namespace Melnevik
                 if ( BalticId == "SBC " ) //<SBC> file
                 {
                     if ( VersionMajor == 0x01 && VersionMinate == 0x01){
-                       rtnCode = 0;
                        PSTHFileVersion = 1;
-                       OpenPSTHfileV1(FileName, ref FileBuffer);
+                       rtnCode = OpenPSTHfileV1(FileName, ref FileBuffer);
                     }
                     if ( VersionMajor == 0x02 && VersionMinate == 0x02){
-                        rtnCode = 0;
                         PSTHFileVersion = 2;
-                        OpenPSTHfileV1(FileName, ref FileBuffer);
+                        rtnCode = OpenPSTHfileV1(FileName, ref FileBuffer);
                     }
 
                     if ( PSTHFileVersion == -1)rtnCode = -1;
@@ -325,7 +323,7 @@ namespace Melnevik
                 FileBuffer.ChannelNumbers = (int)br.ReadUInt32();
                 fileSize = (int)psthFile.Length;
 
-                if (FileBuffer.FileOffset < 0 || FileBuffer.FileOffset > fileSize || FileBuffer.TrialNumbers < 0)
+                if (FileBuffer.FileOffset < 0 || FileBuffer.FileOffset >= fileSize || FileBuffer.TrialNumbers < 0)
                 {
                     psthFile.Close();
                     return rtnCode;
@@ -347,7 +345,7 @@ namespace Melnevik
                     //correct trial numbers of an incomplete file
                     if (fileSize < (long)FileBuffer.FileOffset + (long)FileBuffer.TrialNumbers * FileBuffer.RecoringTime)
                     {
-                        FileBuffer.TrialNumbers = fileSize / FileBuffer.RecoringTime;
+                        FileBuffer.TrialNumbers = (fileSize - FileBuffer.FileOffset) / FileBuffer.RecoringTime;
                         psthFile.Position = 16;
                         bw.Write((UInt32)FileBuffer.TrialNumbers);
                     }
@@ -355,8 +353,8 @@ namespace Melnevik
                     {
                         FileBuffer.TrialNumbers = 1;
                         psthFile.Position = 16;
-                        FileBuffer.RecoringTime = fileSize;
-                        FileBuffer.TrialPeriod = fileSize;
+                        FileBuffer.RecoringTime = fileSize - FileBuffer.FileOffset;
+                        FileBuffer.TrialPeriod = FileBuffer.RecoringTime;
                         bw.Write((UInt32)FileBuffer.TrialNumbers);
                     }
                 }

@@ -166,6 +166,41 @@ public class PSTHTests
     }
 
     [Fact]
+    public void CutShortFileOpensItsWholeTrialsOrIsRefused()
+    {
+        // The header counts three trials of 200 ms; the timer closes the message box of a refused file, keeping its title.
+        string path = MakeFile(3, 1000, 200, TwoTrials.Concat(new[] { Every(10, 200) }).ToArray()), shown = null;
+        byte[] whole = File.ReadAllBytes(path);
+        using (var timer = new System.Windows.Forms.Timer { Interval = 100 }) {
+            timer.Tick += (s, e) => {
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.GetType().Name == "MessageBoxForm");
+                if (box != null) { shown = box.Text; box.Close(); }
+            };
+            timer.Start();
+            // Two and a half trials: the two whole ones open, and the header's count is corrected.
+            File.WriteAllBytes(path, whole.Take(128 + 500).ToArray());
+            WithLicence(new[] { 4 }, () => {
+                using (var f = Open(path)) {
+                    Assert.Contains("Trial Numbers: 2", Text(f));
+                    Assert.Contains("Total Spike: 15", Text(f));
+                }
+            });
+            Assert.Equal(2, BitConverter.ToInt32(File.ReadAllBytes(path), 16));
+            // Half a trial opens as one trial of the 100 ms there.
+            File.WriteAllBytes(path, whole.Take(128 + 100).ToArray());
+            using (var f = Open(path))
+                Assert.Contains("Recording Time(ms): 100", Text(f));
+            // Cut inside the header, or right after it: the window says the file is invalid and closes.
+            foreach (int length in new[] { 100, 128 }) {
+                File.WriteAllBytes(path, whole.Take(length).ToArray());
+                shown = null;
+                Assert.True(Open(path).IsDisposed);
+                Assert.Equal("OpenPSTH", shown);
+            }
+        }
+    }
+
+    [Fact]
     public void SavedRowLinesUpWithHeaderAndKeepsLatencyNotFound()
     {
         // Two spikes in every bin: no bin passes the threshold, so latency is "?". Unlicensed values are "!".
