@@ -1117,7 +1117,7 @@ namespace Melnevik
                 beat_kubetsu += Math.Pow(spikeValueX - SpikeBin_average, 2);
             }
 
-            beat_kubetsu = SpikeBin_sum / span;
+            beat_kubetsu = beat_kubetsu / span;
 
             standardDeviation = Math.Pow(beat_kubetsu, 0.5);
             double baseValue = standardDeviation / Math.Pow(span, 0.5);

@@ -74,6 +74,11 @@ public class PSTHTests
                 Assert.Contains("Maximum  Spike/Bin: 7", t);
                 Assert.NotNull(F<PictureBox>(f, "PSTHpictureBox").Image);
 
+                // A baseline of bins 0-4 (2, 0, 1, 0, 1 spikes): mean 0.8 and SD 0.75 give the threshold 0.8 + 2 SD.
+                F<NumericUpDown>(f, "SpanNumericUpDown").Value = 5;
+                Assert.Contains("Threshold: 2.3 ", Text(f));
+                Assert.Contains("latency (Bin): 6 ", Text(f));
+
                 // Trial 2 alone: 6 spikes over 20 bins of one trial.
                 F<NumericUpDown>(f, "TrialFromNumericUpDown").Value = 2;
                 Assert.Contains("Total Spike: 6", Text(f));
@@ -341,7 +346,7 @@ public class PSTHTests
             Assert.Equal(new[] { "Mean", "Row1", "Row2" }, F<ListBox>(s, "Rowlist").Items.Cast<object>().Select(x => x.ToString()));
             var cells = F<Label[,]>(s, "LblData");
             foreach (int row in new[] { 1, 2 })
-                Assert.Equal(new[] { "1.6", "15", "0.3", "37.5", "10", "4.8", "0", "7" }, Enumerable.Range(0, 8).Select(i => cells[i, row].Text));
+                Assert.Equal(new[] { "1.6", "15", "0.3", "37.5", "10", "2", "0", "7" }, Enumerable.Range(0, 8).Select(i => cells[i, row].Text));
         } finally {
             s.Close();
             Form1.working_path = working;
