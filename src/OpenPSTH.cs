@@ -239,7 +239,7 @@ namespace Melnevik {
         /// </summary>
         private void update_inputs(int ChannelSelectedNumber)
         {
-            PSTHControl1.FileBuffer.BinScale = Convert.ToDouble(textBox_scale.Text);
+            if (double.TryParse(textBox_scale.Text, out double BinScale)) PSTHControl1.FileBuffer.BinScale = BinScale;
             PSTHControl1.FileBuffer.BinFrom = (int)BinFromNumericUpDown.Value;
             PSTHControl1.FileBuffer.BinTo = (int)BinToNumericUpDown.Value;
             // BinTo may not pass the last bin, RecoringTime / BinSize.

@@ -127,6 +127,12 @@ public class PSTHTests
                 Assert.Contains("Avrage Spike/Sec: 10 ", Text(f));
                 F<CheckBox>(f, "checkBox_simple").Checked = true;
                 Assert.Equal(Color.White.ToArgb(), ((Bitmap)F<PictureBox>(f, "PSTHpictureBox").Image).GetPixel(900, 50).ToArgb());
+
+                // A cleared scale box keeps the last scale while the bins change.
+                F<TextBox>(f, "textBox_scale").Text = "";
+                F<NumericUpDown>(f, "BinFromNumericUpDown").Value = 1;
+                Assert.Equal(2.5, f.PSTHControl1.FileBuffer.BinScale);
+                Assert.Equal("Bin (0.02 S)", F<Label>(f, "label8").Text);
             }
         });
     }
