@@ -1129,7 +1129,7 @@ namespace Melnevik
             // 
             this.FreqUpDown1.Location = new System.Drawing.Point(97, 19);
             this.FreqUpDown1.Maximum = new decimal(new int[] {
-            400,
+            399,
             0,
             0,
             0});

@@ -1439,8 +1439,8 @@ namespace Melnevik {
         }
 
         private void FreqUpDown1_ValueChanged(object sender, EventArgs e) {
-            // Keeps Frequency To strictly above Frequency From. Near the 400 Hz maximum, From + 1
-            // can exceed FreqUpDown2's Maximum, and NumericUpDown throws when set above it.
+            // Keeps Frequency To strictly above Frequency From. From stops at 399 Hz, so From + 1
+            // stays within FreqUpDown2's 400 Hz Maximum.
             if (FreqUpDown1.Value >= FreqUpDown2.Value) FreqUpDown2.Value = FreqUpDown1.Value + 1;
             PSTHControl1.FreqFrom = (int)FreqUpDown1.Value;
             PSTHControl1.FreqTo= (int)FreqUpDown2.Value;

@@ -613,8 +613,8 @@ namespace Melnevik
             int j;
             for (i = 0; i < arN+1; i++)
             {
-                Array.Resize(ref FileBuffer.SpectoPSTHPower[i], 400);
-                for (j = 0; j < 400; j++)
+                Array.Resize(ref FileBuffer.SpectoPSTHPower[i], 401);
+                for (j = 0; j < 401; j++)
                 {
                     FileBuffer.SpectoPSTHPower[i][j] = 0;
                 }

@@ -289,6 +289,15 @@ public class PSTHTests
             Assert.Equal(Color.FromArgb(128, 0, 0).ToArgb(), spec.GetPixel(31, 385 - 95).ToArgb());
             Assert.Equal(Color.FromArgb(0, 0, 155).ToArgb(), spec.GetPixel(36, 385 - 95).ToArgb());
             Assert.Equal(Color.FromArgb(128, 0, 0).ToArgb(), spec.GetPixel(36, 385 - 195).ToArgb());
+
+            // Frequency From at its maximum: To stays above it, inside its own maximum, and both pictures draw.
+            foreach (int tab in new[] { 2, 3 }) {
+                F<TabControl>(f, "tabControl1").SelectedIndex = tab;
+                var from = F<NumericUpDown>(f, "FreqUpDown1");
+                from.Value = from.Maximum;
+                Assert.Equal(from.Value + 1, F<NumericUpDown>(f, "FreqUpDown2").Value);
+                from.Value = 1;
+            }
         }
     }
 
