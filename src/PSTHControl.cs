@@ -688,7 +688,7 @@ namespace Melnevik
 
                   int NPcount;
                   NPcount = dt / 40;
-                  hoge = FColor[NPcount];
+                  hoge = FColor[Math.Min(NPcount, 10)];
                   arrayKa[i * j] = NPcount;
                   if (NPcount > 10)
                   {
