@@ -239,7 +239,7 @@ namespace Melnevik {
         /// </summary>
         private void update_inputs(int ChannelSelectedNumber)
         {
-            PSTHControl1.FileBuffer.BinScale = Convert.ToDouble(textBox_scale.Text);
+            if (double.TryParse(textBox_scale.Text, out double BinScale)) PSTHControl1.FileBuffer.BinScale = BinScale;
             PSTHControl1.FileBuffer.BinFrom = (int)BinFromNumericUpDown.Value;
             PSTHControl1.FileBuffer.BinTo = (int)BinToNumericUpDown.Value;
             // BinTo may not pass the last bin, RecoringTime / BinSize.
@@ -1439,8 +1439,8 @@ namespace Melnevik {
         }
 
         private void FreqUpDown1_ValueChanged(object sender, EventArgs e) {
-            // Keeps Frequency To strictly above Frequency From. Near the 400 Hz maximum, From + 1
-            // can exceed FreqUpDown2's Maximum, and NumericUpDown throws when set above it.
+            // Keeps Frequency To strictly above Frequency From. From stops at 399 Hz, so From + 1
+            // stays within FreqUpDown2's 400 Hz Maximum.
             if (FreqUpDown1.Value >= FreqUpDown2.Value) FreqUpDown2.Value = FreqUpDown1.Value + 1;
             PSTHControl1.FreqFrom = (int)FreqUpDown1.Value;
             PSTHControl1.FreqTo= (int)FreqUpDown2.Value;

@@ -112,9 +112,10 @@ namespace Melnevik
             string BalticId="";
 
             FileBuffer.EventNumbers = 0;
+            FileStream psthFile = null;
             try
             {
-                FileStream psthFile = new FileStream(FileName, FileMode.Open, FileAccess.ReadWrite);
+                psthFile = new FileStream(FileName, FileMode.Open, FileAccess.ReadWrite);
                 BinaryReader br = new BinaryReader(psthFile);
                 BinaryWriter bw = new BinaryWriter(psthFile);
 
@@ -134,14 +135,12 @@ namespace Melnevik
                 if ( BalticId == "SBC " ) //<SBC> file
                 {
                     if ( VersionMajor == 0x01 && VersionMinate == 0x01){
-                       rtnCode = 0;
                        PSTHFileVersion = 1;
-                       OpenPSTHfileV1(FileName, ref FileBuffer);
+                       rtnCode = OpenPSTHfileV1(FileName, ref FileBuffer);
                     }
                     if ( VersionMajor == 0x02 && VersionMinate == 0x02){
-                        rtnCode = 0;
                         PSTHFileVersion = 2;
-                        OpenPSTHfileV1(FileName, ref FileBuffer);
+                        rtnCode = OpenPSTHfileV1(FileName, ref FileBuffer);
                     }
 
                     if ( PSTHFileVersion == -1)rtnCode = -1;
@@ -156,6 +155,7 @@ namespace Melnevik
             }
             catch
             {
+                if (psthFile != null) psthFile.Close();
             }
 
             return rtnCode;
@@ -304,9 +304,10 @@ namespace Melnevik
             int rtnCode = -1;
 
             FileBuffer.EventNumbers = 0;
+            FileStream psthFile = null;
             try
             {
-                FileStream psthFile = new FileStream(FileName, FileMode.Open, FileAccess.ReadWrite);
+                psthFile = new FileStream(FileName, FileMode.Open, FileAccess.ReadWrite);
                 BinaryReader br = new BinaryReader(psthFile);
                 BinaryWriter bw = new BinaryWriter(psthFile);
 
@@ -322,7 +323,7 @@ namespace Melnevik
                 FileBuffer.ChannelNumbers = (int)br.ReadUInt32();
                 fileSize = (int)psthFile.Length;
 
-                if (FileBuffer.FileOffset < 0 || FileBuffer.FileOffset > fileSize || FileBuffer.TrialNumbers < 0)
+                if (FileBuffer.FileOffset < 0 || FileBuffer.FileOffset >= fileSize || FileBuffer.TrialNumbers < 0)
                 {
                     psthFile.Close();
                     return rtnCode;
@@ -344,7 +345,7 @@ namespace Melnevik
                     //correct trial numbers of an incomplete file
                     if (fileSize < (long)FileBuffer.FileOffset + (long)FileBuffer.TrialNumbers * FileBuffer.RecoringTime)
                     {
-                        FileBuffer.TrialNumbers = fileSize / FileBuffer.RecoringTime;
+                        FileBuffer.TrialNumbers = (fileSize - FileBuffer.FileOffset) / FileBuffer.RecoringTime;
                         psthFile.Position = 16;
                         bw.Write((UInt32)FileBuffer.TrialNumbers);
                     }
@@ -352,8 +353,8 @@ namespace Melnevik
                     {
                         FileBuffer.TrialNumbers = 1;
                         psthFile.Position = 16;
-                        FileBuffer.RecoringTime = fileSize;
-                        FileBuffer.TrialPeriod = fileSize;
+                        FileBuffer.RecoringTime = fileSize - FileBuffer.FileOffset;
+                        FileBuffer.TrialPeriod = FileBuffer.RecoringTime;
                         bw.Write((UInt32)FileBuffer.TrialNumbers);
                     }
                 }
@@ -404,6 +405,7 @@ namespace Melnevik
             }
             catch
             {
+                if (psthFile != null) psthFile.Close();
                 return rtnCode;
             }
 
@@ -611,8 +613,8 @@ namespace Melnevik
             int j;
             for (i = 0; i < arN+1; i++)
             {
-                Array.Resize(ref FileBuffer.SpectoPSTHPower[i], 400);
-                for (j = 0; j < 400; j++)
+                Array.Resize(ref FileBuffer.SpectoPSTHPower[i], 401);
+                for (j = 0; j < 401; j++)
                 {
                     FileBuffer.SpectoPSTHPower[i][j] = 0;
                 }
@@ -686,7 +688,7 @@ namespace Melnevik
 
                   int NPcount;
                   NPcount = dt / 40;
-                  hoge = FColor[NPcount];
+                  hoge = FColor[Math.Min(NPcount, 10)];
                   arrayKa[i * j] = NPcount;
                   if (NPcount > 10)
                   {
@@ -1115,7 +1117,7 @@ namespace Melnevik
                 beat_kubetsu += Math.Pow(spikeValueX - SpikeBin_average, 2);
             }
 
-            beat_kubetsu = SpikeBin_sum / span;
+            beat_kubetsu = beat_kubetsu / span;
 
             standardDeviation = Math.Pow(beat_kubetsu, 0.5);
             double baseValue = standardDeviation / Math.Pow(span, 0.5);

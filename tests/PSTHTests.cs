@@ -74,6 +74,11 @@ public class PSTHTests
                 Assert.Contains("Maximum  Spike/Bin: 7", t);
                 Assert.NotNull(F<PictureBox>(f, "PSTHpictureBox").Image);
 
+                // A baseline of bins 0-4 (2, 0, 1, 0, 1 spikes): mean 0.8 and SD 0.75 give the threshold 0.8 + 2 SD.
+                F<NumericUpDown>(f, "SpanNumericUpDown").Value = 5;
+                Assert.Contains("Threshold: 2.3 ", Text(f));
+                Assert.Contains("latency (Bin): 6 ", Text(f));
+
                 // Trial 2 alone: 6 spikes over 20 bins of one trial.
                 F<NumericUpDown>(f, "TrialFromNumericUpDown").Value = 2;
                 Assert.Contains("Total Spike: 6", Text(f));
@@ -122,6 +127,12 @@ public class PSTHTests
                 Assert.Contains("Avrage Spike/Sec: 10 ", Text(f));
                 F<CheckBox>(f, "checkBox_simple").Checked = true;
                 Assert.Equal(Color.White.ToArgb(), ((Bitmap)F<PictureBox>(f, "PSTHpictureBox").Image).GetPixel(900, 50).ToArgb());
+
+                // A cleared scale box keeps the last scale while the bins change.
+                F<TextBox>(f, "textBox_scale").Text = "";
+                F<NumericUpDown>(f, "BinFromNumericUpDown").Value = 1;
+                Assert.Equal(2.5, f.PSTHControl1.FileBuffer.BinScale);
+                Assert.Equal("Bin (0.02 S)", F<Label>(f, "label8").Text);
             }
         });
     }
@@ -163,6 +174,41 @@ public class PSTHTests
                 Assert.Contains("Wind Up: 0", Text(f));
             }
         });
+    }
+
+    [Fact]
+    public void CutShortFileOpensItsWholeTrialsOrIsRefused()
+    {
+        // The header counts three trials of 200 ms; the timer closes the message box of a refused file, keeping its title.
+        string path = MakeFile(3, 1000, 200, TwoTrials.Concat(new[] { Every(10, 200) }).ToArray()), shown = null;
+        byte[] whole = File.ReadAllBytes(path);
+        using (var timer = new System.Windows.Forms.Timer { Interval = 100 }) {
+            timer.Tick += (s, e) => {
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.GetType().Name == "MessageBoxForm");
+                if (box != null) { shown = box.Text; box.Close(); }
+            };
+            timer.Start();
+            // Two and a half trials: the two whole ones open, and the header's count is corrected.
+            File.WriteAllBytes(path, whole.Take(128 + 500).ToArray());
+            WithLicence(new[] { 4 }, () => {
+                using (var f = Open(path)) {
+                    Assert.Contains("Trial Numbers: 2", Text(f));
+                    Assert.Contains("Total Spike: 15", Text(f));
+                }
+            });
+            Assert.Equal(2, BitConverter.ToInt32(File.ReadAllBytes(path), 16));
+            // Half a trial opens as one trial of the 100 ms there.
+            File.WriteAllBytes(path, whole.Take(128 + 100).ToArray());
+            using (var f = Open(path))
+                Assert.Contains("Recording Time(ms): 100", Text(f));
+            // Cut inside the header, or right after it: the window says the file is invalid and closes.
+            foreach (int length in new[] { 100, 128 }) {
+                File.WriteAllBytes(path, whole.Take(length).ToArray());
+                shown = null;
+                Assert.True(Open(path).IsDisposed);
+                Assert.Equal("OpenPSTH", shown);
+            }
+        }
     }
 
     [Fact]
@@ -243,6 +289,15 @@ public class PSTHTests
             Assert.Equal(Color.FromArgb(128, 0, 0).ToArgb(), spec.GetPixel(31, 385 - 95).ToArgb());
             Assert.Equal(Color.FromArgb(0, 0, 155).ToArgb(), spec.GetPixel(36, 385 - 95).ToArgb());
             Assert.Equal(Color.FromArgb(128, 0, 0).ToArgb(), spec.GetPixel(36, 385 - 195).ToArgb());
+
+            // Frequency From at its maximum: To stays above it, inside its own maximum, and both pictures draw.
+            foreach (int tab in new[] { 2, 3 }) {
+                F<TabControl>(f, "tabControl1").SelectedIndex = tab;
+                var from = F<NumericUpDown>(f, "FreqUpDown1");
+                from.Value = from.Maximum;
+                Assert.Equal(from.Value + 1, F<NumericUpDown>(f, "FreqUpDown2").Value);
+                from.Value = 1;
+            }
         }
     }
 
@@ -306,7 +361,7 @@ public class PSTHTests
             Assert.Equal(new[] { "Mean", "Row1", "Row2" }, F<ListBox>(s, "Rowlist").Items.Cast<object>().Select(x => x.ToString()));
             var cells = F<Label[,]>(s, "LblData");
             foreach (int row in new[] { 1, 2 })
-                Assert.Equal(new[] { "1.6", "15", "0.3", "37.5", "10", "4.8", "0", "7" }, Enumerable.Range(0, 8).Select(i => cells[i, row].Text));
+                Assert.Equal(new[] { "1.6", "15", "0.3", "37.5", "10", "2", "0", "7" }, Enumerable.Range(0, 8).Select(i => cells[i, row].Text));
         } finally {
             s.Close();
             Form1.working_path = working;
