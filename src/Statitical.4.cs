@@ -135,9 +135,9 @@ namespace Melnevik
 					}
 					
 					VScale[j] = 1;
-					// Strict comparisons here: a range touching zero, such as min 0 and max 40,
-					// falls through and keeps VScale 1.
-					if (minData[j] < 0 && maxData[j] > 0)
+					// A range that spans or touches zero uses the full span, for example min 0 and
+					// max 40 give 40.
+					if (minData[j] <= 0 && maxData[j] >= 0)
 						VScale[j] = Math.Abs(minData[j]) + Math.Abs(maxData[j]);
 					if (minData[j] * maxData[j] > 0 && Math.Abs(maxData[j]) - Math.Abs(minData[j]) != 0)
 						VScale[j] = Math.Abs(maxData[j]) - Math.Abs(minData[j]);
@@ -177,6 +177,7 @@ namespace Melnevik
 			// Ensures AnalysisData is filled before it is written.
 			AllAnalysis();
 			int FirstUse = 0;
+			int SavedInStatitical = -1;
             
 			if (FileNametext.Text != "")
 			{
@@ -189,15 +190,19 @@ namespace Melnevik
 				{	
 					StreamReader file_reader = new StreamReader( SaveResultFileName);
 					string tmp = file_reader.ReadToEnd();
-					// The header must stand at position 0 for the file to count as written in this
+					// A label must stand at position 0 for the file to count as written in its
 					// mode; a match elsewhere is ignored.
-					int SavedInStatitical = tmp.IndexOf(HeaderText);					
+					SavedInStatitical = tmp.IndexOf(HeaderText);
+					int SavedInMeanSD = tmp.IndexOf("Mean_SD_SEM Mode, Do not remove this line.");
 					file_reader.Close();
 					
-                    // A file already starting with this header is left untouched, without any
-                    // message.
-                    if (SavedInStatitical == 0)
+                    // A file starting with the Mean_SD label is refused with a message; a file of
+                    // this mode gets the new rows appended.
+                    if (SavedInMeanSD == 0)
+                    {
 						FirstUse = 1;
+						MessageBox.Show (" ''" + SaveResultFileName + "''" + (char) EndlineByte + " saved as ''Mean_SD mode'', Please change result file name.");
+                    }
 				}
 
 				if (FirstUse == 0)
@@ -229,8 +234,9 @@ namespace Melnevik
                             }
 						}
 						// Each save begins on a new line, which also ends the column header row of
-						// a new file.
-						tw.WriteLine ();
+						// a new file; the rows of a file of this mode already end with one.
+						if (SavedInStatitical != 0)
+							tw.WriteLine ();
 						for (int m = 0; m < RowNumbers; m++)
                         {
                             // Disabled rows and the baseline row itself are left out of the
@@ -292,14 +298,14 @@ namespace Melnevik
 					if (SavedInMeanSD == 0 && AnalysisMode != 0)
                     {
                         FirstUse = 1;
-                        UsedAnalysisMode = "Statitical Analysis";
+                        UsedAnalysisMode = "Mean_SD ";
                     }
 					// A file starting with the analysis label is rejected when the current mode is
 					// not 1.
 					if (SavedInAnalytical == 0 && AnalysisMode != 1)
 					{
 						FirstUse = 1;
-                        UsedAnalysisMode = "Mean_SD ";
+                        UsedAnalysisMode = "Statitical Analysis ";
 					}
 
 					if (FirstUse == 1)
@@ -491,18 +497,22 @@ namespace Melnevik
 		
 		private void FillDataListBox()
 		{
+			// The combos keep their chosen columns across the refill.
+			int From = ColumnFromCombo.SelectedIndex, To = ColumnToCombo.SelectedIndex;
 			Columnlist.Items.Clear();
 			Rowlist.Items.Clear();
+			ColumnFromCombo.Items.Clear();
+			ColumnToCombo.Items.Clear();
 			int i = 0;
 			
 			for (i = 0; i < ColumnNumbers; i++)
 			{
 				Columnlist.Items.Add(NameColumn[i]);
-				// Columnlist and Rowlist are cleared first, but ColumnFromCombo is not, so it
-				// grows on every call.
 				ColumnFromCombo.Items.Add(NameColumn[i]);
-				ColumnFromCombo.Items.Add(NameColumn[i]);
+				ColumnToCombo.Items.Add(NameColumn[i]);
 			}
+			ColumnFromCombo.SelectedIndex = From;
+			ColumnToCombo.SelectedIndex = To;
 			for (i=0; i<RowNumbers; i++)
 			{
 				Rowlist.Items.Add ("Row" + Convert.ToString(i+1));
@@ -559,8 +569,8 @@ namespace Melnevik
 
 		private void listBox1_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
-		    // At most 100 selected rows can be held; a larger selection throws.
-		    string[] SelectedsItem = new string[100];
+		    // One slot for each list entry, and enough for the "MeanN" check below.
+		    string[] SelectedsItem = new string[Rowlist.Items.Count + Filenumber + 1];
 			string CheckChar = "";
 			int n, k = 0;
 			

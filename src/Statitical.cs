@@ -217,8 +217,8 @@ namespace Melnevik
 		// Opening always restarts the numbering, so this file becomes file 1.
 		Filenumber=1;
 		BaseLineID=-1; SelRowGeraph=0; ApplyAnalysis=0; MeanGeraph=0; FindeAnalysisScale=0;
-		FileProperti[Filenumber].Rownumbers=RowNumbers;
-        FileProperti[Filenumber].columnnumbers=ColumnNumbers;
+		FileProperti[Filenumber].Rownumbers=lineRead-2;
+        FileProperti[Filenumber].columnnumbers=NameColumn.Length-4;
         FileProperti[Filenumber].IndexRow=Filenumber;
         FileProperti[Filenumber].namefile=filename;
 		i=3;
@@ -650,9 +650,9 @@ namespace Melnevik
         h=(int)StringSize(Convert.ToString(NameColumn[i])).Width+10;
         ColumnPropertie[i].Widht=h;
         }
-        // Splits the width evenly across the visible columns. If Start is not below end, the
-        // divisor is zero or negative.
-        x=(Form1.MasterWidth-100)/(end-Start);
+        // Splits the width evenly across the visible columns. If Start is not below end, there
+        // is no column to draw and the divisor is kept at 1.
+        x=(Form1.MasterWidth-100)/Math.Max(end-Start,1);
         ume=x;
         for (i=Start;i<end;i++)
         {
@@ -664,8 +664,9 @@ namespace Melnevik
         STScope0.DrawLine(new Pen(Color.White),ume-x,0,ume-x,400);
         for(l=0;l<lineRead-2;l++)
         {
-        // Rows are drawn 20 pixels apart below a 30-pixel header band.
-        STScope0.DrawString(Convert.ToString(StrColumnData[l][i]),Color.Black,ume-(x/2),30+(20*l));
+        // Rows are drawn 20 pixels apart below a 30-pixel header band. The raw fields still
+        // hold the three leading fields before column 0.
+        STScope0.DrawString(Convert.ToString(StrColumnData[l][i+3]),Color.Black,ume-(x/2),30+(20*l));
         STScope0.DrawLine(new Pen(Color.White),0,28+(l*(20)),this.Width,28+(l*(20)));
         }
         }

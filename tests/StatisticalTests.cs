@@ -430,4 +430,55 @@ public class StatisticalTests : IDisposable
         Assert.True(Has(box.Image, Color.Brown));
         Assert.False(Has(box.Image, Color.Red));
     }
+
+    [Fact]
+    public void SaveResultAppendsToItsOwnFileAndRefusesAMeanSdFile()
+    {
+        Form1.PasswordValid[12] = 1;
+        Statitical f = Open(Table("t.txt", "Demo Mode", "10 20 30;12 18 33;14 22 27"));
+        Left(f, "LblIndex_MouseDown", Index(f, 1));
+        Get<ToolStripMenuItem>(f, "SetBaseLineMenu").PerformClick();
+        var save = Get<Button>(f, "Savebutton");
+        string meanSd = Path.Combine(dir, "mean.txt");
+        Get<TextBox>(f, "FileNametext").Text = meanSd;
+        save.PerformClick();
+        string before = File.ReadAllText(meanSd);
+
+        Get<RadioButton>(f, "group1radio2").Checked = true;
+        string result = Path.Combine(dir, "result.txt");
+        Get<TextBox>(f, "FileNametext").Text = result;
+        save.PerformClick();
+        save.PerformClick();
+        string[] rows = { "f2.dat\trow2\t1\t120\t90\t110\t", "f3.dat\trow3\t1\t140\t110\t90\t" };
+        Assert.Equal(rows.Concat(rows), File.ReadAllLines(result).Skip(2));
+        Get<TextBox>(f, "FileNametext").Text = meanSd;
+        Assert.NotNull(WithMessage(save.PerformClick));
+        Assert.Equal(before, File.ReadAllText(meanSd));
+    }
+
+    [Fact]
+    public void ColumnGraphOfAColumnFromZeroStaysInTheBox()
+    {
+        Form1.PasswordValid[12] = 1;
+        Statitical f = Open(Table("t.txt", "Demo Mode", "0 20 30;20 18 33;40 22 27"));
+        var box = Get<PictureBox>(f, "GeraphColumnPictureBox");
+        // Column A, 0 to 40, rises over the box without reaching its top edge.
+        Assert.True(Rise(box) > 100);
+        Assert.DoesNotContain(Enumerable.Range(0, box.Width), x => ((Bitmap)box.Image).GetPixel(x, 0).ToArgb() == Color.Red.ToArgb());
+    }
+
+    [Fact]
+    public void HoldingMoreThanAHundredRows()
+    {
+        Form1.PasswordValid[11] = 1;
+        Statitical f = Open(Table("t.txt", "Demo Mode", string.Join(";", Enumerable.Range(1, 101).Select(i => i + " " + 2 * i + " " + 3 * i))));
+        var rows = Get<ListBox>(f, "Rowlist");
+        rows.SelectedIndex = 1;
+        Get<CheckBox>(f, "HoldRowcheck").Checked = true;
+        Get<CheckBox>(f, "Offsetcheck").Checked = true;
+        for (int i = 2; i <= 101; i++)
+            rows.SetSelected(i, true);
+        Assert.Equal(101, rows.SelectedItems.Count);
+        Assert.Equal(1, Get<int[]>(f, "HoldRow")[100]);
+    }
 }
