@@ -393,9 +393,10 @@ namespace Melnevik
                     {
                         
                         // Held rows take LineColor[n + 1], because LineColor[0] is reserved for
-                        // the means. In offset mode everything is black and the curves are told
-                        // apart by their position and numbering.
-                        if (OffsetHoldRow == 0) MeanColor = LineColor[n + 1];
+                        // the means; from row 32 on, the 31 row colours LineColor[1..31] repeat.
+                        // In offset mode everything is black and the curves are told apart by
+                        // their position and numbering.
+                        if (OffsetHoldRow == 0) MeanColor = LineColor[1 + n % 31];
                         else MeanColor = Color.Black;
 
                         for (m = ColumnFrom - 1; m < ColumnTo-1; m++)
@@ -412,7 +413,7 @@ namespace Melnevik
 
                         if (OffsetHoldRow == 0)
                         {
-                            MeanColor = LineColor[n + 1];
+                            MeanColor = LineColor[1 + n % 31];
                             G.DrawString(HeaderFile[n + 1][1], PrintFont, new SolidBrush(MeanColor), X_start + (Int32)Px+noteX-50, noteSize+25);
                             G.DrawLine(new Pen(MeanColor), X_start + (Int32)Px - 52, noteSize + 30, X_start + (Int32)Px + noteX - 52, noteSize + 30);
                         }

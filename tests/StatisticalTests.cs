@@ -558,5 +558,9 @@ public class StatisticalTests : IDisposable
             rows.SetSelected(i, true);
         Assert.Equal(101, rows.SelectedItems.Count);
         Assert.Equal(1, Get<int[]>(f, "HoldRow")[100]);
+        // Without Offset every held row is drawn in its colour, Row31 in ForestGreen; from Row32
+        // on the colours repeat.
+        Get<CheckBox>(f, "Offsetcheck").Checked = false;
+        Assert.True(Has(Get<PictureBox>(f, "GeraphRowPictureBox").Image, Color.ForestGreen));
     }
 }
