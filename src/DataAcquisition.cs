@@ -102,7 +102,7 @@ namespace Melnevik
         public int[][] PSTH, ISI, FreqSpike;
         public int[] Xcureve, Ycureve, Modecurve, X0cureve, Y0cureve;
         public int PointCurveNumber, PointCurveNumber0;
-        public int X0Pen, Y0Pen, XStartPen, YStartPen, XEndPen;
+        public int X0Pen, Y0Pen, XStartPen, YStartPen, XEndPen, YEndPen;
         public int MaxXPen, MaxYPen, MinXPen, MinYPen;
         public int PenSelect, PenNumColor, MouseButtonForPen;
         public int ActiveProtocol, ClusterNumbers = 2, Clusterdrawing, ClusterMode, HoldCluste, WinCluster, StartCluster;

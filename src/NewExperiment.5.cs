@@ -249,7 +249,7 @@ namespace Melnevik
 		{
 			DataAq.PenSelect = 3;
 			DataAq.XEndPen = e.X;
-			DataAq.XEndPen = e.Y;
+			DataAq.YEndPen = e.Y;
 		}
 		
 		void FeatureslistBox_SelectedIndexChanged(object sender, System.EventArgs e)
