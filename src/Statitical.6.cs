@@ -40,7 +40,7 @@ namespace Melnevik
             int Height = this.Height;
             int Width = this.Width;
 
-            Font myfont = new Font("Microsoft Sans Serif", 7F);           
+            Font myfont;
             Graphics g = Graphics.FromImage(b2);
 
             // Simple mode draws into b2 at the picture box's own size. Zoom mode draws into the
@@ -68,7 +68,8 @@ namespace Melnevik
             // The bitmaps are static and reused on every call, so the previous graph must be wiped
             // first.
             g.Clear(Color.FromArgb(255, 255, 255));
-            g.DrawString("Mean From" + ColumnFromCombo.Text + "..." + ColumnToCombo.Text, myfont, new SolidBrush(Color.FromArgb(0, 0, 255)), 30, 2);
+            using (SolidBrush blueBrush = new SolidBrush(Color.FromArgb(0, 0, 255))) g.DrawString("Mean From" + ColumnFromCombo.Text + "..." + ColumnToCombo.Text, myfont, blueBrush, 30, 2);
+            myfont.Dispose();
             ScaleWidth = 1;
 
             // SelectedIndex is -1 when nothing is chosen, so a value of 0 here means the combo is
@@ -129,8 +130,15 @@ namespace Melnevik
                 lineScaleSd = (vdim - 10) / (MinSd + MaxSd);
 
 
+            // One font, brush and pen serve every tick and label below, and are released at the end.
+            Font tickFont = new System.Drawing.Font("Microsoft Sans Serif", 7F);
+            SolidBrush blackBrush = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(0, 0, 0));
+            Pen blackPen = new Pen(Color.FromArgb(0, 0, 0));
+
             if ( Form1.PasswordValid[11] != 1)
-                g.DrawString("Row Mode Statistical Analysis is not registered!", new System.Drawing.Font("Microsoft Sans Serif", 8F), new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(255, 0, 0)), 30, vdim / 3);
+                using (Font warnFont = new System.Drawing.Font("Microsoft Sans Serif", 8F))
+                using (SolidBrush redBrush = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(255, 0, 0)))
+                    g.DrawString("Row Mode Statistical Analysis is not registered!", warnFont, redBrush, 30, vdim / 3);
 
 
             // The tick loop runs one past ColumnTo, drawing ColumnTo - ColumnFrom + 2 ticks so the
@@ -140,26 +148,26 @@ namespace Melnevik
 
                 if (ZoomMode == 1)
                 {
-                    g.DrawString(Convert.ToString(c), new System.Drawing.Font("Microsoft Sans Serif", 7F), new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(0, 0, 0)), hodim-3, vdim);
+                    g.DrawString(Convert.ToString(c), tickFont, blackBrush, hodim-3, vdim);
                     if (c % 5 == 0)
                     {
-                        g.DrawLine(new Pen(Color.FromArgb(0, 0, 0)), hodim, vdim, hodim, vdim - 8);
+                        g.DrawLine(blackPen, hodim, vdim, hodim, vdim - 8);
                     }
                     else
                     {
-                        g.DrawLine(new Pen(Color.FromArgb(0, 0, 0)), hodim, vdim, hodim, vdim - 3);
+                        g.DrawLine(blackPen, hodim, vdim, hodim, vdim - 3);
                     }
                 }
                 else
                 {
                     if (c % 5 == 0)
                     {
-                        g.DrawString(Convert.ToString(c), new System.Drawing.Font("Microsoft Sans Serif", 7F), new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(0, 0, 0)), hodim-3, vdim);
-                        g.DrawLine(new Pen(Color.FromArgb(0, 0, 0)), hodim, vdim, hodim, vdim - 6);
+                        g.DrawString(Convert.ToString(c), tickFont, blackBrush, hodim-3, vdim);
+                        g.DrawLine(blackPen, hodim, vdim, hodim, vdim - 6);
                     }
                     else
                     {
-                        g.DrawLine(new Pen(Color.FromArgb(0, 0, 0)), hodim, vdim, hodim, vdim - 3);
+                        g.DrawLine(blackPen, hodim, vdim, hodim, vdim - 3);
                     }
                 }
                 // hodim is advanced to the next tick, so the red segment runs from the tick of label
@@ -176,14 +184,14 @@ namespace Melnevik
                         i1 = (int)(MeanData[c] * lineScaleSd);
                         i2 = (int)(MeanData[c + 1] * lineScaleSd);
 
-                        g.DrawLine(new Pen(Color.Red), hodim - ScaleWidth, vdim - i1, hodim, vdim - i2);
+                        using (Pen redPen = new Pen(Color.Red)) g.DrawLine(redPen, hodim - ScaleWidth, vdim - i1, hodim, vdim - i2);
                     }
                 }
 	      }
             // These are the axis lines. The horizontal one runs 10 pixels past the last tick
             // position.
-            g.DrawLine(new Pen(Color.FromArgb(0, 0, 0)), 15, vdim, hodim + 10, vdim);
-            g.DrawLine(new Pen(Color.FromArgb(0, 0, 0)), 15, vdim, 15, 3);
+            g.DrawLine(blackPen, 15, vdim, hodim + 10, vdim);
+            g.DrawLine(blackPen, 15, vdim, 15, 3);
 
             hodim = 15;
             int updown = 0;
@@ -195,13 +203,16 @@ namespace Melnevik
                 for (int i = 0; i <= 10; i++)
                 {
                     y1 = (int)(vdim - ScaleHend * updown);
-                    g.DrawString(Convert.ToString(x1), new System.Drawing.Font("Microsoft Sans Serif", 7F), new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(0, 0, 0)), hodim - 15, y1 - 5);
-                    g.DrawLine(new Pen(Color.FromArgb(0, 0, 0)), hodim, y1, hodim + 3, y1);
+                    g.DrawString(Convert.ToString(x1), tickFont, blackBrush, hodim - 15, y1 - 5);
+                    g.DrawLine(blackPen, hodim, y1, hodim + 3, y1);
                     x1 = x1 + 1;
                     updown++;
                 }
             }
 
+            tickFont.Dispose();
+            blackBrush.Dispose();
+            blackPen.Dispose();
             g.Dispose();
             if (ZoomMode == 1)
             {
