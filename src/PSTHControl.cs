@@ -115,9 +115,8 @@ namespace Melnevik
             FileStream psthFile = null;
             try
             {
-                psthFile = new FileStream(FileName, FileMode.Open, FileAccess.ReadWrite);
+                psthFile = new FileStream(FileName, FileMode.Open, FileAccess.Read);
                 BinaryReader br = new BinaryReader(psthFile);
-                BinaryWriter bw = new BinaryWriter(psthFile);
 
                 //check identifier
                 BalticId  = "";
