@@ -554,22 +554,18 @@ namespace Melnevik
             for (i = 1; i < 11; i++)
             {
                 ypos = Vpos - 36 - (i - 1) * (Vpos - 14) / 10;
-                // The tick labels use FreqScael as it stands before it is reset below, and are
-                // divided by 10.
+                // The tick labels are the bars' heights divided by their gain of 10 / FreqScael.
                 yvalue = (int)((Vpos - 45) * i * 0.1f * DataAq.FreqScael);
                 Freqdc[tmp].DrawString(WSI.ConverToString(yvalue/10, 0), new Font("Microsoft Sans Serif", 8), new SolidBrush(System.Drawing.Color.Red), 2, ypos - 5);
                 Freqdc[tmp].DrawLine(new Pen(Color.Red), 29, ypos, 25, ypos);
             }
-            // The bars are always drawn at a fixed gain of 10, whatever scale the axis labels
-            // used.
-            DataAq.FreqScael = 10;
             // Bin 0 is skipped and only positive power is drawn, each bin as a black bar at x = 29
             // + 5*j.
             for (j = 1; j < 100; j++)
             {
             if (DataAq.Clusterinfo[tmp].frequencyPower[j] > 0)
             {
-                val = (int)(DataAq.Clusterinfo[tmp].frequencyPower[j] * DataAq.FreqScael);
+                val = (int)(DataAq.Clusterinfo[tmp].frequencyPower[j] * 10 / DataAq.FreqScael);
                 int v1 = 29 + j * 5;
                 Freqdc[tmp].DrawLine(new Pen(Color.Black), v1, Vpos-20, v1, Vpos - 20 -val );
             }
