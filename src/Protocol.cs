@@ -154,7 +154,9 @@ namespace Melnevik
 
             g.DrawLine(new Pen(Color.Yellow), 0, 30, T1, 30);    //横线
 
-            for (N1 = 0; N1 < Ch1_N1; N1++)
+            // A pulse that starts past the preview's right edge, or repeats the first at the same
+            // place, adds nothing to it, so a train of millions is not drawn pulse by pulse.
+            for (N1 = 0; N1 < Ch1_N1 && T4 * N2 + T1 + N1 * T3 < DrawArea.Width && (N1 == 0 || T3 > 0); N1++)
             {
                 g.DrawLine(new Pen(Color.Red), T4 * N2 + T1 + N1 * T3, 5, T4 * N2 + T1 + N1 * T3, 30);
                 g.DrawLine(new Pen(Color.Red), T4 * N2 + T1 + N1 * T3, 5, T4 * N2 + T1 + T2 + N1 * T3, 5);
@@ -232,14 +234,18 @@ namespace Melnevik
             if (openFileDialog1.ShowDialog() == DialogResult.OK)  //保证打开一个已经存在文件
             {
                 fileStream = new FileStream(openFileDialog1.FileName, FileMode.Open, FileAccess.Read);
-                // A protocol file holds 39 words; a shorter file is refused before anything is loaded.
-                if (fileStream.Length < 156)
+                binaryReader = new BinaryReader(fileStream);
+                // A protocol file holds 39 words, and its fixed currents (words 33 and 34) fit their
+                // boxes; another file is refused before anything is loaded.
+                if (fileStream.Length >= 156)
+                    fileStream.Position = 132;
+                if (fileStream.Length < 156 || binaryReader.ReadUInt32() > Current1.Maximum || binaryReader.ReadUInt32() > Current2.Maximum)
                 {
                     fileStream.Close();
                     MessageBox.Show("Protocol File Invalid");
                     return;
                 }
-                binaryReader = new BinaryReader(fileStream);
+                fileStream.Position = 0;
 
                 this.Text = openFileDialog1.FileName;
                 Stim1to4.Text = "Pattern1";

@@ -5,7 +5,7 @@ using System.Reflection;
 using System.Windows.Forms;
 
 /// <summary>
-/// Answers the next file dialog that a window shows (Mono's managed dialog), and reads private members.
+/// Answers the next file dialog that a window shows (Mono's managed dialog), closes message boxes, and reads private members.
 /// </summary>
 static class FileDialogDriver
 {
@@ -29,6 +29,23 @@ static class FileDialogDriver
             timer.Start();
             action();
         }
+    }
+
+    /// <summary>Runs an action, closing a message box that it shows; tells whether one was shown.</summary>
+    public static bool MessageShown(Action action)
+    {
+        bool shown = false;
+        using (Timer timer = new Timer { Interval = 50 })
+        {
+            timer.Tick += (s, e) =>
+            {
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.GetType().Name == "MessageBoxForm");
+                if (box != null) { shown = true; box.Close(); }
+            };
+            timer.Start();
+            action();
+        }
+        return shown;
     }
 
     public static T Get<T>(object owner, string name)

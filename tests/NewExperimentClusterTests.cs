@@ -119,23 +119,6 @@ public class NewExperimentClusterTests : IDisposable
         Assert.Equal(f.DataAq.ArrayClusterColor[4].ToArgb(), OnOutline(f, 10));
     }
 
-    /// <summary>Runs an action, closing a message box that it shows; tells whether one was shown.</summary>
-    static bool MessageShown(Action action)
-    {
-        bool shown = false;
-        using (Timer timer = new Timer { Interval = 50 })
-        {
-            timer.Tick += (s, e) =>
-            {
-                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.GetType().Name == "MessageBoxForm");
-                if (box != null) { shown = true; box.Close(); }
-            };
-            timer.Start();
-            action();
-        }
-        return shown;
-    }
-
     [Fact]
     public void ATruncatedClusterFileIsToldAndNothingOfItIsUsed()
     {
@@ -145,7 +128,7 @@ public class NewExperimentClusterTests : IDisposable
         File.WriteAllBytes(sort, file.Take(40 + 8 * BitConverter.ToInt32(file, 24) + 16).ToArray());
 
         NewExperiment f = LoadingClusters(sort);
-        Assert.True(MessageShown(() => FastOpen(f, rec)));
+        Assert.True(FileDialogDriver.MessageShown(() => FastOpen(f, rec)));
         Get<TabControl>(f, "tabControl1").SelectedIndex = 2;
         Label[] counts = Get<Label[]>(f, "lblInfoC");
         Assert.Equal("N0:18", counts[0].Text);

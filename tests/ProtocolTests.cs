@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -68,6 +69,13 @@ public class ProtocolTests
             foreach (string box in new[] { "is12", "selecti2", "ds41", "FC2" })
                 Assert.False(Get<CheckBox>(form, box).Checked, box);
             Assert.Equal(156, new FileInfo(file).Length);
+
+            // A text file is refused with a message before any of it is loaded.
+            string notes = Path.Combine(Path.GetDirectoryName(file), "notes.txt");
+            File.WriteAllText(notes, string.Concat(Enumerable.Repeat("Notes of the day, not a protocol. ", 6)));
+            Assert.True(MessageShown(() => Answer(notes, () => Click(form, "menuItem2"))));
+            Assert.Equal(new uint[] { 100, 50, 500, 7000, 10, 3 }, Values(form.Stim[0]));
+            Assert.Equal(123m, Get<NumericUpDown>(form, "Current1").Value);
         }
         Directory.Delete(Path.GetDirectoryName(file), true);
     }
@@ -113,12 +121,18 @@ public class ProtocolTests
             TypeAndEnter(form, "NumericUpDown_T1", "250");
             Get<ComboBox>(form, "Stim1to4").SelectedItem = "Pattern2";
             TypeAndEnter(form, "NumericUpDown_T3", "40");
+            // A train of two million pulses redraws the preview at once: its pulses fall on one line.
+            var watch = System.Diagnostics.Stopwatch.StartNew();
+            TypeAndEnter(form, "NumericUpDown_N1", "2000000");
+            Assert.True(watch.ElapsedMilliseconds < 1000, watch.ElapsedMilliseconds + " ms");
+            Assert.Equal(Color.Red.ToArgb(), ((Bitmap)Get<PictureBox>(form, "pictureBox1").Image).GetPixel(0, 15).ToArgb());
             Answer(file, () => Click(form, "menuItem3"));
         }
         byte[] bytes = File.ReadAllBytes(file);
         Assert.Equal(156, bytes.Length);
         Assert.Equal(250u, BitConverter.ToUInt32(bytes, 0));
         Assert.Equal(40u, BitConverter.ToUInt32(bytes, 24 + 8));
+        Assert.Equal(2000000u, BitConverter.ToUInt32(bytes, 24 + 16));
         Directory.Delete(Path.GetDirectoryName(file), true);
     }
 
