@@ -852,7 +852,7 @@ namespace Melnevik
                 baseline = baseline + DataBuf[a];
 
             if (BaseLineSamplePoint != 0)
-                baseline = (int)(baseline / BaseLineSamplePoint);
+                baseline = baseline / BaseLineSamplePoint;
             else
                 baseline = DataBuf[0];
 
@@ -944,7 +944,7 @@ namespace Melnevik
             // The 90% level is 90% of J's raw count measured from zero, not from the baseline.
             // Example: J=500 gives a level of 450.
             y = DataBuf[SamplePoint[PJ].n];
-            y = (double)y * 9 / 10;
+            y = y * 9 / 10;
             for (a = SamplePoint[PH].n; ((a < SamplePoint[PJ].n) && (Done == 0)); a = a + 1)
             {
                 if ((DataBuf[a] <= y) && (DataBuf[a + 1] > y)) Done = 1;
