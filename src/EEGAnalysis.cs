@@ -134,7 +134,7 @@ namespace Melnevik
                 // Calculate the slope
                 Result = 10.0f * (V90 - V10) / (P1 - P2);
                 Result *= VScale[0];
-                Result = (int)(Result * 100) / (float)100.0f;
+                Result = (int)(Result * 100) / 100.0f;
             }
             return Result;
         }
@@ -208,7 +208,7 @@ namespace Melnevik
                 Result *= VScale[0];
                 // Truncates toward zero to two decimals: 3.149 becomes 3.14 and −3.149 becomes
                 // −3.14.
-                Result = (int)(Result * 100) / (float)100.0f;
+                Result = (int)(Result * 100) / 100.0f;
             }
             return Result;
         }
@@ -248,7 +248,7 @@ namespace Melnevik
             // Calculate the slope
             Result = 10.0f * (V90 - V10) / (P1 - P2);
             Result *= VScale[0];
-            Result = (int)(Result * 100) / (float)100.0f;
+            Result = (int)(Result * 100) / 100.0f;
             return Result;
         }
 
@@ -302,7 +302,7 @@ namespace Melnevik
                 // units.
                 Result = 10.0 * (buf[t2] - buf[t1]) / (t2 - t1);
                 Result *= VScale[0];
-                Result = (int)(Result * 100) / (float)100.0f;//dorost kardan nagte badazaer Result
+                Result = (int)(Result * 100) / 100.0f;//dorost kardan nagte badazaer Result
             }
             // After the two-decimal truncation, the value is rounded to hundredths, which drops the
             // float division's error: 12.67f becomes 12.67.
@@ -486,9 +486,9 @@ namespace Melnevik
                     FFTReal[N] = FFTReal[N] + Math.Cos(PI2D2 * N * i) * DataBuf[i];
                     FFTImg[N] = FFTImg[N] + Math.Sin(PI2D2 * N * i) * DataBuf[i];
                 }
-                FFTReal[N] = FFTReal[N] * 10 * 2 / (double)N2;
-                FFTImg[N] = FFTImg[N] * 10 * 2 / (double)N2;
-                FFTPower[N] = (FFTReal[N] * FFTReal[N]) + (double)FFTImg[N] * FFTImg[N];
+                FFTReal[N] = FFTReal[N] * 10 * 2 / N2;
+                FFTImg[N] = FFTImg[N] * 10 * 2 / N2;
+                FFTPower[N] = (FFTReal[N] * FFTReal[N]) + FFTImg[N] * FFTImg[N];
                 FFTPower[N] = Math.Pow( FFTPower[N] ,(0.5f));
 
                 // Real and imaginary parts are rounded to whole numbers before the phase is taken.
@@ -572,7 +572,7 @@ namespace Melnevik
                     }
                     SpectoFFTReal[j, F1] = SpectoFFTReal[j, F1] * 2 / (double)TimeResulatin;
                     SpectoFFTImg[j, F1] = SpectoFFTImg[j, F1] * 2 / (double)TimeResulatin;
-                    SpectoFFTPower[j, F1] = (SpectoFFTReal[j, F1] * SpectoFFTReal[j, F1]) + (double)SpectoFFTImg[j, F1] * SpectoFFTImg[j, F1];
+                    SpectoFFTPower[j, F1] = (SpectoFFTReal[j, F1] * SpectoFFTReal[j, F1]) + SpectoFFTImg[j, F1] * SpectoFFTImg[j, F1];
                     SpectoFFTPower[j, F1] = Math.Pow(SpectoFFTPower[j, F1], (0.5f));
 
 
@@ -671,8 +671,8 @@ namespace Melnevik
                     for (i = m; i <= n; i += istep)
                     {
                         j = i + mmax;
-                        tempr = (double)wr * data[j - 1] - wi * data[j];
-                        tempi = (double)wr * data[j] + wi * data[j - 1];
+                        tempr = wr * data[j - 1] - wi * data[j];
+                        tempi = wr * data[j] + wi * data[j - 1];
 
                         data[j - 1] = data[i - 1] - tempr;
                         data[j] = data[i] - tempi;
