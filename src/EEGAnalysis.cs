@@ -109,7 +109,7 @@ namespace Melnevik
             double Result = 0;
             double P1 = 0, P2 = 0;
             double V10 = 0, V90 = 0;
-            int error = 0;
+            int Done = 0;
 
             // no slope if TPeriod<=0
             if (t2 > t1)
@@ -120,11 +120,11 @@ namespace Melnevik
                 V10 = (((double)buf[t2] - buf[t1]) * 0.1f) + buf[t1];
 
                 //--- Positive ----
-                for (i = t1; error == 0 && i <= t2; i++)
+                for (i = t1; Done == 0 && i <= t2; i++)
                     if (buf[i] <= V10)
                     {
                         P2 = i;
-                        error = 1;
+                        Done = 1;
                     }
                 // The loop stops at the first sample above V90, so P1 is the last index before it.
                 for (i = t1; buf[i] <= V90 && i <= t2; i++)
@@ -150,7 +150,7 @@ namespace Melnevik
             double Result = 0;
             double P1 = 0, P2 = 0;
             double V10 = 0, V90 = 0;
-            int error = 0;
+            int Done = 0;
 
             // no slope if TPeriod<=0
             if (t2 > t1)
@@ -161,25 +161,25 @@ namespace Melnevik
                     V10 = (((double)buf[t2] - buf[t1]) * 0.1f) + buf[t1];
 
                     //--- Negative ----
-                    for (i = t1; error == 0 && i <= t2; i++)
+                    for (i = t1; Done == 0 && i <= t2; i++)
                     {
                         // Index 0 is skipped, so the crossing test starts no earlier than sample
                         // 1.
                         if (i == 0) i = 1;
-                        if ((buf[i] >= V90) && buf[i + 1] < V90) error = 1;
+                        if ((buf[i] >= V90) && buf[i + 1] < V90) Done = 1;
                     }
                     // The for loop has already run i++ after the crossing test hit, so P1 is one
                     // past the sample where the crossing was found. P2 gets the same offset, so P1
                     // - P2 is unaffected. If no crossing is found, the point stays 0.
-                    if (error == 1) P1 = i;
-                    error = 0;
+                    if (Done == 1) P1 = i;
+                    Done = 0;
 
-                    for (i = t1; error == 0 && i <= t2; i++)
+                    for (i = t1; Done == 0 && i <= t2; i++)
                     {
                         if (i == 0) i = 1;
-                        if ((buf[i] >= V10) && buf[i + 1] < V10) error = 1;
+                        if ((buf[i] >= V10) && buf[i + 1] < V10) Done = 1;
                     }
-                    if (error == 1) P2 = i;
+                    if (Done == 1) P2 = i;
                 }
                 else
                 {
@@ -187,20 +187,20 @@ namespace Melnevik
                     V10 = (((double)buf[t2] - buf[t1]) * 0.1f) + buf[t1];
 
                     //--- Positive ----
-                    for (i = t1; error == 0 && i <= t2; i++)
+                    for (i = t1; Done == 0 && i <= t2; i++)
                     {
                         if (i == 0) i = 1;
-                        if ((buf[i] <= V90) && buf[i + 1] > V90) error = 1;
+                        if ((buf[i] <= V90) && buf[i + 1] > V90) Done = 1;
                     }
-                    if (error == 1) P1 = i;
-                    error = 0;
+                    if (Done == 1) P1 = i;
+                    Done = 0;
 
-                    for (i = t1; error == 0 && i <= t2; i++)
+                    for (i = t1; Done == 0 && i <= t2; i++)
                     {
                         if (i == 0) i = 1;
-                        if ((buf[i] <= V10) && buf[i + 1] > V10) error = 1;
+                        if ((buf[i] <= V10) && buf[i + 1] > V10) Done = 1;
                     }
-                    if (error == 1) P2 = i;
+                    if (Done == 1) P2 = i;
                 }
 
                 // Calculate the slope
@@ -222,27 +222,27 @@ namespace Melnevik
             double Result = 0;
             double P1 = 0, P2 = 0;
             double V10 = 0, V90 = 0;
-            int error = 0;
+            int Done = 0;
 
             if (t2 > t1)
             {
                 V90 = (((double)buf[t2] - buf[t1]) * 0.9f) + buf[t1];
                 V10 = (((double)buf[t2] - buf[t1]) * 0.1f) + buf[t1];
 
-                for (i = t1; error == 0 && i <= t2; i++)
+                for (i = t1; Done == 0 && i <= t2; i++)
                 {
                     if (i == 0) i = 1;
-                    if ((buf[i] <= V90) && buf[i + 1] > V90) error = 1;
+                    if ((buf[i] <= V90) && buf[i + 1] > V90) Done = 1;
                 }
-                if (error == 1) P1 = i;
-                error = 0;
+                if (Done == 1) P1 = i;
+                Done = 0;
 
-                for (i = t1; error == 0 && i <= t2; i++)
+                for (i = t1; Done == 0 && i <= t2; i++)
                 {
                     if (i == 0) i = 1;
-                    if ((buf[i] <= V10) && buf[i + 1] > V10) error = 1;
+                    if ((buf[i] <= V10) && buf[i + 1] > V10) Done = 1;
                 }
-                if (error == 1) P2 = i;
+                if (Done == 1) P2 = i;
             }
 
             // Calculate the slope
