@@ -50,7 +50,7 @@ namespace Melnevik
 								// A zero baseline cell leaves AnalysisData unchanged for that
 								// cell, but the old value still takes part in min and max.
 								if (Data[BaseLineID][j] != 0)
-									AnalysisData[i][j] = Math.Round(((double) ((Data[i][j]*100) / Data[BaseLineID][j])), 1);
+									AnalysisData[i][j] = Math.Round(((Data[i][j]*100) / Data[BaseLineID][j]), 1);
 								if (AnalysisData[i][j] < minScale[j])
 									minScale[j] = AnalysisData[i][j];
 								if (AnalysisData[i][j] > maxScale[j])

@@ -261,8 +261,8 @@ new Font("Microsoft Sans Serif", 10), new SolidBrush(Color.FromArgb(255, 0, 0)),
 
             // The axis gets RowNumbers + 1 labels, each vScale apart. Example: min 0, max 50 over
             // 10 rows gives labels 0, 5, ..., 50.
-            vScale = ((double)(maxValue
-                - minValue)) / RowNumbers;
+            vScale = (maxValue
+                - minValue) / RowNumbers;
             l = GeraphColumnH - 20;
 
             scale = (l - 30) / (double)RowNumbers;

@@ -202,7 +202,7 @@ namespace Melnevik
             {
                 for (int i = 0; i <= 10; i++)
                 {
-                    y1 = (int)(vdim - ScaleHend * updown);
+                    y1 = vdim - ScaleHend * updown;
                     g.DrawString(Convert.ToString(x1), tickFont, blackBrush, hodim - 15, y1 - 5);
                     g.DrawLine(blackPen, hodim, y1, hodim + 3, y1);
                     x1 = x1 + 1;

@@ -142,7 +142,7 @@ namespace Melnevik
                
             // spin is the label stride, about every tenth column, with at least 1 so the modulo
             // never divides by zero.
-            spin = (Int32)Columniz / 10;
+            spin = Columniz / 10;
             if (spin == 0) spin = 1;
             // The loop runs one step past the last column, <= ColumnTo, so a closing tick is
             // drawn. Line segments are limited to m < ColumnTo - 1 below, because each segment
@@ -229,10 +229,10 @@ namespace Melnevik
             if (MaxRange == MinRange) MaxRange = MinRange + Columniz - 1;
             // tt is the y-label value step. For example, a range of 0..90 over 10 columns gives 90
             // / 9 = 10 per label.
-            tt = (Double)(MaxRange - MinRange) / (Columniz - 1);
+            tt = (MaxRange - MinRange) / (Columniz - 1);
             // a is the pixel spacing of the y labels, which divides the plot height into Columniz
             // steps.
-            a = (Int32)((zscore - 20) / Columniz);     //Norm the column    
+            a = (zscore - 20) / Columniz;     //Norm the column    
 
             t = MinRange;
 
@@ -269,12 +269,12 @@ namespace Melnevik
             if (HDimRowTextBox.Text != "")  Note = Note + "(" + HDimRowTextBox.Text + ")";
             int noteH = (int)StringSize(Note).Width;
             
-            Int32 OffsetYy = (Int32)a ;
+            Int32 OffsetYy = a ;
             String Note1 = "";
             if (VDimRowTextBox.Text != "") Note1 = Note1 + "(" + VDimRowTextBox.Text + ")";
             int noteV = (int)StringSize(Note1).Width;
             
-            G.DrawString(Note, new Font("Microsoft Sans Serif", 7), new SolidBrush(Color.FromArgb(0, 0, 0)), (int)(GeraphRowW / 2 - noteH), GeraphRowH-15);
+            G.DrawString(Note, new Font("Microsoft Sans Serif", 7), new SolidBrush(Color.FromArgb(0, 0, 0)), GeraphRowW / 2 - noteH, GeraphRowH-15);
             G.DrawString(Note1, new Font("Microsoft Sans Serif", 7), new SolidBrush(Color.FromArgb(0, 0, 0)), 15, 1);
 
             if (ShowMode == 1)
@@ -295,15 +295,15 @@ namespace Melnevik
                 if (OffsetYy < 20) 
                 {
                     OffsetYy = 20;
-                    Note1 = Convert.ToString(OffsetYy - (Int32)a);
+                    Note1 = Convert.ToString(OffsetYy - a);
                 }
                 if (VDimRowTextBox.Text != "") Note1 = Note1 + "(" + VDimRowTextBox.Text + ")";
                 noteV = (int)StringSize(Note1).Width;
                 
                 G.DrawLine(new Pen(Color.FromArgb(0, 0, 0)), GeraphRowW - 30, 23, GeraphRowW - 10, 23);
                 G.DrawLine(new Pen(Color.FromArgb(0, 0, 0)), GeraphRowW - 30, 3, GeraphRowW - 30, 23);
-                G.DrawString(Note, new Font("Microsoft Sans Serif", 7), new SolidBrush(Color.FromArgb(0, 0, 0)), (int)(GeraphRowW - noteH ), 22);
-                G.DrawString(Note1, new Font("Microsoft Sans Serif", 7), new SolidBrush(Color.FromArgb(0, 0, 0)), (int)(GeraphRowW - noteV - 24), 1);
+                G.DrawString(Note, new Font("Microsoft Sans Serif", 7), new SolidBrush(Color.FromArgb(0, 0, 0)), GeraphRowW - noteH, 22);
+                G.DrawString(Note1, new Font("Microsoft Sans Serif", 7), new SolidBrush(Color.FromArgb(0, 0, 0)), GeraphRowW - noteV - 24, 1);
 
             }
             Color MeanColor = Color.Black;
