@@ -360,8 +360,7 @@ namespace Melnevik
 
             for (i = 0; i < ColumnNumbers; i++)
             {
-                int a = (int)StringSize(System.Convert.ToString(NameColumn[i])).Width + 10;
-                ColumnPropertie[i].Widht = a;
+                ColumnPropertie[i].Widht = (int)StringSize(System.Convert.ToString(NameColumn[i])).Width + 10;
             }
 
             // The visible columns share the width left after a 200-pixel margin. For example,

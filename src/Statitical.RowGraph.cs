@@ -683,15 +683,11 @@ namespace Melnevik
 
         private void ZoomMenu_Click(object sender, EventArgs e)
         {
-            Int32 A, B;
-
             // Zooming in shows an overlay picture box sized to the form. Zooming out hides it and
             // redraws whichever chart had been zoomed, back onto its normal bitmap.
             if (ZoomMode == 0)
             {
-                A = this.Width - 50;
-                B = this.Height - 50;
-                GeraphZoomPicture.Size = new Size(A, B);
+                GeraphZoomPicture.Size = new Size(this.Width - 50, this.Height - 50);
                 GeraphZoomPicture.Location = new Point(0, 10);
                 GeraphZoomPicture.Visible = true;
                 ZoomMode = 1;
@@ -757,7 +753,6 @@ namespace Melnevik
             // A window whose first open failed has shown no table, and leaves the settings as they were.
             if (FirstDraw != 0)
                 SaveConfig();
-            Int32 n;
             if (ZoomMode == 1)
             {
                 GeraphZoomPicture.Visible = false;
@@ -766,8 +761,7 @@ namespace Melnevik
                 if (PictureBoxSelected == "GeraphColumnPictureBox") DrawColumnGeraph(IDi, ShowRowMode);
                 if (PictureBoxSelected == "GeraphRowPictureBox")
                 {
-                    n = SelRowGeraph;
-                    DrawRowGeraph(n, ShowRowMode);
+                    DrawRowGeraph(SelRowGeraph, ShowRowMode);
                 }
             }
             

@@ -638,7 +638,7 @@ namespace Melnevik
        /// </summary>
        void RefreshScope()
 	   {
-        int i,h,x,ume,l;
+        int i,x,ume,l;
         STScope0.Clear(Color.FromArgb(208,215,229));
         int Start=13+HorizentalOffset;
         int end=Start+12;
@@ -647,8 +647,7 @@ namespace Melnevik
 
         for (i=Start;i<end;i++)
         {
-        h=(int)StringSize(Convert.ToString(NameColumn[i])).Width+10;
-        ColumnPropertie[i].Widht=h;
+        ColumnPropertie[i].Widht=(int)StringSize(Convert.ToString(NameColumn[i])).Width+10;
         }
         // Splits the width evenly across the visible columns. If Start is not below end, there
         // is no column to draw and the divisor is kept at 1.
@@ -685,8 +684,7 @@ namespace Melnevik
         SizeF StringSize(string str)
         {
         Graphics grap=this.CreateGraphics();
-        SizeF s=grap.MeasureString(str,this.Font);
-        return s;
+        return grap.MeasureString(str,this.Font);
         }
     }
 
