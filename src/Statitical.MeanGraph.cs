@@ -96,19 +96,19 @@ namespace Melnevik
 
             // find max & Min 
 
-            double MaxSd = 4294967296.0;
-            double  MinSd = -4294967296.0;
+            double MinMean = 4294967296.0;
+            double  MaxMean = -4294967296.0;
 
             double lineScaleSd = 1;
 
-            // MaxSd starts high and only ever moves down, so it ends as the smallest mean in the
-            // range. MinSd starts low and only ever moves up, so it ends as the largest.
+            // MinMean starts high and only ever moves down, so it ends as the smallest mean in the
+            // range. MaxMean starts low and only ever moves up, so it ends as the largest.
             for (int r = ColumnFrom - 1; r < ColumnTo; r++)
             {
-                if (MeanData[r] < MaxSd)
-                    MaxSd = MeanData[r];
-                if (MeanData[r] > MinSd)
-                    MinSd = MeanData[r];
+                if (MeanData[r] < MinMean)
+                    MinMean = MeanData[r];
+                if (MeanData[r] > MaxMean)
+                    MaxMean = MeanData[r];
             }
 
             // Both ColumnTo and ColumnFrom are 1-based here, and the check above keeps ColumnTo
@@ -124,10 +124,10 @@ namespace Melnevik
            
             // The vertical factor divides the plot height by the sum of those two extremes. A zero
             // sum falls back to a factor of plain pixels, which avoids dividing by zero.
-            if (MinSd +MaxSd == 0)
+            if (MaxMean +MinMean == 0)
                 lineScaleSd = vdim - 10;
             else
-                lineScaleSd = (vdim - 10) / (MinSd + MaxSd);
+                lineScaleSd = (vdim - 10) / (MaxMean + MinMean);
 
 
             // One font, brush and pen serve every tick and label below, and are released at the end.
