@@ -84,7 +84,7 @@ namespace Melnevik
         /// </summary>
         void file_open()
         {
-        int RowTemp=0;
+        int FirstColumn=0;
         int OpenError=0;
 		int i=0;
 		int j=0;
@@ -282,8 +282,8 @@ namespace Melnevik
         	DrawTable();
         else
         EditTable();
-        RowTemp=0;
-        Columnlist.SelectedIndex=RowTemp;        
+        FirstColumn=0;
+        Columnlist.SelectedIndex=FirstColumn;        
         FindeDataScale=0;
         FindeScale();
         FindeAnalysisScale=0;
@@ -292,7 +292,7 @@ namespace Melnevik
         ShowColumnMode=0;
         SimpelMenu.Checked=false;
         ZoomMode=0;
-        DrawColumnGeraph(RowTemp,ShowColumnMode);
+        DrawColumnGeraph(FirstColumn,ShowColumnMode);
         Addmenu.Enabled=true;
         
 		// The range reaches one past the row count because of the leading "Mean" entry in the row
