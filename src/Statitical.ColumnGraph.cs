@@ -371,7 +371,7 @@ new Font("Microsoft Sans Serif", 10), new SolidBrush(Color.FromArgb(255, 0, 0)),
         /// </summary>
         public void LblData_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
         {
-            int counter, ff, i = 0;
+            int counter, ColumnIndex, i = 0;
             Label grid = (Label)sender;
             int colorMode = 0;
 
@@ -381,7 +381,7 @@ new Font("Microsoft Sans Serif", 10), new SolidBrush(Color.FromArgb(255, 0, 0)),
             }
             if (e.Button == MouseButtons.Left)
             {
-                ff = 0; IDj = 0;
+                ColumnIndex = 0; IDj = 0;
                 DefultAllLabel();
                 // The visible window covers VerticalOffset to VerticalOffset + NRow - 1. It is
                 // clamped so it never goes past the loaded rows or columns.
@@ -399,7 +399,7 @@ new Font("Microsoft Sans Serif", 10), new SolidBrush(Color.FromArgb(255, 0, 0)),
                     {
                         if ((grid.Location.Y == LblData[counter, i].Location.Y))
                         {
-                            ff = counter;
+                            ColumnIndex = counter;
                             IDj = LblY;
                             colorMode = 1;
                         }
@@ -430,7 +430,7 @@ new Font("Microsoft Sans Serif", 10), new SolidBrush(Color.FromArgb(255, 0, 0)),
                             {
                                 // Step1 is added to turn the visible column position into an
                                 // absolute column index for the graph.
-                                ff = counter + Step1;
+                                ColumnIndex = counter + Step1;
                                 colorMode = 1;
                             }
                         }
@@ -439,7 +439,7 @@ new Font("Microsoft Sans Serif", 10), new SolidBrush(Color.FromArgb(255, 0, 0)),
                         {
                             ClearAnalysisRow();
                             AllAnalysis();
-                            DrawColumnGeraph(ff, ShowColumnMode);
+                            DrawColumnGeraph(ColumnIndex, ShowColumnMode);
                         }
                     }
                 }
@@ -667,7 +667,7 @@ new Font("Microsoft Sans Serif", 10), new SolidBrush(Color.FromArgb(255, 0, 0)),
         private void SetBaseLineMenu_Click(object sender, System.EventArgs e)
         {
             // ii converts the absolute row IDj to its visible grid position.
-            int ii = IDj - VerticalOffset, ss = 0;
+            int ii = IDj - VerticalOffset, HasZero = 0;
             // The baseline is cleared first, so a rejected choice leaves no baseline at all.
             if (RowEnabled[IDj] == 1)
             {
@@ -679,15 +679,15 @@ new Font("Microsoft Sans Serif", 10), new SolidBrush(Color.FromArgb(255, 0, 0)),
                         DefultAllLabel();
                         if (IDj > 0)
                         {
-                            ss = 0;
+                            HasZero = 0;
                             // A row with any zero column is rejected, since deviation from the
                             // baseline is measured against its values.
-                            for (int kk = 0; (kk < ColumnNumbers) && (ss == 0); kk++)
+                            for (int kk = 0; (kk < ColumnNumbers) && (HasZero == 0); kk++)
                             {
                                 if (Data[IDj - 1][kk] == 0)
-                                    ss = 1;
+                                    HasZero = 1;
                             }
-                            if (ss != 1)
+                            if (HasZero != 1)
                             {
                                 item.BackColor = System.Drawing.Color.YellowGreen;
                                 item.ForeColor = System.Drawing.Color.FromArgb(220, 0, 0);
@@ -714,9 +714,9 @@ new Font("Microsoft Sans Serif", 10), new SolidBrush(Color.FromArgb(255, 0, 0)),
             {
                 System.Windows.Forms.MessageBox.Show("you can't select Disabled Row for Baseline", "Statitical Analysis");
             }
-            // ss stays 0 when the row is disabled or no control matched, so those cases fall
+            // HasZero stays 0 when the row is disabled or no control matched, so those cases fall
             // through to the BaseLineID check, which is -1 after the reset.
-            if (ss==1)
+            if (HasZero==1)
             {
                 System.Windows.Forms.MessageBox.Show("This row has some Columns by Zero Value, So it is not suitable baseline!");
             }

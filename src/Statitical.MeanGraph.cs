@@ -411,8 +411,8 @@ namespace Melnevik
 
         private void Addmenu_Click(object sender, System.EventArgs e)
         {
-            int t2;
-            int t1;
+            int SavedColumnFrom;
+            int SavedColumnTo;
 
             if (openFileDialog1.ShowDialog() == DialogResult.OK)
             {
@@ -424,8 +424,8 @@ namespace Melnevik
                 // The current column range is saved before file_Add, because loading can change
                 // ColumnFrom and ColumnTo. The saved range is reapplied afterwards only where it
                 // still fits the new column count.
-                t1 = ColumnTo;
-                t2 = ColumnFrom;
+                SavedColumnTo = ColumnTo;
+                SavedColumnFrom = ColumnFrom;
                 AddFileError = 0;
                 file_Add();
 
@@ -437,8 +437,8 @@ namespace Melnevik
                     // last index being lineRead - 1.
                     vScrollBar1.Maximum = lineRead - 1;
                     DefultAllLabel();
-                    if (t1 <= ColumnNumbers) ColumnToCombo.SelectedIndex = t1 - 1;
-                    if (t2 <= ColumnNumbers) ColumnFromCombo.SelectedIndex = t2 - 1;
+                    if (SavedColumnTo <= ColumnNumbers) ColumnToCombo.SelectedIndex = SavedColumnTo - 1;
+                    if (SavedColumnFrom <= ColumnNumbers) ColumnFromCombo.SelectedIndex = SavedColumnFrom - 1;
                 }
                 else
                 {

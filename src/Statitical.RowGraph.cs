@@ -19,7 +19,7 @@ namespace Melnevik
         {
             Int32 n, a, m, ua;
 	        Int32 Columniz;
-            Int32 zscore, spin;
+            Int32 zscore, LabelStride;
             Double tickz = 0, tick = 1;
             Double Max = 0, Min = 1;
 	        Int32 Height ;
@@ -138,12 +138,12 @@ namespace Melnevik
 
             tickz = 0;
             tick = 0;
-            spin = 1;
+            LabelStride = 1;
                
-            // spin is the label stride, about every tenth column, with at least 1 so the modulo
+            // LabelStride labels about every tenth column, with at least 1 so the modulo
             // never divides by zero.
-            spin = Columniz / 10;
-            if (spin == 0) spin = 1;
+            LabelStride = Columniz / 10;
+            if (LabelStride == 0) LabelStride = 1;
             // The loop runs one step past the last column, <= ColumnTo, so a closing tick is
             // drawn. Line segments are limited to m < ColumnTo - 1 below, because each segment
             // reads the value at m + 1.
@@ -154,12 +154,12 @@ namespace Melnevik
                     if (ZoomMode == 1)
                     {
                         G.DrawString(Convert.ToString(m), new Font("Microsoft Sans Serif", 7), new SolidBrush(Color.FromArgb(0, 0, 0)), X_start - 3, zscore);
-                        if (m % spin == 0) G.DrawLine(new Pen(Color.FromArgb(0, 0, 0)), X_start, zscore, X_start, zscore - 8);
+                        if (m % LabelStride == 0) G.DrawLine(new Pen(Color.FromArgb(0, 0, 0)), X_start, zscore, X_start, zscore - 8);
                         else G.DrawLine(new Pen(Color.FromArgb(0, 0, 0)), X_start, zscore, X_start, zscore - 3);
                     }
                     else
                     {
-                        if (m % spin == 0 || m == ColumnTo)
+                        if (m % LabelStride == 0 || m == ColumnTo)
                         {
                             G.DrawString(Convert.ToString(m), new Font("Microsoft Sans Serif", 7), new SolidBrush(Color.FromArgb(0, 0, 0)), X_start - 3, zscore);
                             G.DrawLine(new Pen(Color.FromArgb(0, 0, 0)), X_start, zscore, X_start, zscore - 6);
@@ -236,8 +236,8 @@ namespace Melnevik
 
             t = MinRange;
 
-            spin = Columniz / 10;
-            if (spin == 0) spin = 1;
+            LabelStride = Columniz / 10;
+            if (LabelStride == 0) LabelStride = 1;
             X_start = 15;
 
             if (Form1.PasswordValid[11] == 1 && ShowMode == 0 && OffsetHoldRow == 0 && abortnumber == 0   )
@@ -254,7 +254,7 @@ namespace Melnevik
                     else if (tt >= 0.01) t = Math.Round(t, 2);
                     else if (tt >= 0.001) t = Math.Round(t, 3);
 
-                    if (m % spin == 0 || m == Columniz - 1)
+                    if (m % LabelStride == 0 || m == Columniz - 1)
                     {
                         G.DrawString(Convert.ToString(t), new Font("Microsoft Sans Serif", 7), new SolidBrush(Color.FromArgb(0, 0, 0)), X_start - 15, (Int32)tick - 5);
                         G.DrawLine(new Pen(Color.FromArgb(0, 0, 0)), X_start, (Int32)tick, X_start + 6, (Int32)tick);

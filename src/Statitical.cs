@@ -638,7 +638,7 @@ namespace Melnevik
        /// </summary>
        void RefreshScope()
 	   {
-        int i,x,ume,l;
+        int i,x,RightEdge,l;
         STScope0.Clear(Color.FromArgb(208,215,229));
         int Start=13+HorizentalOffset;
         int end=Start+12;
@@ -652,20 +652,20 @@ namespace Melnevik
         // Splits the width evenly across the visible columns. If Start is not below end, there
         // is no column to draw and the divisor is kept at 1.
         x=(Form1.MasterWidth-100)/Math.Max(end-Start,1);
-        ume=x;
+        RightEdge=x;
         for (i=Start;i<end;i++)
         {
          
-        // ume is the right edge of the current column, and the text is centred at ume-x/2.
+        // RightEdge is the right edge of the current column; the text is centred at RightEdge-x/2.
         if (i>Start)
-        ume=ume+x;        
-        STScope0.DrawString(Convert.ToString(NameColumn[i]),Color.Red,ume-(x/2),10);
-        STScope0.DrawLine(new Pen(Color.White),ume-x,0,ume-x,400);
+        RightEdge=RightEdge+x;        
+        STScope0.DrawString(Convert.ToString(NameColumn[i]),Color.Red,RightEdge-(x/2),10);
+        STScope0.DrawLine(new Pen(Color.White),RightEdge-x,0,RightEdge-x,400);
         for(l=0;l<lineRead-2;l++)
         {
         // Rows are drawn 20 pixels apart below a 30-pixel header band. The raw fields still
         // hold the three leading fields before column 0.
-        STScope0.DrawString(Convert.ToString(StrColumnData[l][i+3]),Color.Black,ume-(x/2),30+(20*l));
+        STScope0.DrawString(Convert.ToString(StrColumnData[l][i+3]),Color.Black,RightEdge-(x/2),30+(20*l));
         STScope0.DrawLine(new Pen(Color.White),0,28+(l*(20)),this.Width,28+(l*(20)));
         }
         }
