@@ -582,7 +582,7 @@ namespace Melnevik
             FColor[8] = Color.FromArgb(226, 0, 0);
             FColor[9] = Color.FromArgb(128, 0, 0);
             FColor[10] = Color.FromArgb(0, 0, 0);
-            Color hoge = FColor[0];
+            Color barColor = FColor[0];
 
             int b_h = b.Height;
             int b_w = b.Width;
@@ -687,7 +687,7 @@ namespace Melnevik
 
                   int NPcount;
                   NPcount = dt / 40;
-                  hoge = FColor[Math.Min(NPcount, 10)];
+                  barColor = FColor[Math.Min(NPcount, 10)];
                   arrayKa[i * j] = NPcount;
                   if (NPcount > 10)
                   {
@@ -698,7 +698,7 @@ namespace Melnevik
 
                   for (k = 0; k < 5; k++)
 
-                      g.DrawLine(new Pen(hoge), j * 5 + k + 30, sY, j * 5 + k + 30, tmpsY);
+                      g.DrawLine(new Pen(barColor), j * 5 + k + 30, sY, j * 5 + k + 30, tmpsY);
 
                   sY = tmpsY;
               }
