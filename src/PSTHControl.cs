@@ -754,10 +754,10 @@ namespace Melnevik
                  }
             }
 
-            int[] gugu = new int[500];
+            int[] meanPower = new int[500];
             for (i = 0; i <= 400; i++)
             {
-                gugu[i] = 0;
+                meanPower[i] = 0;
             }
 
             int va = FileBuffer.TrialTo - FileBuffer.TrialFrom + 1;
@@ -767,9 +767,9 @@ namespace Melnevik
             {
                 for (int jj = 0; jj < FileBuffer.TrialNumbers; jj++)
                 {
-                    gugu[i] = gugu[i] + FileBuffer.frequencyPower[jj][i];
+                    meanPower[i] = meanPower[i] + FileBuffer.frequencyPower[jj][i];
                 }
-                gugu[i] = gugu[i] / va;
+                meanPower[i] = meanPower[i] / va;
             }
 
             int topvalue = 0;
@@ -781,16 +781,16 @@ namespace Melnevik
             int FFlag = 0;
             for (i = FreqFrom; i <= FreqTo; i++)
             {
-                if ((gugu[i] != 0) && (FFlag == 0)) { lefttop = i; FFlag = 1; }
-                if (gugu[i] != 0) righttop = i;
-                if (gugu[i] > topvalue)
+                if ((meanPower[i] != 0) && (FFlag == 0)) { lefttop = i; FFlag = 1; }
+                if (meanPower[i] != 0) righttop = i;
+                if (meanPower[i] > topvalue)
                 {
-                    topvalue = gugu[i];
+                    topvalue = meanPower[i];
                     topFre = i;
                 }
-                if (gugu[i] < smallvalue)
+                if (meanPower[i] < smallvalue)
                 {
-                    smallvalue = gugu[i];
+                    smallvalue = meanPower[i];
                     smallFre = i;
                 }
             }
@@ -884,14 +884,14 @@ namespace Melnevik
                 System.Drawing.Color col = System.Drawing.Color.Red;
                 if (FileBuffer.SimplePSTH == 1) col = System.Drawing.Color.Black;
 
-                int topYp = (int)(gugu[lefttop] / islope);
+                int topYp = (int)(meanPower[lefttop] / islope);
                 int moo;
 
                 for (int i2 = 0; i2 < (righttop - lefttop); i2++)
                 {
                     //グラフ線を赤で表示
 
-                    ofy2 = (int)(gugu[i2 + 1 + lefttop] / islope);
+                    ofy2 = (int)(meanPower[i2 + 1 + lefttop] / islope);
                     
 
                     moo = b_h - 20 - ofy2;
