@@ -1289,7 +1289,7 @@ namespace Melnevik
             else eiko[0] = 0;
             Hsp = 0;
             j = FileBuffer.TrialFrom;
-            int lllTrialCount = FileBuffer.SpikeCount[ j ];
+            int inputSpikeCount = FileBuffer.SpikeCount[ j ];
 
             for (i = 1; i < 5; i++)
             {
@@ -1304,8 +1304,8 @@ namespace Melnevik
             FileBuffer.PostDischargeSpikeCount = eiko[4];
             FileBuffer.ElecStimLatency = eiko[0];
 
-            FileBuffer.InputSpikeCount = lllTrialCount;
-            FileBuffer.WindUp = FileBuffer.TotalCFiberSpikeCount - (lllTrialCount * (FileBuffer.TrialTo - FileBuffer.TrialFrom + 1));
+            FileBuffer.InputSpikeCount = inputSpikeCount;
+            FileBuffer.WindUp = FileBuffer.TotalCFiberSpikeCount - (inputSpikeCount * (FileBuffer.TrialTo - FileBuffer.TrialFrom + 1));
 
             int indexg = 5;
             PSTHResult[indexg].Text = "\r\nSpinal PSTH Analysis:";
