@@ -1072,7 +1072,7 @@ namespace Melnevik
             int minimum = 10000;
             int maximum = 0;
             double SpikeCountBin = 0.0F;
-            double SpikeCountBin_bkup = 0.0F;
+            double SpikeCountBin_squares = 0.0F;
             double beat = 0.0F;
             double beat_kubetsu = 0.0F;
             double SpikeBin_average = 0.0F;
@@ -1106,7 +1106,7 @@ namespace Melnevik
             {
                 beat = FileBuffer.PSTH[i];
                 SpikeBin_sum += beat;
-                SpikeCountBin_bkup += (beat * beat);
+                SpikeCountBin_squares += (beat * beat);
             }
             SpikeBin_average = SpikeBin_sum / span;
 
@@ -1130,7 +1130,7 @@ namespace Melnevik
             //RF-Run( From To ) bin counting
             span = FileBuffer.BinTo - FileBuffer.BinFrom;
             SpikeCountBin = 0;
-            SpikeCountBin_bkup = 0.0F;
+            SpikeCountBin_squares = 0.0F;
             int j;
 
             for (j = FileBuffer.BinFrom; j < FileBuffer.BinTo; j++)
@@ -1139,14 +1139,14 @@ namespace Melnevik
                 if (FileBuffer.PSTH[j] >= maximum) maximum = FileBuffer.PSTH[j];
                 beat = FileBuffer.PSTH[j];
                 SpikeCountBin += beat;
-                SpikeCountBin_bkup += (beat * beat);
+                SpikeCountBin_squares += (beat * beat);
             }
             FileBuffer.Maximum = maximum;
             FileBuffer.Minimum = minimum;
 
             SpikeBin_average = SpikeCountBin;
             SpikeBin_average /= span;
-            beat_kubetsu = (SpikeCountBin_bkup - SpikeCountBin * SpikeCountBin / span) / (span - 1);
+            beat_kubetsu = (SpikeCountBin_squares - SpikeCountBin * SpikeCountBin / span) / (span - 1);
             standardDeviation = Math.Pow(beat_kubetsu, 0.5);
             baseValue = standardDeviation / Math.Pow(span, 0.5);
 
