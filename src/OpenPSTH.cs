@@ -503,13 +503,13 @@ namespace Melnevik {
            
             byte CSV = 9;
             int SaveCount;
-            string Mul;
+            string Spinal;
           
          
-           Mul = "Spinal PSTH Analysis mode, Don't Remove This line.";
+           Spinal = "Spinal PSTH Analysis mode, Don't Remove This line.";
             if (System.IO.File.Exists(SaveResultFileName) == false) {
                 using (System.IO.StreamWriter sw = System.IO.File.AppendText(SaveResultFileName)) {
-                    sw.Write(Mul);
+                    sw.Write(Spinal);
                     sw.Write((char)CSV);
                     sw.WriteLine();
                     sw.Write("File Name");
