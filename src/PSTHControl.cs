@@ -979,7 +979,7 @@ namespace Melnevik
                 if (FileBuffer.ISI[j] == 0) min2 = j;
 
             }
-            hh = (double)max2 / (b_h - 30);
+            hh = max2 / (b_h - 30);
             if (hh == 0) hh = 1;
 
             double x_scale = (double)900 / (ISITo - ISIFrom + 1);
