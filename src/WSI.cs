@@ -11,8 +11,8 @@ namespace Melnevik
         public static string ConverToString(double n, int digit)
         {
             double k = System.Math.Pow(10, digit);
-            int n3 = (int)(n * k);
-            return (n3 / k).ToString();
+            int truncated = (int)(n * k);
+            return (truncated / k).ToString();
         }
     }
 
