@@ -221,8 +221,7 @@ namespace Melnevik
         private int ReadPattern(StreamReader streamReader)  //把条目一个个分开
         {
             string line = streamReader.ReadLine();
-            string buffer = line;
-            string[] real = buffer.Split('=');
+            string[] real = line.Split('=');
             return Convert.ToInt32(real[1], 10);
         }
 
