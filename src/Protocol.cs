@@ -221,8 +221,8 @@ namespace Melnevik
         private int ReadPattern(StreamReader streamReader)  //把条目一个个分开
         {
             string line = streamReader.ReadLine();
-            string[] real = line.Split('=');
-            return Convert.ToInt32(real[1], 10);
+            string[] parts = line.Split('=');
+            return Convert.ToInt32(parts[1], 10);
         }
 
         private void menuItem2_Click(object sender, EventArgs e)
