@@ -496,7 +496,7 @@ namespace Melnevik
             int j,max,index,val;
             int ypos;
             int yvalue;
-            double ISIScale;
+            double FreqScale;
             if (ProtocolNumber == -1)
             ProtocolNumber = DataAq.ActiveProtocol;
 
@@ -526,7 +526,7 @@ namespace Melnevik
 
             max = 0;
             index = 0;
-            ISIScale = DataAq.FreqScael;
+            FreqScale = DataAq.FreqScael;
 
             for (j = 0; j < 500; j++)
             {
@@ -540,11 +540,11 @@ namespace Melnevik
 
             }
             // The peak scan above never raises max above zero, so this test does not change
-            // ISIScale.
-            if ((max * DataAq.FreqScael) > 220) ISIScale = max / 220.0;
-            if (DataAq.FreqScael < ISIScale)
+            // FreqScale.
+            if ((max * DataAq.FreqScael) > 220) FreqScale = max / 220.0;
+            if (DataAq.FreqScael < FreqScale)
             {
-                DataAq.FreqScael = ISIScale;
+                DataAq.FreqScael = FreqScale;
 
             }
 
