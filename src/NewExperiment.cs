@@ -418,19 +418,19 @@ namespace Melnevik
             }
 
 
-            ypos = 0;
-            yvalue = 0;
+            y_max = 0;
+            y_index = 0;
             ISIScale = DataAq.ISIScale;
 
-            // Scans the entries, one a ms, for the peak, keeping its value in ypos and its index
-            // in yvalue; the peak is shown in lblMaxISI.
+            // Scans the entries, one a ms, for the peak, keeping its value in y_max and its index
+            // in y_index; the peak is shown in lblMaxISI.
             for (j = 0; j < 1000; j++)
             {
                 y_value = DataAq.Protocol[ProtocolNumber].ISI[tmp][j];
-                if (y_value > ypos)
+                if (y_value > y_max)
                 {
-                    ypos = y_value;
-                    yvalue = j;
+                    y_max = y_value;
+                    y_index = j;
 
                 }
 
@@ -438,8 +438,8 @@ namespace Melnevik
             }
             // Above 220 px the scale becomes peak/220; for example, a peak of 440 at scale 1 gives
             // a scale of 2.
-            if ((ypos * DataAq.ISIScale) > 220) ISIScale = ypos / 220.0;
-            lblMaxISI.Text = Convert.ToString(yvalue) + ":" + Convert.ToString(ypos);
+            if ((y_max * DataAq.ISIScale) > 220) ISIScale = y_max / 220.0;
+            lblMaxISI.Text = Convert.ToString(y_index) + ":" + Convert.ToString(y_max);
             // The shared ISIScale only ever grows, so later refreshes never zoom back in.
             if (DataAq.ISIScale < ISIScale)
             {
