@@ -278,7 +278,7 @@ namespace Melnevik
         /// </summary>
         public void PSTHRefresh(int ProtocolNumber)
         {
-            int i, t, tmp;
+            int i, t, win;
             int[,] k = new int[9, 1000];
             int Vpos, Width;
             int hpos;
@@ -298,13 +298,13 @@ namespace Melnevik
             if (DataAq.Protocol[ProtocolNumber].Scale <= 0)
                 DataAq.Protocol[ProtocolNumber].Scale = 1;
 
-            tmp = DataAq.ShowPSTH;
+            win = DataAq.ShowPSTH;
             Vpos = PSTHpictureBox.Height;
             Width = PSTHpictureBox.Width;
             // The caption is drawn before Clear, so the clear wipes it out and the saved image
             // never carries it.
-            PSTH1dc[tmp].DrawString("PSTH Win" + Convert.ToString(tmp), new Font("Microsoft Sans Serif", 8), new SolidBrush(System.Drawing.Color.Red), 10, 10);
-            PSTH1dc[tmp].Clear(System.Drawing.Color.White);
+            PSTH1dc[win].DrawString("PSTH Win" + Convert.ToString(win), new Font("Microsoft Sans Serif", 8), new SolidBrush(System.Drawing.Color.Red), 10, 10);
+            PSTH1dc[win].Clear(System.Drawing.Color.White);
             hpos = 0;
             for (i = 1; i <= 10; i++)
             {
@@ -313,32 +313,32 @@ namespace Melnevik
                 hpos = Vpos - 36 - (i - 1) * (Vpos - 14) / 10;
                 // The label is the count that fills (Vpos-45)*i/10 pixels once bars are multiplied
                 // by Scale, so a larger Scale shows smaller counts per tick.
-                PSTH1dc[tmp].DrawString(WSI.ConverToString((Vpos - 45) * i * 0.1 / DataAq.Protocol[ProtocolNumber].Scale, 2), new Font("Microsoft Sans Serif", 8), new SolidBrush(System.Drawing.Color.Red), 2, hpos - 5);
-                PSTH1dc[tmp].DrawLine(new Pen(Color.Red), 29, hpos, 25, hpos);
+                PSTH1dc[win].DrawString(WSI.ConverToString((Vpos - 45) * i * 0.1 / DataAq.Protocol[ProtocolNumber].Scale, 2), new Font("Microsoft Sans Serif", 8), new SolidBrush(System.Drawing.Color.Red), 2, hpos - 5);
+                PSTH1dc[win].DrawLine(new Pen(Color.Red), 29, hpos, 25, hpos);
             }
 
-            PSTH1dc[tmp].DrawLine(new Pen(Color.Red), 29, Vpos - 15, 1000, Vpos - 15);
-            PSTH1dc[tmp].DrawLine(new Pen(Color.Red), 29, 1, 29, Vpos - 12);
+            PSTH1dc[win].DrawLine(new Pen(Color.Red), 29, Vpos - 15, 1000, Vpos - 15);
+            PSTH1dc[win].DrawLine(new Pen(Color.Red), 29, 1, 29, Vpos - 12);
 
             // Fifteen ticks 100 px apart; each marks TimeFrom (ms shown as seconds) plus
             // BinSize*i/10, with the BinSize of the protocol being drawn.
             for (i = 0; i < 15; i++)
             {
-                PSTH1dc[tmp].DrawLine(new Pen(Color.Red), 29 + 100 * i, Vpos - 15, 29 + 100 * i, Vpos - 10);
+                PSTH1dc[win].DrawLine(new Pen(Color.Red), 29 + 100 * i, Vpos - 15, 29 + 100 * i, Vpos - 10);
                 // Only the first tick carries the "S" unit suffix; the rest show the bare number.
-                if (i == 0) PSTH1dc[tmp].DrawString(WSI.ConverToString(DataAq.Protocol[ProtocolNumber].TimeFrom / 1000.0 + DataAq.Protocol[ProtocolNumber].BinSize * i / 10.0, 3) + "S",
+                if (i == 0) PSTH1dc[win].DrawString(WSI.ConverToString(DataAq.Protocol[ProtocolNumber].TimeFrom / 1000.0 + DataAq.Protocol[ProtocolNumber].BinSize * i / 10.0, 3) + "S",
                     new Font("Microsoft Sans Serif", 8), new SolidBrush(System.Drawing.Color.Red), 28 + i * 100, Vpos - 11);
-                else PSTH1dc[tmp].DrawString(WSI.ConverToString(DataAq.Protocol[ProtocolNumber].TimeFrom / 1000.0 + DataAq.Protocol[ProtocolNumber].BinSize * i / 10.0, 3),
+                else PSTH1dc[win].DrawString(WSI.ConverToString(DataAq.Protocol[ProtocolNumber].TimeFrom / 1000.0 + DataAq.Protocol[ProtocolNumber].BinSize * i / 10.0, 3),
                     new Font("Microsoft Sans Serif", 8), new SolidBrush(System.Drawing.Color.Red), 28 + i * 100, Vpos - 11);
             }
 
             
             hpos=0;
-            // Only row tmp of k is used, so only that row is cleared; the other eight rows stay
+            // Only row win of k is used, so only that row is cleared; the other eight rows stay
             // zero from allocation.
             for (t = 0; t < 1000; t++)
             {
-                k[tmp, t] = 0;
+                k[win, t] = 0;
             }
             // Bin 0 starts at the "Show from" time TimeFrom, which the axis labels also start at.
             t = DataAq.Protocol[ProtocolNumber].TimeFrom;
@@ -356,9 +356,9 @@ namespace Melnevik
                 if (hpos > 700) hpos = 700;
                 // The bin is zeroed at each multiple of this protocol's bin size, so it starts
                 // fresh.
-                if (i % DataAq.Protocol[ProtocolNumber].BinSize == 0) k[tmp, hpos] = 0;
+                if (i % DataAq.Protocol[ProtocolNumber].BinSize == 0) k[win, hpos] = 0;
                
-                k[tmp, hpos] = k[tmp, hpos] + DataAq.Protocol[ProtocolNumber].PSTH[tmp][t];
+                k[win, hpos] = k[win, hpos] + DataAq.Protocol[ProtocolNumber].PSTH[win][t];
                 t++;
             }
 
@@ -366,7 +366,7 @@ namespace Melnevik
             // Scale times the count.
             for (i = 0; i < 700; i++)
             {
-                PSTH1dc[tmp].DrawLine(new Pen(Color.Black), i+29, Vpos-15, i + 29, Vpos-15 - (float)DataAq.Protocol[ProtocolNumber].Scale * k[tmp, i]);
+                PSTH1dc[win].DrawLine(new Pen(Color.Black), i+29, Vpos-15, i + 29, Vpos-15 - (float)DataAq.Protocol[ProtocolNumber].Scale * k[win, i]);
 
             }
             // Tab 3 is the PSTH page; the bitmap goes into the box only while that tab is showing.
@@ -385,7 +385,7 @@ namespace Melnevik
         {
             ISIpictureBox.Visible = true;
             ISIpictureBox.BringToFront();
-            int i, t, tmp;
+            int i, t, win;
             int[,] k = new int[9, 1000];
             int Vpos, Width;
             int hpos;
@@ -400,20 +400,20 @@ namespace Melnevik
             if (ProtocolNumber == -1)
                 ProtocolNumber = DataAq.ActiveProtocol;
 
-            tmp = DataAq.ShowISI;
+            win = DataAq.ShowISI;
             Vpos = ISIpictureBox.Height;
             Width = ISIpictureBox.Width;
-            ISIdc[tmp].DrawString("ISI Win" + Convert.ToString(tmp), new Font("Microsoft Sans Serif", 8), new SolidBrush(System.Drawing.Color.Red), 10, 10);
-            ISIdc[tmp].Clear(System.Drawing.Color.White);
+            ISIdc[win].DrawString("ISI Win" + Convert.ToString(win), new Font("Microsoft Sans Serif", 8), new SolidBrush(System.Drawing.Color.Red), 10, 10);
+            ISIdc[win].Clear(System.Drawing.Color.White);
 
-            ISIdc[tmp].DrawLine(new Pen(Color.Red), 29, Vpos - 17, 1000, Vpos - 17);
-            ISIdc[tmp].DrawLine(new Pen(Color.Red), 29, 1, 29, Vpos - 14);
+            ISIdc[win].DrawLine(new Pen(Color.Red), 29, Vpos - 17, 1000, Vpos - 17);
+            ISIdc[win].DrawLine(new Pen(Color.Red), 29, 1, 29, Vpos - 14);
 
             // Tick marks are 10 px (10 ms) apart, and every tenth carries its label in ms.
             for (i = 0; i < 100; i++)
             {
-                ISIdc[tmp].DrawLine(new Pen(Color.Red), 29 + 10 * i, Vpos - 17, 29 + 10 * i, Vpos - 12);
-                ISIdc[tmp].DrawString(WSI.ConverToString(i * 100, 0),
+                ISIdc[win].DrawLine(new Pen(Color.Red), 29 + 10 * i, Vpos - 17, 29 + 10 * i, Vpos - 12);
+                ISIdc[win].DrawString(WSI.ConverToString(i * 100, 0),
                     new Font("Microsoft Sans Serif", 8), new SolidBrush(System.Drawing.Color.Red), 28 + i * 100, Vpos - 11);
             }
 
@@ -426,7 +426,7 @@ namespace Melnevik
             // in y_index; the peak is shown in lblMaxISI.
             for (j = 0; j < 1000; j++)
             {
-                y_value = DataAq.Protocol[ProtocolNumber].ISI[tmp][j];
+                y_value = DataAq.Protocol[ProtocolNumber].ISI[win][j];
                 if (y_value > y_max)
                 {
                     y_max = y_value;
@@ -457,23 +457,23 @@ namespace Melnevik
                 // Axis labels give the count each tick stands for, multiplying by the scale
                 // because bar heights are divided by it.
                 yvalue = (int)((Vpos - 45) * i * 0.1f * DataAq.ISIScale);
-                ISIdc[tmp].DrawString(WSI.ConverToString(yvalue, 0), new Font("Microsoft Sans Serif", 8), new SolidBrush(System.Drawing.Color.Red), 2, ypos - 5);
-                ISIdc[tmp].DrawLine(new Pen(Color.Red), 29, ypos, 25, ypos);
+                ISIdc[win].DrawString(WSI.ConverToString(yvalue, 0), new Font("Microsoft Sans Serif", 8), new SolidBrush(System.Drawing.Color.Red), 2, ypos - 5);
+                ISIdc[win].DrawLine(new Pen(Color.Red), 29, ypos, 25, ypos);
             }
 
             // The first point is taken unscaled from entry 0; each later point is entry a+1
             // divided by the scale, drawn at x = 29 + (a+1), one px a ms.
-            y_oldValue = DataAq.Protocol[ProtocolNumber].ISI[tmp][0];
+            y_oldValue = DataAq.Protocol[ProtocolNumber].ISI[win][0];
             // a+1 reaches at most 999, so the ISI array must hold at least 1000 entries for each
             // window.
             for (a = 0; a < 999; a++)
             {
-                y_value = (int)(DataAq.Protocol[ProtocolNumber].ISI[tmp][a + 1] / DataAq.ISIScale);
+                y_value = (int)(DataAq.Protocol[ProtocolNumber].ISI[win][a + 1] / DataAq.ISIScale);
 
                 // A 1-px black mark at the previous point, then a green segment from it to the new
                 // point, one pixel to the right.
-                ISIdc[tmp].DrawLine(new Pen(Color.Black), (float)(a + 29), (float)(Vpos - 17 -  y_oldValue), (float)(a + 29), (float)(Vpos - 17 - y_oldValue + 1));
-                ISIdc[tmp].DrawLine(new Pen(Color.Green), (float)(a + 29), (float)(Vpos - 17 - y_oldValue), (float)(a + 30), (float)(Vpos - 17 - y_value));
+                ISIdc[win].DrawLine(new Pen(Color.Black), (float)(a + 29), (float)(Vpos - 17 -  y_oldValue), (float)(a + 29), (float)(Vpos - 17 - y_oldValue + 1));
+                ISIdc[win].DrawLine(new Pen(Color.Green), (float)(a + 29), (float)(Vpos - 17 - y_oldValue), (float)(a + 30), (float)(Vpos - 17 - y_value));
                 y_oldValue = y_value;
             }
             if (tabControl1.SelectedIndex == 4)
@@ -491,7 +491,7 @@ namespace Melnevik
         {
             FrequencypictureBox.Visible = true;
             FrequencypictureBox.BringToFront();
-            int i, tmp;
+            int i, win;
             int Vpos, Width;
             int j,max,index,val;
             int ypos;
@@ -500,27 +500,27 @@ namespace Melnevik
             if (ProtocolNumber == -1)
             ProtocolNumber = DataAq.ActiveProtocol;
 
-            tmp = DataAq.ShowFrequencyPower;
+            win = DataAq.ShowFrequencyPower;
             Vpos = FrequencypictureBox.Height;
             Width = FrequencypictureBox.Width;
-            Freqdc[tmp].DrawString("Frequency Win" + Convert.ToString(tmp), new Font("Microsoft Sans Serif", 8), new SolidBrush(System.Drawing.Color.Red), 10, 10);
-            Freqdc[tmp].Clear(System.Drawing.Color.White);
+            Freqdc[win].DrawString("Frequency Win" + Convert.ToString(win), new Font("Microsoft Sans Serif", 8), new SolidBrush(System.Drawing.Color.Red), 10, 10);
+            Freqdc[win].Clear(System.Drawing.Color.White);
 
-            Freqdc[tmp].DrawLine(new Pen(Color.Red), 29, Vpos - 20, Width - 2, Vpos - 20);
-            Freqdc[tmp].DrawLine(new Pen(Color.Red), 29, 1, 29, Vpos - 10);
+            Freqdc[win].DrawLine(new Pen(Color.Red), 29, Vpos - 20, Width - 2, Vpos - 20);
+            Freqdc[win].DrawLine(new Pen(Color.Red), 29, 1, 29, Vpos - 10);
 
             // A tick every 5 px for bins 0..99, with a longer, labelled tick every tenth bin.
             for (i = 0; i < 100; i++)
             {
                 if (i % 10 == 0)
                 {
-                    Freqdc[tmp].DrawLine(new Pen(Color.Red), 29 + i * 5, Vpos - 20, 29 + i * 5, Vpos - 15);
-                    Freqdc[tmp].DrawString(WSI.ConverToString( i,0), new Font("Microsoft Sans Serif", 8), new SolidBrush(System.Drawing.Color.Red), 28 + i * 5, Vpos - 14);
+                    Freqdc[win].DrawLine(new Pen(Color.Red), 29 + i * 5, Vpos - 20, 29 + i * 5, Vpos - 15);
+                    Freqdc[win].DrawString(WSI.ConverToString( i,0), new Font("Microsoft Sans Serif", 8), new SolidBrush(System.Drawing.Color.Red), 28 + i * 5, Vpos - 14);
 
 
                 }
                 else
-                Freqdc[tmp].DrawLine(new Pen(Color.Red), 29 + i * 5, Vpos - 20, 29 + i * 5, Vpos - 18);
+                Freqdc[win].DrawLine(new Pen(Color.Red), 29 + i * 5, Vpos - 20, 29 + i * 5, Vpos - 18);
             }
 
 
@@ -556,18 +556,18 @@ namespace Melnevik
                 ypos = Vpos - 36 - (i - 1) * (Vpos - 14) / 10;
                 // The tick labels are the bars' heights divided by their gain of 10 / FreqScael.
                 yvalue = (int)((Vpos - 45) * i * 0.1f * DataAq.FreqScael);
-                Freqdc[tmp].DrawString(WSI.ConverToString(yvalue/10, 0), new Font("Microsoft Sans Serif", 8), new SolidBrush(System.Drawing.Color.Red), 2, ypos - 5);
-                Freqdc[tmp].DrawLine(new Pen(Color.Red), 29, ypos, 25, ypos);
+                Freqdc[win].DrawString(WSI.ConverToString(yvalue/10, 0), new Font("Microsoft Sans Serif", 8), new SolidBrush(System.Drawing.Color.Red), 2, ypos - 5);
+                Freqdc[win].DrawLine(new Pen(Color.Red), 29, ypos, 25, ypos);
             }
             // Bin 0 is skipped and only positive power is drawn, each bin as a black bar at x = 29
             // + 5*j.
             for (j = 1; j < 100; j++)
             {
-            if (DataAq.Clusterinfo[tmp].frequencyPower[j] > 0)
+            if (DataAq.Clusterinfo[win].frequencyPower[j] > 0)
             {
-                val = (int)(DataAq.Clusterinfo[tmp].frequencyPower[j] * 10 / DataAq.FreqScael);
+                val = (int)(DataAq.Clusterinfo[win].frequencyPower[j] * 10 / DataAq.FreqScael);
                 int v1 = 29 + j * 5;
-                Freqdc[tmp].DrawLine(new Pen(Color.Black), v1, Vpos-20, v1, Vpos - 20 -val );
+                Freqdc[win].DrawLine(new Pen(Color.Black), v1, Vpos-20, v1, Vpos - 20 -val );
             }
             }
             
