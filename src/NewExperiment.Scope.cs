@@ -15,7 +15,7 @@ namespace Melnevik
 		#region new demo algorithm
 		public void DigitalScope()
 		{
-			double j=0,k=0;
+			double x=0,y=0;
 			Color color1=Color.Black;
 			int windowActive=0;
 			int channelnumber0=0;
@@ -73,13 +73,13 @@ namespace Melnevik
 				DataAq.DecoderReadNext(1);
 				DataAq.OldWritePointer=DataAq.DecodeFIFO.WritePointer;
 				
-				j=DataAq.DecodeFIFO.Feature[0 ][ DataAq.DecodeFIFO.ReadPointer[1]];
-				k=DataAq.DecodeFIFO.Feature[1 ][ DataAq.DecodeFIFO.ReadPointer[1]];
+				x=DataAq.DecodeFIFO.Feature[0 ][ DataAq.DecodeFIFO.ReadPointer[1]];
+				y=DataAq.DecodeFIFO.Feature[1 ][ DataAq.DecodeFIFO.ReadPointer[1]];
 
 				if (DataAq.DimPlan==2)
 				{
-					j=j/DataAq.SortingFeatur[DataAq.PC1].Scale;
-					k=k/DataAq.SortingFeatur[DataAq.PC2].Scale;
+					x=x/DataAq.SortingFeatur[DataAq.PC1].Scale;
+					y=y/DataAq.SortingFeatur[DataAq.PC2].Scale;
 				}
 				
 				// Grown every sample so index SampleNumbers plus a margin of 10 always exists
@@ -87,8 +87,8 @@ namespace Melnevik
 				Array.Resize(ref DataAq.FeaturesToClustering[0],DataAq.SampleNumbers+10);
 				Array.Resize(ref DataAq.FeaturesToClustering[1],DataAq.SampleNumbers+10);
 				
-				DataAq.FeaturesToClustering[0][DataAq.SampleNumbers ]=j;
-				DataAq.FeaturesToClustering[1][DataAq.SampleNumbers]   =k;
+				DataAq.FeaturesToClustering[0][DataAq.SampleNumbers ]=x;
+				DataAq.FeaturesToClustering[1][DataAq.SampleNumbers]   =y;
 				
 				countRefresh=0;
 				windowActive=0;
@@ -214,17 +214,17 @@ namespace Melnevik
 								// Points are plotted only inside 0 to 320 by 0 to 420; for
 								// clusters 1 to 8 they must also lie inside the cluster's bounding
 								// box.
-								if (j>0 && k > 0 && j<320 && k < 420)
+								if (x>0 && y > 0 && x<320 && y < 420)
 								 {	
 									if (ch==0)  
 									{
-										using (Pen pen = new Pen(Color.Black)) gCluster.DrawLine(pen,(int)j,(int)k,(int)j,(int)k+1);
+										using (Pen pen = new Pen(Color.Black)) gCluster.DrawLine(pen,(int)x,(int)y,(int)x,(int)y+1);
 									}
 									else
 									{
-										if ( j >= DataAq.Clusterinfo[ch].MinX && j <= DataAq.Clusterinfo[ch].MaxX 
-											&& k >= DataAq.Clusterinfo[ch].MinY && k <= DataAq.Clusterinfo[ch].MaxY )	
-											using (Pen pen = new Pen(DataAq.ArrayClusterColor[ch])) gCluster.DrawLine(pen,(int)j,(int)k,(int)j,(int)k+1);
+										if ( x >= DataAq.Clusterinfo[ch].MinX && x <= DataAq.Clusterinfo[ch].MaxX 
+											&& y >= DataAq.Clusterinfo[ch].MinY && y <= DataAq.Clusterinfo[ch].MaxY )	
+											using (Pen pen = new Pen(DataAq.ArrayClusterColor[ch])) gCluster.DrawLine(pen,(int)x,(int)y,(int)x,(int)y+1);
 									}
 								 }
 					
