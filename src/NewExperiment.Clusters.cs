@@ -361,14 +361,14 @@ namespace Melnevik
             }
 
             irefresh = 0;
-            String aa = "";
+            String caption = "";
 
             // iii holds SampleNumbers after the loop, so the slot 0 label shows the total sample
             // count.
-            if (CNumber == 0) aa = "UnClustered" + Convert.ToString(iii) + ":On";
-            else aa = "C" + Convert.ToString(CNumber) + ":On";
+            if (CNumber == 0) caption = "UnClustered" + Convert.ToString(iii) + ":On";
+            else caption = "C" + Convert.ToString(CNumber) + ":On";
 
-            ClusteringScope[CNumber].WriteInfoString(aa, "f" + Convert.ToString(CNumber) + ":", Color.Yellow, 3, 0, 115, 0, 8);
+            ClusteringScope[CNumber].WriteInfoString(caption, "f" + Convert.ToString(CNumber) + ":", Color.Yellow, 3, 0, 115, 0, 8);
             ClusteringPicBox.Image = bCluster;
             picBoxC[CNumber].BackColor = DataAq.ArrayClusterColor[CNumber];
             LblCluster[CNumber].BackColor = DataAq.ArrayClusterColor[CNumber]; ;

@@ -253,12 +253,12 @@ namespace Melnevik
 					}
 					for (int ch=0;ch <=8 & DataAcquisition.EndAll==0 ;ch++)
 					{
-						string o="";
-						if (ch==0)o="UnClustered:On"; 
+						string caption="";
+						if (ch==0)caption="UnClustered:On"; 
 						else
 						{
-							if ( (ch==1 || ch==2) &  DataAq.WinCluster==1)o="CW"+Convert.ToString(ch)+":On";
-							else o="C"+Convert.ToString(ch)+":On";
+							if ( (ch==1 || ch==2) &  DataAq.WinCluster==1)caption="CW"+Convert.ToString(ch)+":On";
+							else caption="C"+Convert.ToString(ch)+":On";
 						}
 						
 						
@@ -269,7 +269,7 @@ namespace Melnevik
 						spikef=Math.Round(ssSetting[ch].SpikeFrequency*5000.0/DataAq.TimeElapsed,2);
 						if (DataAq.Clusterinfo[ch].Enable==1 | ch==0)
 						{
-							ClusteringScope[ch].WriteInfoString(o,"f"+Convert.ToString(ch)+":" 
+							ClusteringScope[ch].WriteInfoString(caption,"f"+Convert.ToString(ch)+":" 
 								+Convert.ToString(ssSetting[ch].SpikeFrequency),Color.Yellow,3,0,115,0,7);
 							ClusteringScope[ch].Refresh();
 							lblInfoC[ch].Text="N"+ch+":"+DataAq.Clusterinfo[ch].members;
