@@ -304,8 +304,8 @@ namespace Melnevik
 		
 		void textBox_scale_TextChanged(object sender, System.EventArgs e)
 		{
-			double j;
-			j = ReadDoubleNumber(textBox_scale.Text);
+			double newScale;
+			newScale = ReadDoubleNumber(textBox_scale.Text);
 			// A lone "." means a number is still being typed, so the scale falls back to 1 until a
 			// value is complete.
 			if (textBox_scale.Text == ".")
@@ -316,32 +316,32 @@ namespace Melnevik
 
 			// Only a positive value replaces the scale and redraws the chart. Negative values
 			// leave the scale unchanged.
-			if (j>0)
+			if (newScale>0)
 			{
-				DataAq.Protocol[ProtocolNumber].Scale = j;
+				DataAq.Protocol[ProtocolNumber].Scale = newScale;
 				DataAq.PSTHchange();
 			}
 			
 			// cannot accept 0 for it is the divisor
-			if (j==0)
+			if (newScale==0)
 				DataAq.Protocol[ProtocolNumber].Scale = 1;
 		}
 		
 		void textBox_BS_TextChanged(object sender, System.EventArgs e)
 		{
-			var j = ReadIntNumber(textBox_BS.Text);
+			var binSize = ReadIntNumber(textBox_BS.Text);
 			// A zero bin size, or text that reads as 0, becomes 1, so the bin size is always at
 			// least 1.
-			if(j==0) j=1;
-			if (j>0)
-				DataAq.Protocol[ProtocolNumber].BinSize = j;
+			if(binSize==0) binSize=1;
+			if (binSize>0)
+				DataAq.Protocol[ProtocolNumber].BinSize = binSize;
 		}
 		
 		void ShowFromtextBox_TextChanged(object sender, System.EventArgs e)
 		{
-			var j = ReadIntNumber2(ShowFromtextBox.Text);
+			var timeFrom = ReadIntNumber2(ShowFromtextBox.Text);
 			// A negative result is ignored and the previous start time is kept.
-			if (j>=0) DataAq.Protocol[ProtocolNumber].TimeFrom = j;
+			if (timeFrom>=0) DataAq.Protocol[ProtocolNumber].TimeFrom = timeFrom;
 		}
 		
 		void SavePSTHcheck_CheckedChanged(object sender, System.EventArgs e)
