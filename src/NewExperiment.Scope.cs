@@ -552,23 +552,23 @@ namespace Melnevik
 		private int ReadIntNumber(string text)
 		{
 			int i;
-			int Yes=0;
+			int invalid=0;
 			char[] list=text.ToCharArray();
 			
-			// Yes becomes 1 at the first non-digit character and ends the scan; a sign or a space
+			// invalid becomes 1 at the first non-digit character and ends the scan; a sign or a space
 			// therefore falls back to returning 1.
-			for (i=0;i<text.Length & Yes==0;i++)
+			for (i=0;i<text.Length & invalid==0;i++)
 			{
-				Yes=1;
+				invalid=1;
 				if( list[i]=='0' || list[i]=='1' || list[i]=='2' || list[i]== '3'
 					|| list[i]=='4' || list[i]=='5' || list[i]=='6' || list[i]== '7' ||
-					list[i]=='8' || list[i]=='9') Yes=0;
+					list[i]=='8' || list[i]=='9') invalid=0;
 			}
 			
 			// Empty text and a single "0" also return 1, so this never returns 0.
-			if(text.Length==0)Yes=1;else if (list[0]=='0' & text.Length==1)Yes=1;
+			if(text.Length==0)invalid=1;else if (list[0]=='0' & text.Length==1)invalid=1;
 				
-			if (Yes==0)
+			if (invalid==0)
 			{
 				return Convert.ToInt32(text);
 			}
@@ -585,15 +585,15 @@ namespace Melnevik
 		private int ReadIntNumber2(string text)
 		{
 			int i;
-			int Yes=0;
+			int invalid=0;
 			char[] list=text.ToCharArray();
 			
-			for (i=0;i<text.Length & Yes==0;i++)
+			for (i=0;i<text.Length & invalid==0;i++)
 			{
-				Yes=1;
+				invalid=1;
 				if( list[i]=='0' || list[i]=='1' || list[i]=='2' || list[i]== '3'
 					|| list[i]=='4' || list[i]=='5' || list[i]=='6' || list[i]== '7' ||
-					list[i]=='8' || list[i]=='9') Yes=0;
+					list[i]=='8' || list[i]=='9') invalid=0;
 			}
 			
 			// Returns 0 for empty text; other text goes straight to Convert.ToInt32 whatever the
@@ -610,23 +610,23 @@ namespace Melnevik
 		private double ReadDoubleNumber(string text)
 		{
 			int i;
-			int Yes=0;
+			int invalid=0;
 			int ndot=0;
 			char[] list=text.ToCharArray();
 			
-			for (i=0;i<text.Length & Yes==0;i++)
+			for (i=0;i<text.Length & invalid==0;i++)
 			{
-				Yes=1;
+				invalid=1;
 				if (list[i] =='.')ndot++;
 				if( list[i]=='.' || list[i]=='0' || list[i]=='1' || list[i]=='2' || list[i]== '3'
 					|| list[i]=='4' || list[i]=='5' || list[i]=='6' || list[i]== '7' ||
-					list[i]=='8' || list[i]=='9') Yes=0;
+					list[i]=='8' || list[i]=='9') invalid=0;
 			}
 			
-			if(text.Length==0)Yes=1;else if (list[0]=='.' & text.Length==1)Yes=1;
+			if(text.Length==0)invalid=1;else if (list[0]=='.' & text.Length==1)invalid=1;
 				
 			// At most one dot is allowed; "1.2.3" returns 1.0.
-			if (Yes==0 & ndot < 2 )
+			if (invalid==0 & ndot < 2 )
 			{
 				// Only positive values replace the field scale; "0" or "0.0" returns the previous
 				// scale unchanged.
