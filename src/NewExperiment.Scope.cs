@@ -39,7 +39,7 @@ namespace Melnevik
 				ssSetting[i].Triger=0;
 				ssSetting[i].Clear=1;
 			}
-			int ii=0; 
+			int samplesInBlock=0; 
 			int countRefresh=0;
 			
 			
@@ -238,9 +238,9 @@ namespace Melnevik
 		   
 			
 			
-				// ii counts samples; the display work runs once every 50000 samples, one step
-				// before ii wraps at 50000, and at the last sample of the file.
-				if ( GraphsOff == 0 & (ii == 49999 | DataAq.TimeElapsed == DataAq.TotalTime) )
+				// samplesInBlock counts samples; the display work runs once every 50000 samples, one step
+				// before samplesInBlock wraps at 50000, and at the last sample of the file.
+				if ( GraphsOff == 0 & (samplesInBlock == 49999 | DataAq.TimeElapsed == DataAq.TotalTime) )
 				{
 					if ( !( (DataAq.PenSelect==2 & DataAq.MouseButtonForPen==1) || 
 						(DataAq.PenSelect==3 & DataAq.MouseButtonForPen==1) ) )
@@ -308,10 +308,10 @@ namespace Melnevik
 					DataAq.DecodeFIFO.ReadPointer[2]=
 						(DataAq.DecodeFIFO.ReadPointer[2]+ DataAq.DecodeFIFO.Size);
 				
-				ii++;
+				samplesInBlock++;
 				
 				
-				if ( ii == 50000 )
+				if ( samplesInBlock == 50000 )
 				{
 					// TimeElapsed and TotalTime are in samples, 50000 per second; e.g. 125000
 					// elapsed shows 3 s, since the +1 rounds the current second up.
@@ -330,7 +330,7 @@ namespace Melnevik
 					pictureBoxElapsedTime.Image=b9;
 					Window1Frequency=0;
 					Window2Frequency=0;
-					ii=0;
+					samplesInBlock=0;
 
 					ClusteringScope[1].DrawDigitalScope(0,Scope[0].LevelColor[0],Scope[0].LevelColor[1],1);
 					ClusteringScope[2].DrawDigitalScope(0,Scope[0].LevelColor[2],Scope[0].LevelColor[3],2);
@@ -354,7 +354,7 @@ namespace Melnevik
 			SpikeSortingSetting[] ssSetting=new SpikeSortingSetting[9];
 			byte mask=1;
  
-			int ii=0;
+			int samplesInBlock=0;
 
 	        
 			for(int i=0;i < 8;i++)
@@ -451,7 +451,7 @@ namespace Melnevik
 
 			
 			
-				if ( GraphsOff == 0 &  ii == 49999 )
+				if ( GraphsOff == 0 &  samplesInBlock == 49999 )
 				{
 					for (int i=0;i<2;i++)
 					{
@@ -466,8 +466,8 @@ namespace Melnevik
 					DataAq.DecodeFIFO.ReadPointer[2]=
 						(DataAq.DecodeFIFO.ReadPointer[2]+ DataAq.DecodeFIFO.Size);
 				
-				ii++;
-				if ( ii == 50000 )
+				samplesInBlock++;
+				if ( samplesInBlock == 50000 )
 				{
 					TimeElapsedtlabel.Text=	Convert.ToString(DataAq.TimeElapsed/50000+1)+" / "+
 						Convert.ToString(DataAq.TotalTime/50000)+" S";
@@ -482,7 +482,7 @@ namespace Melnevik
 					pictureBoxElapsedTime.Image=b9;
 					Window1Frequency=0;
 					Window2Frequency=0;
-					ii=0;
+					samplesInBlock=0;
 					for(int i=0;i<=8;i++)
 					{
 						ssSetting[i].Refresh=1;
