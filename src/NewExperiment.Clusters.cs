@@ -71,10 +71,10 @@ namespace Melnevik
                     for (n = 1; n <= distance; n++) {
                         // The cast to int truncates toward zero, so a negative fractional y rounds
                         // up rather than down.
-                        int YYY = (int)(crpc * (n + t1 - x0) + y0);
+                        int yPoint = (int)(crpc * (n + t1 - x0) + y0);
 
                         DataAq.Xcureve[curvestart + n - 1] = (n + t1);
-                        DataAq.Ycureve[curvestart + n - 1] = YYY;
+                        DataAq.Ycureve[curvestart + n - 1] = yPoint;
                         DataAq.Modecurve[curvestart + n - 1] = 2;
                     }
                 }
@@ -317,7 +317,7 @@ namespace Melnevik
 
             DataAq.Clusterinfo[CNumber].members = 0;
 
-            int iii, m;
+            int sample, m;
             int X, Y;
 
             DataAq.MaxXPen = -10000; DataAq.MaxYPen = -10000;
@@ -346,26 +346,26 @@ namespace Melnevik
             DataAq.Clusterinfo[CNumber].Enable = 1;
 
             irefresh = 1;
-            for (iii = 0; iii < DataAq.SampleNumbers; iii++) {
+            for (sample = 0; sample < DataAq.SampleNumbers; sample++) {
 
-                X = (int)DataAq.FeaturesToClustering[0][iii];
-                Y = (int)DataAq.FeaturesToClustering[1][iii];
+                X = (int)DataAq.FeaturesToClustering[0][sample];
+                Y = (int)DataAq.FeaturesToClustering[1][sample];
                 if ((X <= DataAq.Clusterinfo[CNumber].MaxX) && (X >= DataAq.Clusterinfo[CNumber].MinX)
                     && (Y <= DataAq.Clusterinfo[CNumber].MaxY) && (Y >= DataAq.Clusterinfo[CNumber].MinY)) {
                     Array.Resize(ref DataAq.NameCluster, Math.Max(DataAq.NameCluster.Length, DataAq.SampleNumbers));
-                    DataAq.NameCluster[iii] = CNumber;
+                    DataAq.NameCluster[sample] = CNumber;
                     DataAq.Clusterinfo[CNumber].members += 1;
-                    gCluster.DrawLine(new Pen(DataAq.ArrayClusterColor[CNumber]), (int)DataAq.FeaturesToClustering[0][iii], (int)DataAq.FeaturesToClustering[1][iii],
-                        (int)DataAq.FeaturesToClustering[0][iii], (int)DataAq.FeaturesToClustering[1][iii] + 1);
+                    gCluster.DrawLine(new Pen(DataAq.ArrayClusterColor[CNumber]), (int)DataAq.FeaturesToClustering[0][sample], (int)DataAq.FeaturesToClustering[1][sample],
+                        (int)DataAq.FeaturesToClustering[0][sample], (int)DataAq.FeaturesToClustering[1][sample] + 1);
                 }
             }
 
             irefresh = 0;
             String caption = "";
 
-            // iii holds SampleNumbers after the loop, so the slot 0 label shows the total sample
+            // sample holds SampleNumbers after the loop, so the slot 0 label shows the total sample
             // count.
-            if (CNumber == 0) caption = "UnClustered" + Convert.ToString(iii) + ":On";
+            if (CNumber == 0) caption = "UnClustered" + Convert.ToString(sample) + ":On";
             else caption = "C" + Convert.ToString(CNumber) + ":On";
 
             ClusteringScope[CNumber].WriteInfoString(caption, "f" + Convert.ToString(CNumber) + ":", Color.Yellow, 3, 0, 115, 0, 8);
