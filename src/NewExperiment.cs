@@ -566,8 +566,8 @@ namespace Melnevik
             if (DataAq.Clusterinfo[win].frequencyPower[j] > 0)
             {
                 val = (int)(DataAq.Clusterinfo[win].frequencyPower[j] * 10 / DataAq.FreqScael);
-                int v1 = 29 + j * 5;
-                Freqdc[win].DrawLine(new Pen(Color.Black), v1, Vpos-20, v1, Vpos - 20 -val );
+                int x = 29 + j * 5;
+                Freqdc[win].DrawLine(new Pen(Color.Black), x, Vpos-20, x, Vpos - 20 -val );
             }
             }
             
