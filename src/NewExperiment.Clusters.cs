@@ -207,7 +207,7 @@ namespace Melnevik
         /// selected (1), and a checked box becomes deselected.
         /// </summary>
         private void removeCheck_CheckedChanged(object sender, System.EventArgs e) {
-            int sn = 0;
+            int found = 0;
 
             CheckBox temp = (System.Windows.Forms.CheckBox)sender;
             if (sender is System.Windows.Forms.CheckBox) {
@@ -216,9 +216,9 @@ namespace Melnevik
 
             // A box is matched to its slot by its Y position, not by reference. Only slots 1 to
             // the last one in use are searched, so the row for slot 0 is never matched.
-            for (int un = 1; un <= DataAq.ClusterNumbers + numremoveC && sn == 0; un++) {
+            for (int un = 1; un <= DataAq.ClusterNumbers + numremoveC && found == 0; un++) {
                 if (temp.Location.Y == removeCheck[un].Location.Y) {
-                    sn = 1;
+                    found = 1;
                     if (temp.Checked) {
                         ClusterSelect[un] = 0;
                         SelectedClusterNumber -= 1;
@@ -440,14 +440,14 @@ namespace Melnevik
         /// This removes only one cluster per click, even when several are selected.
         /// </summary>
         private void RemovClusterbutton_Click(object sender, System.EventArgs e) {
-            int aa = 0;
+            int removed = 0;
             if (SelectedClusterNumber == 0)
                 System.Windows.Forms.MessageBox.Show("Please Select one Cluster that want to remove!");
             else {
-                for (int n = 1; n <= DataAq.ClusterNumbers + numremoveC && aa == 0; n++) {
+                for (int n = 1; n <= DataAq.ClusterNumbers + numremoveC && removed == 0; n++) {
                     if (ClusterSelect[n] == 1) {
                         RemoveCluster();
-                        aa = 1;
+                        removed = 1;
                     }
                 }
             }
