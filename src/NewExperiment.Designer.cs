@@ -488,7 +488,7 @@ namespace Melnevik
             this.WincheckBox.CheckedChanged += new EventHandler(this.WincheckBox_CheckedChanged);
             this.HoldcheckBox.CheckedChanged += new EventHandler(this.HoldcheckBox_CheckedChanged);
             this.ExportClusterbutton.Click += new EventHandler(this.ExportClusterbutton_Click);
-            this.PSTHClustercombo.SelectedIndexChanged += new EventHandler(this.PitalSTHClustercombo_SelectedIndexChanged);
+            this.PSTHClustercombo.SelectedIndexChanged += new EventHandler(this.PSTHClustercombo_SelectedIndexChanged);
             this.ISIClustercombo.SelectedIndexChanged += new EventHandler(this.ISIClustercombo_SelectedIndexChanged);
             this.FreaClustercombo.SelectedIndexChanged += new EventHandler(this.FreaClustercombo_SelectedIndexChanged);
             this.tabControl1.ResumeLayout(false);

@@ -270,7 +270,7 @@ namespace Melnevik
 			}
 		}
 		
-		void PitalSTHClustercombo_SelectedIndexChanged(object sender, System.EventArgs e)
+		void PSTHClustercombo_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
 			//PSTH聚类
 			int i;
